@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Lets a linked ball entering this zone strike the goalkeeper on TriggerParent with the ball's
+/// current velocity.
+/// </summary>
+public class EnvGoalKeeperTrigger : MonoBehaviour
+{
+    public Transform TriggerParent;
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.layer == (int)LayerEnum.Layer_Prop_Another)
+        {
+            EnvLinkABallTrigger ball = other.GetComponent<EnvLinkABallTrigger>();
+            if (null != ball && null != ball.TriggerParent)
+            {
+                EnvPropLinkABall ballProp = ball.TriggerParent.GetComponent<EnvPropLinkABall>();
+                if (ballProp.PropType == EnvPropType.LinkABall)
+                {
+                    EnvAiGoalkeeper2 goal = TriggerParent.GetComponent<EnvAiGoalkeeper2>();
+                    goal.StrikeIt(ballProp.GetVelocity());
+                }
+            }
+        }
+    }
+}

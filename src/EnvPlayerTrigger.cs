@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class EnvPlayerTrigger : MonoBehaviour 
+{
+    public string HurtValue = "100";
+    /// <summary>
+    /// Matches a prop-center collider but takes no action.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.layer == 10 && other.gameObject.tag.Equals("Player_PropCenter"))
+        {
+        }
+    }
+}

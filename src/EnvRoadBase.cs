@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class EnvRoadBase : EnvNodeBase
+{
+    public Transform roadMesh;
+
+    private Dictionary<string, LightMapList> m_dicLightMapData;
+
+    public override void InitIt()
+    {
+        base.InitIt();
+
+        if (roadMesh != null)
+        {
+            if (m_dicLightMapData == null)
+            {
+                m_dicLightMapData = EnvAssistResource.LightMap;
+            }
+
+            // The indexer throws if the mesh name is not a key, so the null check below only
+            // covers a stored null.
+            LightMapList dicLightMapData = m_dicLightMapData[roadMesh.name];
+
+            if (dicLightMapData != null)
+            {
+                for (int i = 0; i < roadMesh.childCount; i++)
+                {
+                    MeshRenderer renderer = roadMesh.GetChild(i).GetComponent<MeshRenderer>();
+
+                    if (renderer != null && dicLightMapData.GetLightMapData().ContainsKey(renderer.name))
+                    {
+                        LightMapData data = dicLightMapData.GetLightMapData()[renderer.name];
+                        // Every matched child is put on lightmap 0.
+                        renderer.lightmapIndex = 0;
+                        renderer.lightmapScaleOffset = StringToVector4(data.lightMapOffset);
+                    }
+                }
+            }
+        }
+
+
+    }
+
+    /// <summary>
+    /// Expects "a|b|c|d"; fewer parts or bad numbers throw.
+    /// </summary>
+    private Vector4 StringToVector4(string _pos)
+    {
+        string[] pos = _pos.Split('|');
+        Vector4 result = new Vector4(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]), float.Parse(pos[3]));
+        return result;
+    }
+}

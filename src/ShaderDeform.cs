@@ -1,0 +1,55 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ShaderDeform
+{
+    public int Type;
+    public float Time;
+    public Vector4 V4;
+    public float V4Speed;
+
+    /// <summary>
+    /// Parses "Type:Time:x*y*z*w:Speed". With the wrong part count every field falls back to 0,
+    /// 100, zero and 0.1.
+    /// </summary>
+    public ShaderDeform(string _str)
+    {
+        string[] arr1 = _str.Split(':');
+        if (arr1.Length == 4)
+        {
+            // int.Parse and float.Parse throw on bad text, so a malformed entry stops
+            // construction.
+            Type = int.Parse(arr1[0]);
+            Time = float.Parse(arr1[1]);
+            V4Speed = float.Parse(arr1[3]);
+            string[] arr2 = arr1[2].Split('*');
+            if (arr2.Length == 4)
+            {
+                // While CurveLock is 1 the vector from the table is ignored and CurveInit is used.
+                if (ShaderDeformGlobalData.CurveLock == 1)
+                {
+                    V4 = ShaderDeformGlobalData.CurveInit;
+                }
+                else
+                {
+                    V4 = new Vector4(float.Parse(arr2[0]), float.Parse(arr2[1]), float.Parse(arr2[2]),
+                        float.Parse(arr2[3]));
+                }
+            }
+            else
+            {
+                // A vector with other than four parts gives zero, while Type, Time and Speed are
+                // still kept.
+                V4 = Vector4.zero;
+            }
+        }
+        else
+        {
+            Type = 0;
+            Time = 100;
+            V4 = Vector4.zero;
+            V4Speed = 0.1f;
+        }
+    }
+}

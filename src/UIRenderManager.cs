@@ -1,0 +1,53 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Lazy singleton that owns every off-screen UI render camera.
+/// </summary>
+public class UIRenderManager
+{
+    private static UIRenderManager _instance = null;
+
+    public static UIRenderManager Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new UIRenderManager();
+            }
+            return _instance;
+        }
+    }
+
+    //UI渲染物体根节点
+    private const string UIRenderRoot = "UIRenderTextureRoot";
+    private GameObject _renderRoot;
+
+    //所有UI渲染物体
+    private List<UIRenderObj> _renderObjList = new List<UIRenderObj>();
+
+    //添加物体
+    public UIRenderObj CreateIt(int width, int height, Vector3 position, Vector3 rotation, float size)
+    {
+        UIRenderObj uiRenderObj = new UIRenderObj();
+        uiRenderObj.Init(width, height);
+
+        if(_renderRoot == null)
+        {
+            // The shared root is made once at (1000,1000,1000) to keep rendered models away from
+            // the scene, and it survives scene loads.
+            _renderRoot = new GameObject(UIRenderRoot);
+            _renderRoot.transform.position = new Vector3(1000f, 1000f, 1000f);
+            _renderRoot.transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
+            Object.DontDestroyOnLoad(_renderRoot);
+        }
+        uiRenderObj.SetParent(_renderRoot.transform);
+        uiRenderObj.SetCameraParam(position, rotation, size);
+
+        // Objects are only ever added to the list and never taken out.
+        _renderObjList.Add(uiRenderObj);
+
+        return uiRenderObj;
+    }
+}
