@@ -1,0 +1,7 @@
+/// <summary>
+/// ConditionTransferLevel row: the Grade an id needs.
+/// </summary>
+public class EnvConditionTransferLevelData
+{
+    public string Grade;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// ShaderDeformGroup row: ScriptData holds deform ids "a*b|...".
+/// </summary>
+public class EnvShaderDeformGroupData
+{
+    public string ScriptData;
+}

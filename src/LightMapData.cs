@@ -1,0 +1,7 @@
+/// <summary>
+/// A renderer's lightmap offset, "a|b|c|d".
+/// </summary>
+public class LightMapData
+{
+    public string lightMapOffset;
+}

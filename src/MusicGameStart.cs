@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// The first scene's start object: loads the player data and the resources, builds the interface
+/// manager and shows the splash panel.
+/// </summary>
+public class MusicGameStart : MonoBehaviour
+{
+    void Start()
+    {
+        // UIManagerCtl reads the sound switches from the player data when it is built.
+        var playerData = MusicPlayerData.Instance;
+        EnvConfiguration.InitResource();
+        UIManagerCtl.Instance.GetPanel(UICtlGlobal.MusicFirstPanel).ShowIt();
+    }
+}

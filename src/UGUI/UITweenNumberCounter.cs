@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace UGUI
+{
+    /// <summary>
+    /// Count a number from 'from' to 'to' in the Text on the same object.
+    /// </summary>
+    [RequireComponent(typeof(Text))]
+    [AddComponentMenu("UI动画/数字动画")]
+    public class UITweenNumberCounter : UITweenerBase
+    {
+        public uint from;
+        public uint to;
+        private Text mText;
+        private uint mValue;
+
+        public Text cachedText { get { if (mText == null) mText = GetComponent<Text>(); return mText; } }
+
+        /// <summary>
+        /// The number last written; setting it writes it into the Text.
+        /// </summary>
+        public uint value { get { return mValue; } set { mValue = value; cachedText.text = value.ToString(); } }
+
+        /// <summary>
+        /// Tween the value.
+        /// </summary>
+        protected override void OnUpdate(float factor, bool isFinished)
+        {
+            // Counted in double, so large totals stay exact and factor 1 lands on 'to'.
+            value = (uint)System.Math.Round(from + ((double)to - from) * Mathf.Clamp01(factor));
+        }
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker for interface panels (UIBase).
+/// </summary>
+public interface UIBaseCallBack
+{
+}

@@ -1,0 +1,219 @@
+// The player's commands: wait, click, drag, key, show and quit, each printing what it finds.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public class Commands
+    {
+        private const int DragFrames = 6;
+        private readonly TextWriter _output;
+
+        public Commands(TextWriter output)
+        {
+            _output = output;
+        }
+
+        // Returns false on quit.
+        public bool Run(string line)
+        {
+            string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                return true;
+            }
+            switch (words[0])
+            {
+                case "quit":
+                    return false;
+                case "wait":
+                    float seconds = Number(words, 1);
+                    PlayerLoop.Run(seconds);
+                    _output.WriteLine("waited " + seconds.ToString(CultureInfo.InvariantCulture) + " s");
+                    break;
+                case "key":
+                    PlayerLoop.PressKey(Enum.Parse<KeyCode>(words[1]));
+                    PlayerLoop.Step();
+                    _output.WriteLine("key " + words[1]);
+                    break;
+                case "click":
+                    Click(words);
+                    break;
+                case "drag":
+                    Drag(words);
+                    break;
+                case "show":
+                    Show(words.Length > 1 ? words[1] : null);
+                    break;
+                default:
+                    _output.WriteLine("unknown command: " + words[0]);
+                    break;
+            }
+            return true;
+        }
+
+        private static float Number(string[] words, int index)
+        {
+            return float.Parse(words[index], CultureInfo.InvariantCulture);
+        }
+
+        private void Click(string[] words)
+        {
+            var target = FindPath(words[1]);
+            if (target == null)
+            {
+                return;
+            }
+            var data = new PointerEventData { position = words.Length > 3 ? new Vector2(Number(words, 2), Number(words, 3)) : (Vector2)target.transform.position };
+            Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));
+            Send<IPointerUpHandler>(target, h => h.OnPointerUp(data));
+            Send<IPointerClickHandler>(target, h => h.OnPointerClick(data));
+            PlayerLoop.Step();
+            _output.WriteLine("clicked " + PathOf(target.transform));
+        }
+
+        private void Drag(string[] words)
+        {
+            var target = FindPath(words[1]);
+            if (target == null)
+            {
+                return;
+            }
+            Vector2 from = target.transform.position;
+            Vector2 to;
+            if (words.Length > 3)
+            {
+                to = new Vector2(Number(words, 2), Number(words, 3));
+            }
+            else
+            {
+                var onto = FindPath(words[2]);
+                if (onto == null)
+                {
+                    return;
+                }
+                to = onto.transform.position;
+            }
+            var data = new PointerEventData { position = from };
+            Send<IBeginDragHandler>(target, h => h.OnBeginDrag(data));
+            // The pointer moves over a few frames, so triggers meet what lies under it.
+            for (int i = 1; i <= DragFrames; i++)
+            {
+                data.position = Vector3.Lerp(from, to, (float)i / DragFrames);
+                Send<IDragHandler>(target, h => h.OnDrag(data));
+                PlayerLoop.Step();
+            }
+            Send<IEndDragHandler>(target, h => h.OnEndDrag(data));
+            PlayerLoop.Step();
+            _output.WriteLine("dragged " + PathOf(target.transform) + " to " + data.position);
+        }
+
+        // An event goes to the nearest object up the hierarchy that handles it, as the event system does.
+        private static void Send<T>(GameObject target, Action<T> call) where T : class, IEventSystemHandler
+        {
+            for (Transform node = target.transform; node != null; node = node.parent)
+            {
+                T[] handlers = node.gameObject.GetComponents<T>();
+                if (handlers.Length > 0)
+                {
+                    foreach (var handler in handlers)
+                    {
+                        if (!(handler is Behaviour b) || b.isActiveAndEnabled)
+                        {
+                            call(handler);
+                        }
+                    }
+                    return;
+                }
+            }
+        }
+
+        private GameObject FindPath(string path)
+        {
+            foreach (var root in PlayerLoop.RootObjects)
+            {
+                var found = Match(root.transform, path);
+                if (found != null)
+                {
+                    return found.gameObject;
+                }
+            }
+            _output.WriteLine("no active object at " + path);
+            return null;
+        }
+
+        // A path matches the whole hierarchy path or its end.
+        private static Transform Match(Transform node, string path)
+        {
+            if (!node.gameObject.activeSelf)
+            {
+                return null;
+            }
+            string full = PathOf(node);
+            if (full == path || full.EndsWith("/" + path, StringComparison.Ordinal))
+            {
+                return node;
+            }
+            for (int i = 0; i < node.childCount; i++)
+            {
+                var found = Match(node.GetChild(i), path);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        private static string PathOf(Transform node)
+        {
+            return node.parent == null ? node.name : PathOf(node.parent) + "/" + node.name;
+        }
+
+        private void Show(string path)
+        {
+            if (path == null)
+            {
+                foreach (var root in PlayerLoop.RootObjects)
+                {
+                    Print(root.transform);
+                }
+                return;
+            }
+            var target = FindPath(path);
+            if (target != null)
+            {
+                Print(target.transform);
+            }
+        }
+
+        private void Print(Transform node)
+        {
+            if (!node.gameObject.activeSelf)
+            {
+                return;
+            }
+            string line = PathOf(node);
+            var text = node.gameObject.GetComponents<Text>();
+            if (text.Length > 0)
+            {
+                line += "  text=\"" + text[0].text + "\"";
+            }
+            var image = node.gameObject.GetComponents<Image>();
+            if (image.Length > 0)
+            {
+                line += "  fill=" + image[0].fillAmount.ToString("0.##", CultureInfo.InvariantCulture);
+            }
+            _output.WriteLine(line);
+            for (int i = 0; i < node.childCount; i++)
+            {
+                Print(node.GetChild(i));
+            }
+        }
+    }
+}
