@@ -11,6 +11,9 @@ public class MusicGameStart : MonoBehaviour
         // UIManagerCtl reads the sound switches from the player data when it is built.
         var playerData = MusicPlayerData.Instance;
         EnvConfiguration.InitResource();
+        EnvUISection.InitResource();
+        EnvWorldSection.InitResource();
+        EnvComCaller.InitResource();
         UIManagerCtl.Instance.GetPanel(UICtlGlobal.MusicFirstPanel).ShowIt();
     }
 }

@@ -108,6 +108,8 @@ namespace Player
                 Send<IDragHandler>(target, h => h.OnDrag(data));
                 PlayerLoop.Step();
             }
+            // At least one physics step under the final point before the drop.
+            PlayerLoop.Run(2 * PlayerLoop.FixedTime);
             Send<IEndDragHandler>(target, h => h.OnEndDrag(data));
             PlayerLoop.Step();
             _output.WriteLine("dragged " + PathOf(target.transform) + " to " + data.position);

@@ -20,5 +20,8 @@ namespace UnityEngine
             get { return _size; }
             set { _size = value; }
         }
+
+        internal override Vector3 BoxCenter => _center;
+        internal override Vector3 BoxSize => _size;
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.GameObject: components, activation with the lifecycle messages, and placeholders for prefab contents.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -127,6 +128,14 @@ namespace UnityEngine
             if (type == typeof(Transform) || type == typeof(RectTransform))
             {
                 return _transform;
+            }
+            // As in Unity, the components a script requires come with it.
+            foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                if (GetComponentsNoPlaceholder<Component>().All(c => !required.m_Type0.IsInstanceOfType(c)))
+                {
+                    AddComponent(required.m_Type0);
+                }
             }
             var component = (Component)Activator.CreateInstance(type, true);
             Attach(component);

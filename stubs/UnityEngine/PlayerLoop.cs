@@ -25,6 +25,12 @@ namespace UnityEngine
         // Called when a placeholder object gets a component (the physics gives trigger scripts their box).
         internal static Action<Component> PlaceholderComponentAdded;
 
+        static PlayerLoop()
+        {
+            // The physics hooks its step and the placeholder trigger boxes in before any object exists.
+            PhysicsWorld.Init();
+        }
+
         public static IReadOnlyList<GameObject> RootObjects => Roots;
 
         internal static IReadOnlyList<MonoBehaviour> AllBehaviours => Behaviours;

@@ -1,0 +1,425 @@
+// Stand-in for the engine's physics scene: the live bodies and colliders, the fixed step (bodies moved, kept out of
+// solid boxes, trigger messages sent), and trigger boxes for placeholder scripts.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    internal static class PhysicsWorld
+    {
+        private static readonly List<Rigidbody> Bodies = new List<Rigidbody>();
+        private static readonly List<Collider> AllColliders = new List<Collider>();
+        private static readonly List<Collider2D> AllColliders2D = new List<Collider2D>();
+        private static readonly Dictionary<(Type, string), MethodInfo> Messages = new Dictionary<(Type, string), MethodInfo>();
+
+        // Overlapping trigger pairs from the last step, 3D and 2D.
+        private static readonly Dictionary<(Component, Component), bool> Contacts = new Dictionary<(Component, Component), bool>(new PairComparer());
+        private static readonly Dictionary<(Component, Component), bool> Contacts2D = new Dictionary<(Component, Component), bool>(new PairComparer());
+
+        private static bool _ready;
+
+        // Called once from PlayerLoop's static constructor, before any object exists.
+        internal static void Init()
+        {
+            if (_ready)
+            {
+                return;
+            }
+            _ready = true;
+            PlayerLoop.FixedStep += Step;
+            PlayerLoop.PlaceholderComponentAdded += GiveTriggerBox;
+        }
+
+        internal static void Add(Rigidbody body)
+        {
+            Bodies.Add(body);
+        }
+
+        internal static void Add(Collider collider)
+        {
+            AllColliders.Add(collider);
+        }
+
+        internal static void Add(Collider2D collider)
+        {
+            AllColliders2D.Add(collider);
+        }
+
+        // Enabled colliders on active objects whose layer is in the mask.
+        internal static List<Collider> Colliders(int layerMask)
+        {
+            AllColliders.RemoveAll(c => c._destroyed);
+            var list = new List<Collider>();
+            foreach (Collider collider in AllColliders)
+            {
+                if (IsLive(collider) && (layerMask & (1 << collider.gameObject.layer)) != 0)
+                {
+                    list.Add(collider);
+                }
+            }
+            return list;
+        }
+
+        private static bool IsLive(Collider collider)
+        {
+            return !collider._destroyed && collider.enabled && collider.gameObject.activeInHierarchy;
+        }
+
+        private static bool IsLive(Collider2D collider)
+        {
+            return !collider._destroyed && collider.isActiveAndEnabled;
+        }
+
+        private static void Step(float dt)
+        {
+            Bodies.RemoveAll(b => b._destroyed);
+            var moving = new List<Rigidbody>();
+            foreach (Rigidbody body in Bodies.ToArray())
+            {
+                if (body._destroyed || !body.gameObject.activeInHierarchy)
+                {
+                    body.ClearForces();
+                    continue;
+                }
+                body.Step(dt);
+                if (!body.isKinematic)
+                {
+                    moving.Add(body);
+                }
+            }
+            Separate(moving);
+            Triggers3D();
+            Triggers2D();
+        }
+
+        // The Rigidbody a collider moves with: on its object or the nearest parent, as in Unity.
+        private static Rigidbody AttachedBody(Component component)
+        {
+            for (Transform t = component.transform; t != null; t = t.parent)
+            {
+                foreach (Component c in t.gameObject._components)
+                {
+                    if (c is Rigidbody body && !body._destroyed)
+                    {
+                        return body;
+                    }
+                }
+            }
+            return null;
+        }
+
+        // A moving body's solid boxes are pushed out of the solid boxes that do not move (no body, or a kinematic one)
+        // along the shallowest axis, and its velocity into them is stopped: boxes rest on the ground. Moving bodies
+        // pass through each other.
+        private static void Separate(List<Rigidbody> moving)
+        {
+            if (moving.Count == 0)
+            {
+                return;
+            }
+            var solids = new List<Collider>();
+            var own = new Dictionary<Rigidbody, List<Collider>>();
+            foreach (Collider collider in Colliders(-1))
+            {
+                if (collider.isTrigger)
+                {
+                    continue;
+                }
+                Rigidbody body = AttachedBody(collider);
+                if (body == null || body.isKinematic)
+                {
+                    solids.Add(collider);
+                }
+                else
+                {
+                    if (!own.TryGetValue(body, out List<Collider> list))
+                    {
+                        list = new List<Collider>();
+                        own[body] = list;
+                    }
+                    list.Add(collider);
+                }
+            }
+            if (solids.Count == 0)
+            {
+                return;
+            }
+            foreach (Rigidbody body in moving)
+            {
+                if (!own.TryGetValue(body, out List<Collider> boxes))
+                {
+                    continue;
+                }
+                foreach (Collider box in boxes)
+                {
+                    foreach (Collider solid in solids)
+                    {
+                        PushOut(body, box, solid);
+                    }
+                }
+            }
+        }
+
+        private static void PushOut(Rigidbody body, Collider box, Collider solid)
+        {
+            box.GetBounds(out Vector3 min, out Vector3 max);
+            solid.GetBounds(out Vector3 sMin, out Vector3 sMax);
+            if (!Overlap(min, max, sMin, sMax))
+            {
+                return;
+            }
+            // Per axis, the move that ends the overlap; the smallest one is taken.
+            float[] moves =
+            {
+                Shallow(min.x, max.x, sMin.x, sMax.x),
+                Shallow(min.y, max.y, sMin.y, sMax.y),
+                Shallow(min.z, max.z, sMin.z, sMax.z)
+            };
+            int axis = 0;
+            for (int i = 1; i < 3; i++)
+            {
+                if (Math.Abs(moves[i]) < Math.Abs(moves[axis]))
+                {
+                    axis = i;
+                }
+            }
+            Vector3 push = Vector3.zero;
+            Vector3 v = body.velocity;
+            switch (axis)
+            {
+                case 0:
+                    push.x = moves[0];
+                    v.x = v.x * moves[0] < 0f ? 0f : v.x;
+                    break;
+                case 1:
+                    push.y = moves[1];
+                    v.y = v.y * moves[1] < 0f ? 0f : v.y;
+                    break;
+                default:
+                    push.z = moves[2];
+                    v.z = v.z * moves[2] < 0f ? 0f : v.z;
+                    break;
+            }
+            body.transform.position += push;
+            body.velocity = v;
+        }
+
+        // The signed move along one axis that takes [min, max] out of [sMin, sMax] the short way.
+        private static float Shallow(float min, float max, float sMin, float sMax)
+        {
+            float up = sMax - min;
+            float down = sMin - max;
+            return up < -down ? up : down;
+        }
+
+        private static bool Overlap(Vector3 aMin, Vector3 aMax, Vector3 bMin, Vector3 bMax)
+        {
+            return aMin.x < bMax.x && bMin.x < aMax.x
+                && aMin.y < bMax.y && bMin.y < aMax.y
+                && aMin.z < bMax.z && bMin.z < aMax.z;
+        }
+
+        // Pairs with a trigger whose boxes overlap: Exit for pairs that parted, Enter for new ones, Stay for the rest.
+        // Pairs on one object or one body never meet. A pair whose collider is gone (disabled, inactive or destroyed)
+        // is forgotten without Exit, as in Unity.
+        private static void Triggers3D()
+        {
+            List<Collider> live = Colliders(-1);
+            var bounds = new (Vector3 min, Vector3 max)[live.Count];
+            var bodies = new Rigidbody[live.Count];
+            for (int i = 0; i < live.Count; i++)
+            {
+                live[i].GetBounds(out bounds[i].min, out bounds[i].max);
+                bodies[i] = AttachedBody(live[i]);
+            }
+            var now = new List<(Component, Component)>();
+            for (int i = 0; i < live.Count; i++)
+            {
+                for (int j = i + 1; j < live.Count; j++)
+                {
+                    Collider a = live[i];
+                    Collider b = live[j];
+                    if (!a.isTrigger && !b.isTrigger)
+                    {
+                        continue;
+                    }
+                    if (a.gameObject == b.gameObject || (bodies[i] != null && bodies[i] == bodies[j]))
+                    {
+                        continue;
+                    }
+                    if (Overlap(bounds[i].min, bounds[i].max, bounds[j].min, bounds[j].max))
+                    {
+                        now.Add((a, b));
+                    }
+                }
+            }
+            Dispatch(Contacts, now, "OnTriggerEnter", "OnTriggerStay", "OnTriggerExit", typeof(Collider),
+                c => IsLive((Collider)c));
+        }
+
+        // Every Collider2D is a trigger here (the card board's images).
+        private static void Triggers2D()
+        {
+            AllColliders2D.RemoveAll(c => c._destroyed);
+            var live = new List<Collider2D>();
+            foreach (Collider2D collider in AllColliders2D)
+            {
+                if (IsLive(collider))
+                {
+                    live.Add(collider);
+                }
+            }
+            var bounds = new (Vector2 min, Vector2 max)[live.Count];
+            for (int i = 0; i < live.Count; i++)
+            {
+                live[i].GetBounds(out bounds[i].min, out bounds[i].max);
+            }
+            var now = new List<(Component, Component)>();
+            for (int i = 0; i < live.Count; i++)
+            {
+                for (int j = i + 1; j < live.Count; j++)
+                {
+                    if (live[i].gameObject == live[j].gameObject)
+                    {
+                        continue;
+                    }
+                    (Vector2 aMin, Vector2 aMax) = bounds[i];
+                    (Vector2 bMin, Vector2 bMax) = bounds[j];
+                    if (aMin.x < bMax.x && bMin.x < aMax.x && aMin.y < bMax.y && bMin.y < aMax.y)
+                    {
+                        now.Add((live[i], live[j]));
+                    }
+                }
+            }
+            Dispatch(Contacts2D, now, "OnTriggerEnter2D", null, "OnTriggerExit2D", typeof(Collider2D),
+                c => IsLive((Collider2D)c));
+        }
+
+        // Exits first, then enters in pair order (so a newer partner's Enter comes last), then stays.
+        private static void Dispatch(Dictionary<(Component, Component), bool> contacts, List<(Component, Component)> now,
+            string enter, string stay, string exit, Type parameter, Func<Component, bool> isLive)
+        {
+            var current = new HashSet<(Component, Component)>(now, new PairComparer());
+            var parted = new List<(Component, Component)>();
+            foreach (var pair in contacts.Keys)
+            {
+                if (!current.Contains(pair))
+                {
+                    parted.Add(pair);
+                }
+            }
+            foreach (var (a, b) in parted)
+            {
+                contacts.Remove((a, b));
+                if (isLive(a) && isLive(b))
+                {
+                    SendBoth(a, b, exit, parameter);
+                }
+            }
+            var staying = new List<(Component, Component)>();
+            foreach (var pair in now)
+            {
+                if (contacts.ContainsKey(pair))
+                {
+                    staying.Add(pair);
+                    continue;
+                }
+                contacts[pair] = true;
+                SendBoth(pair.Item1, pair.Item2, enter, parameter);
+            }
+            if (stay == null)
+            {
+                return;
+            }
+            foreach (var (a, b) in staying)
+            {
+                SendBoth(a, b, stay, parameter);
+            }
+        }
+
+        private static void SendBoth(Component a, Component b, string message, Type parameter)
+        {
+            Send(a, b, message, parameter);
+            Send(b, a, message, parameter);
+        }
+
+        // To every script on the collider's object that has the message, disabled ones too, as Unity does.
+        private static void Send(Component self, Component other, string message, Type parameter)
+        {
+            GameObject go = self.gameObject;
+            if (go == null || !go.activeInHierarchy)
+            {
+                return;
+            }
+            var args = new object[] { other };
+            foreach (Component component in go._components.ToArray())
+            {
+                if (component is MonoBehaviour mb && !mb._destroyed)
+                {
+                    MethodInfo method = FindMessage(mb.GetType(), message, parameter);
+                    if (method != null)
+                    {
+                        PlayerLoop.Call(mb, method, args);
+                    }
+                }
+            }
+        }
+
+        // A message taking one collider, private ones too, declared on the script's class or a base class.
+        private static MethodInfo FindMessage(Type type, string name, Type parameter)
+        {
+            var key = (type, name);
+            if (!Messages.TryGetValue(key, out MethodInfo method))
+            {
+                for (Type t = type; method == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                {
+                    method = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { parameter }, null);
+                }
+                Messages[key] = method;
+            }
+            return method;
+        }
+
+        // A placeholder script with trigger messages gets the trigger its prefab would have had: a box the size of its
+        // object for OnTrigger*(Collider), a Collider2D for OnTrigger*2D(Collider2D).
+        private static void GiveTriggerBox(Component component)
+        {
+            if (!(component is MonoBehaviour mb))
+            {
+                return;
+            }
+            Type type = mb.GetType();
+            GameObject go = mb.gameObject;
+            bool wants3D = FindMessage(type, "OnTriggerEnter", typeof(Collider)) != null
+                || FindMessage(type, "OnTriggerStay", typeof(Collider)) != null
+                || FindMessage(type, "OnTriggerExit", typeof(Collider)) != null;
+            if (wants3D && go.GetComponentsNoPlaceholder<Collider>().Length == 0)
+            {
+                go.AddComponent<BoxCollider>().isTrigger = true;
+            }
+            bool wants2D = FindMessage(type, "OnTriggerEnter2D", typeof(Collider2D)) != null
+                || FindMessage(type, "OnTriggerExit2D", typeof(Collider2D)) != null;
+            if (wants2D && go.GetComponentsNoPlaceholder<Collider2D>().Length == 0)
+            {
+                go.AddComponent<Collider2D>();
+            }
+        }
+
+        // Pairs by identity, in either order (a destroyed Object equals null, so Equals won't do).
+        private sealed class PairComparer : IEqualityComparer<(Component, Component)>
+        {
+            public bool Equals((Component, Component) x, (Component, Component) y)
+            {
+                return (ReferenceEquals(x.Item1, y.Item1) && ReferenceEquals(x.Item2, y.Item2))
+                    || (ReferenceEquals(x.Item1, y.Item2) && ReferenceEquals(x.Item2, y.Item1));
+            }
+
+            public int GetHashCode((Component, Component) pair)
+            {
+                return RuntimeHelpers.GetHashCode(pair.Item1) ^ RuntimeHelpers.GetHashCode(pair.Item2);
+            }
+        }
+    }
+}

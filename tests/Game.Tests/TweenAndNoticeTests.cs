@@ -1,0 +1,67 @@
+using System.Collections.Generic;
+using UGUI;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class TweenAndNoticeTests
+    {
+        [Fact]
+        public void TweenReachesToAfterItsDurationAndCallsItsFinishListeners()
+        {
+            var tween = new GameObject("Tweened").AddComponent<UITweenPosition>();
+            tween.from = Vector3.zero;
+            tween.to = new Vector3(10f, 20f, 0f);
+            tween.duration = 0.5f;
+            int finished = 0;
+            tween.AddOnFinished(t => finished++);
+            tween.ResetToBeginning();
+            tween.PlayForward();
+
+            PlayerLoop.Run(0.25f);
+            Assert.InRange(tween.value.x, 0.1f, 9.9f);
+            Assert.Equal(0, finished);
+            PlayerLoop.Run(0.3f);
+            Assert.Equal(tween.to, tween.value);
+            Assert.Equal(1, finished);
+            Assert.False(tween.enabled);
+        }
+
+        [Fact]
+        public void NumberCounterWritesTheCountIntoItsText()
+        {
+            var counter = new GameObject("Counter").AddComponent<UITweenNumberCounter>();
+            counter.from = 0;
+            counter.to = 300;
+            counter.duration = 0.2f;
+            counter.ResetToBeginning();
+            counter.PlayForward();
+            PlayerLoop.Run(0.3f);
+            Assert.Equal("300", counter.GetComponent<Text>().text);
+        }
+
+        [Fact]
+        public void NoticeShowsItsTextHidesAfterItsDurationAndIsReused()
+        {
+            var node = new GameObject("Tip").transform;
+            var notices = new List<TipGadget>();
+            TipGadgetManager.TipGadgetControl(TipGadgetGlobalData.GoldUnEnought, ref notices, node);
+            var notice = Assert.Single(notices);
+            Assert.True(notice.gameObject.activeSelf);
+            Assert.Equal("金币不足", notice.transform.Find("Txt").GetComponent<Text>().text);
+
+            // A second notice while the first still shows takes a new one.
+            TipGadgetManager.TipGadgetControl(TipGadgetGlobalData.SpaceUnEnought, ref notices, node);
+            Assert.Equal(2, notices.Count);
+
+            PlayerLoop.Run(notice.GetComponent<UITweenPosition>().duration + 0.1f);
+            Assert.False(notice.gameObject.activeSelf);
+            TipGadgetManager.TipGadgetControl(TipGadgetGlobalData.DiamondUnEnought, ref notices, node);
+            Assert.Equal(2, notices.Count);
+            Assert.True(notices[0].gameObject.activeSelf);
+            Assert.Equal("钻石不足", notices[0].transform.Find("Txt").GetComponent<Text>().text);
+        }
+    }
+}
