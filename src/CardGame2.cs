@@ -594,8 +594,7 @@ public class CardGame2 : MonoBehaviour
     /// <summary>
     /// The only handler for drag and click events. isClick means a tap on a gift box; flag true
     /// means a drag started; flag false means a drop. On a drop, recycle is checked first, then a
-    /// swap, then a merge. Running recycle first means a discarded card is out of DgDic before swap
-    /// or merge look for overlaps.
+    /// swap, then a merge; a recycled card skips the swap and the merge.
     /// </summary>
     static void OnDgItemClick(int index, int level/*棋子ID*/, bool flag, bool isClick)
     {
@@ -629,8 +628,12 @@ public class CardGame2 : MonoBehaviour
             DgItemManager.SetDgItemParent(index, _dgParent);
             DgItemManager.ClearColor();
             _recycleItem.Analysis();
-            DgItemManager.BgAnalysis();
-            DgItemManager.DragAnalysis();
+            // A recycled card is out of DgDic and takes no part in a swap or merge.
+            if (DgItemManager.GetDgDic().ContainsKey(index))
+            {
+                DgItemManager.BgAnalysis();
+                DgItemManager.DragAnalysis();
+            }
         }
 
         DgItemManager.CalculateOutPutGold();
@@ -1381,8 +1384,8 @@ public class CardGame2 : MonoBehaviour
         public static void BgConvert(int bgIndex, int dgIndex)
         {
             // Swaps the levels of the two slots and rebuilds all three views at each index. The
-            // DgItem lookup on dgIndex assumes the dragged card still exists, which is true
-            // because recycling runs before this in OnDgItemClick.
+            // DgItem lookup on dgIndex needs the dragged card, so OnDgItemClick skips this after a
+            // recycle.
             if (bgIndex == dgIndex)
                 return;
 

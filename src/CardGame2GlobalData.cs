@@ -5,17 +5,17 @@ public class CardGame2GlobalData
 {
     /// <summary>
     /// Slot positions under the board's nodes for each board size 4 to 9. All sizes share one
-    /// 3x3 grid, 220 apart around the centre, filled row by row from the top left; size n holds
+    /// 3x3 grid, 220 apart above the recycle bin, filled row by row from the top left; size n holds
     /// its first n cells, so a grown board keeps the old slots where they were.
     /// </summary>
     public static readonly Dictionary<int, List<Vector3>> PosListLevel = new Dictionary<int, List<Vector3>>
     {
-        { 4, new List<Vector3> { new Vector3(-220, 220, 0), new Vector3(0, 220, 0), new Vector3(220, 220, 0), new Vector3(-220, 0, 0) } },
-        { 5, new List<Vector3> { new Vector3(-220, 220, 0), new Vector3(0, 220, 0), new Vector3(220, 220, 0), new Vector3(-220, 0, 0), new Vector3(0, 0, 0) } },
-        { 6, new List<Vector3> { new Vector3(-220, 220, 0), new Vector3(0, 220, 0), new Vector3(220, 220, 0), new Vector3(-220, 0, 0), new Vector3(0, 0, 0), new Vector3(220, 0, 0) } },
-        { 7, new List<Vector3> { new Vector3(-220, 220, 0), new Vector3(0, 220, 0), new Vector3(220, 220, 0), new Vector3(-220, 0, 0), new Vector3(0, 0, 0), new Vector3(220, 0, 0), new Vector3(-220, -220, 0) } },
-        { 8, new List<Vector3> { new Vector3(-220, 220, 0), new Vector3(0, 220, 0), new Vector3(220, 220, 0), new Vector3(-220, 0, 0), new Vector3(0, 0, 0), new Vector3(220, 0, 0), new Vector3(-220, -220, 0), new Vector3(0, -220, 0) } },
-        { 9, new List<Vector3> { new Vector3(-220, 220, 0), new Vector3(0, 220, 0), new Vector3(220, 220, 0), new Vector3(-220, 0, 0), new Vector3(0, 0, 0), new Vector3(220, 0, 0), new Vector3(-220, -220, 0), new Vector3(0, -220, 0), new Vector3(220, -220, 0) } }
+        { 4, new List<Vector3> { new Vector3(-220, 620, 0), new Vector3(0, 620, 0), new Vector3(220, 620, 0), new Vector3(-220, 400, 0) } },
+        { 5, new List<Vector3> { new Vector3(-220, 620, 0), new Vector3(0, 620, 0), new Vector3(220, 620, 0), new Vector3(-220, 400, 0), new Vector3(0, 400, 0) } },
+        { 6, new List<Vector3> { new Vector3(-220, 620, 0), new Vector3(0, 620, 0), new Vector3(220, 620, 0), new Vector3(-220, 400, 0), new Vector3(0, 400, 0), new Vector3(220, 400, 0) } },
+        { 7, new List<Vector3> { new Vector3(-220, 620, 0), new Vector3(0, 620, 0), new Vector3(220, 620, 0), new Vector3(-220, 400, 0), new Vector3(0, 400, 0), new Vector3(220, 400, 0), new Vector3(-220, 180, 0) } },
+        { 8, new List<Vector3> { new Vector3(-220, 620, 0), new Vector3(0, 620, 0), new Vector3(220, 620, 0), new Vector3(-220, 400, 0), new Vector3(0, 400, 0), new Vector3(220, 400, 0), new Vector3(-220, 180, 0), new Vector3(0, 180, 0) } },
+        { 9, new List<Vector3> { new Vector3(-220, 620, 0), new Vector3(0, 620, 0), new Vector3(220, 620, 0), new Vector3(-220, 400, 0), new Vector3(0, 400, 0), new Vector3(220, 400, 0), new Vector3(-220, 180, 0), new Vector3(0, 180, 0), new Vector3(220, 180, 0) } }
     };
 
     /// <summary>

@@ -17,10 +17,10 @@ public class EnvAssistResource
         { "0", new EnvCarIDData { Speed = "5", InitDistance = "30", UseFixedDis = "0", FixedTargetDis = "0", FixedLocalDis = "0" } },
     };
 
-    // Row "0" makes the prop "9001" (LinkALine's point) when no AI is at the generator.
+    // Row "0" puts a gold coin ("3001") on the generator whenever its spot is empty.
     public static readonly Dictionary<string, EnvGeneratorIDData> GeneratorId = new Dictionary<string, EnvGeneratorIDData>
     {
-        { "0", new EnvGeneratorIDData { IdIndex = "9001", BaseData = "0" } },
+        { "0", new EnvGeneratorIDData { IdIndex = "3001", BaseData = "0" } },
     };
 
     // Target speed 30 gives animation speed (30 - 10) * 0.05 = 1, kept within 0.5..2.

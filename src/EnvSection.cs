@@ -17,6 +17,9 @@ public static class EnvSection
     // The ground under a road: 6 wide, 1 deep, from 10 behind the road's pivot to 20 ahead.
     private static readonly Vector3 GroundCenter = new Vector3(0f, -0.5f, 5f);
     private static readonly Vector3 GroundSize = new Vector3(6f, 1f, 30f);
+    private static readonly Vector3 RoadTriggerPos = new Vector3(0f, 1f, 20f);
+    private static readonly Vector3 RoadTriggerSize = new Vector3(6f, 2f, 1f);
+    private const int PropTriggerLayer = 11;
 
     private static GameObject _propRoot;
     private static IEnvSection _player;
@@ -313,8 +316,8 @@ public static class EnvSection
     /// <summary>
     /// The stand-in's prefabs are placeholders that carry only their script, so this gives them
     /// once what the art prefabs held: the PropType named by the prefab's folder, the bullet's
-    /// rigidbody, the box's collider and its layer-12 trigger pointing back to it, and the road's
-    /// layer-13 ground.
+    /// rigidbody, the box's collider and its layer-12 trigger pointing back to it, the road's
+    /// layer-13 ground and end trigger, and the other props' parts.
     /// </summary>
     private static void SetPrefab(GameObject prefab, string path)
     {
@@ -352,7 +355,115 @@ public static class EnvSection
             BoxCollider groundCollider = GetOrAdd<BoxCollider>(ground);
             groundCollider.center = GroundCenter;
             groundCollider.size = GroundSize;
+            // Across the road's far end: the player reaching it builds the next section.
+            GameObject roadTrigger = prefab.transform.Find("RoadTrigger").gameObject;
+            roadTrigger.transform.localPosition = RoadTriggerPos;
+            GetOrAdd<EnvRoadTrigger>(roadTrigger);
+            GetOrAdd<BoxCollider>(roadTrigger).size = RoadTriggerSize;
         }
+
+        SetPropPrefab(prefab, node);
+    }
+
+    /// <summary>
+    /// The other props' parts: each trigger child points back to its prop, pickups on layer 11
+    /// (where the car's hooks, the generator and the ball look for them), obstacles on 12 (where
+    /// LinkA looks for the door); and the parts their code uses without a check.
+    /// </summary>
+    private static void SetPropPrefab(GameObject prefab, EnvNodeBase node)
+    {
+        Transform tf = prefab.transform;
+        if (node is EnvPropBase || node is EnvPropRebornGroup || node is EnvPropWaypointGroup || node is EnvPropLinkA || node is EnvPropLinkALine)
+        {
+            EnvPropTrigger propTrigger = GetTrigger<EnvPropTrigger>(prefab, PropTriggerLayer);
+            propTrigger.TriggerParent = tf;
+            // A waypoint group is there for the cars: the player's centre passes its path by.
+            propTrigger.AiCanUseIt = node is EnvPropWaypointGroup;
+        }
+
+        if (node is EnvObstacle)
+        {
+            GetTrigger<EnvObstacleTrigger>(prefab, BoxTriggerLayer).TriggerParent = tf;
+        }
+
+        // The animation an activity obstacle plays as the player comes near.
+        if (node is EnvObstacleActivity activity)
+        {
+            activity.UseAnimation = true;
+            activity.ActivityAni = GetOrAdd<Animator>(prefab);
+        }
+
+        if (node is EnvObstacleActivitySpeed activitySpeed)
+        {
+            activitySpeed.UseAnimation = true;
+            activitySpeed.ActivityAni = GetOrAdd<Animator>(prefab);
+        }
+
+        if (node is EnvObstacleCar)
+        {
+            // The centre a car meets waypoint groups with.
+            GameObject center = tf.Find("AiPropCenter").gameObject;
+            center.layer = (int)LayerEnum.Layer_AiCenter;
+            center.tag = "Ai_PropCenter";
+            GetOrAdd<BoxCollider>(center).isTrigger = true;
+            GetOrAdd<EnvObstaclePropCenter>(center).tfControllParent = tf;
+        }
+
+        if (node is EnvObstacle2 obstacle2)
+        {
+            obstacle2.ColliderTf = GetOrAdd<BoxCollider>(tf.Find("Collider").gameObject);
+            GetTrigger<EnvObstacle2Trigger>(prefab, 0).TriggerParent = tf;
+        }
+
+        if (node is EnvAiGoalkeeper goalkeeper)
+        {
+            goalkeeper.animator = GetOrAdd<Animator>(prefab);
+        }
+
+        if (node is EnvAiGoalkeeper2 goalkeeper2)
+        {
+            goalkeeper2.animator = GetOrAdd<Animator>(prefab);
+            GetTrigger<EnvGoalKeeperTrigger>(prefab, 0).TriggerParent = tf;
+        }
+
+        if (node is EnvAiPhysics)
+        {
+            GetOrAdd<Rigidbody>(prefab);
+            GetOrAdd<BoxCollider>(prefab);
+            // The trick bullet swallows it through this one.
+            GetTrigger<EnvPhysicsBaseTrigger>(prefab, BoxTriggerLayer).TriggerParent = tf;
+        }
+
+        if (node is EnvBulletGroup group)
+        {
+            group._ani = GetOrAdd<Animator>(prefab);
+            group.RotationTf = tf.Find("Rotation");
+            // One hook either side of the spinning part.
+            Transform leftHook = group.RotationTf.Find("LeftHook");
+            leftHook.localPosition = new Vector3(-1f, 0f, 0f);
+            Transform rightHook = group.RotationTf.Find("RightHook");
+            rightHook.localPosition = new Vector3(1f, 0f, 0f);
+            group.HookPointList = new List<Transform> { leftHook, rightHook };
+        }
+
+        // A trigger that is the prop itself points to itself.
+        EnvDeathTrigger[] deathArr = prefab.GetComponents<EnvDeathTrigger>();
+        if (deathArr.Length > 0)
+        {
+            deathArr[0].TriggerParent = tf;
+        }
+    }
+
+    /// <summary>
+    /// The prefab's "Trigger" child on layer with script T, whose trigger box the stand-in gives it.
+    /// </summary>
+    private static T GetTrigger<T>(GameObject prefab, int layer) where T : Component
+    {
+        GameObject trigger = prefab.transform.Find("Trigger").gameObject;
+        trigger.layer = layer;
+        T component = GetOrAdd<T>(trigger);
+        GetOrAdd<BoxCollider>(trigger).isTrigger = true;
+        return component;
     }
 
     private static T GetOrAdd<T>(GameObject go) where T : Component

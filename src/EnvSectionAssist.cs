@@ -180,6 +180,10 @@ public static class EnvSectionAssist
         {
             player.FirePoint = player.ChildNode.Find("FirePoint");
         }
+        // Its trigger centres, which the props' triggers know by layer and tag.
+        SetCenter<EnvPlayerPropCenter>(player, "PropCenter", "Player_PropCenter");
+        SetCenter<EnvPlayerObstacleCenter>(player, "ObstacleCenter", "Player_ObstacleCenter");
+        SetCenter<EnvPlayerDeathCenter>(player, "DeathCenter", "Player_DeathCenter");
 
         MusicCamera.CreateIt();
         MusicCameraController cameraController = MusicCamera.GetCamera();
@@ -192,5 +196,17 @@ public static class EnvSectionAssist
         MusicCamera.ShowIt(player);
 
         EnvSection.SetPlayer(player);
+    }
+
+    private static void SetCenter<T>(MusicPlayerRunController player, string name, string tag) where T : EnvPlayerCenterCollider
+    {
+        GameObject center = player.transform.Find(name).gameObject;
+        center.layer = (int)LayerEnum.Layer_PlayerCenter;
+        center.tag = tag;
+        if (center.GetComponents<T>().Length == 0)
+        {
+            center.AddComponent<T>();
+            center.AddComponent<BoxCollider>().isTrigger = true;
+        }
     }
 }

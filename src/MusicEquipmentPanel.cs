@@ -460,6 +460,7 @@ public class MusicEquipmentPanel : UIBase
             else if (_state == 4)
             {
                 //花钻购买
+                _state = 1;
                 _btnGet.ShowIt(1);
                 MusicPlayerDataAssist.SetAssistRole(_selectIndex);
                 // The price is parsed as an unsigned 64-bit number, so a negative or non-numeric

@@ -76,8 +76,8 @@ public class MusicExpRewardsPanel : UIBase
         else if (go.Equals(_btnDoubleGet.gameObject))
         {
             UIManagerCtl.Instance.PlayAudio("button1", false);
-            // The doubled payout arrives later through BuySuccess, not here.
-            SystemAndroidCaller.Instance.MessageNotification("10");
+            // The doubled payout arrives later through BuySuccess (reply 11), not here.
+            SystemAndroidCaller.Instance.MessageNotification("11");
         }
     }
 

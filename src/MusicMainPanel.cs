@@ -300,9 +300,8 @@ public class MusicMainPanel : UIBase, IUICallBack, ICardGame2 {
                 int hadCar = MusicPlayerDataAssist.GetCardGameHadRecord(int.Parse(kvp.Value.Level));
                 int targetCar = int.Parse(kvp.Value.TargetCount);
                 int getState = MusicPlayerDataAssist.GetCardGameRewardRecord(int.Parse(kvp.Key));
-                // Strictly greater, so owning exactly the target count of a car does not yet light
-                // the badge.
-                if (hadCar > targetCar && getState == 0) {
+                // Owning the target count of a car lights the badge, as the task panel counts it.
+                if (hadCar >= targetCar && getState == 0) {
                     flag = true;
                     break;
                 }

@@ -53,7 +53,7 @@ public class MusicOfflinePanel : UIBase {
     public void OnButtonClick(GameObject go) {
         if (go.Equals(_btnGet.gameObject)) {
             UIManagerCtl.Instance.PlayAudio("lixian");
-            MusicPlayerDataAssist.AddGold_Time_5_2_Acc(_offlineGold, _offlineSecondes);
+            MusicPlayerDataAssist.AddGold_Time_5_2_Acc(MusicPlayerData.Instance.cardGameOutput, _offlineSecondes);
             HideIt();
         }
         else if (go.Equals(_btnGetDouble.gameObject)) {
@@ -64,7 +64,7 @@ public class MusicOfflinePanel : UIBase {
     }
 
     public void BuySuccess() {
-        MusicPlayerDataAssist.AddGold_Time_5_2_Acc(_offlineGold*2, _offlineSecondes);
+        MusicPlayerDataAssist.AddGold_Time_5_2_Acc(MusicPlayerData.Instance.cardGameOutput*2, _offlineSecondes);
         HideIt();
     }
 

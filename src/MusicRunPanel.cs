@@ -239,9 +239,8 @@ public class MusicRunPanel : UIBase, IShootBullet, ISectionList
         // 1.
         _btnTrick.ProgressIt(1.0f * MusicPlayerData.Instance.tricks / 5);
 
-        // Exactly 5 marks full charge; any other count, above 5 included, leaves the button in
-        // state 0.
-        if (MusicPlayerData.Instance.tricks == 5)
+        // 5 or more marks full charge; fewer leaves the button in state 0.
+        if (MusicPlayerData.Instance.tricks >= 5)
         {
             UIManagerCtl.Instance.PlayAudio("skill1");
 

@@ -463,8 +463,10 @@ public partial class MusicShopPanel2 : UIBase, IUICallBack
     /// </summary>
     public void BuySuccess()
     {
-        // The result is ignored, so a full inventory after an ad shows no space warning.
-        EnvSectionAssist.OutSideAddCard(adIndex);
+        if (!EnvSectionAssist.OutSideAddCard(adIndex))
+        {
+            TipGadgetManager.TipGadgetControl(TipGadgetGlobalData.SpaceUnEnought, ref _tipGadgetList, _tipGadgetNode);
+        }
     }
 
     /// <summary>

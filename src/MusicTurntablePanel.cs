@@ -210,9 +210,9 @@ public class MusicTurntablePanel : UIBase, IUICallBack
         }
 
         _curRotaryTableEulerAngles = _rotaryTable.localEulerAngles;
-        // Subtracting the current angle cancels the start offset, so the wheel turns the full
-        // Circles amount and comes to rest at the slot's CircleAddList angle.
-        _targetRotaryTableEulerAngles = -_curRotaryTableEulerAngles + Circles + CircleAddList[curCirclesId];
+        // The wheel turns from where it stands to the full Circles plus the slot's angle, which is
+        // where FinishRotaryTable sets it.
+        _targetRotaryTableEulerAngles = Circles + CircleAddList[curCirclesId];
         _useRotaryTable = true;
     }
 

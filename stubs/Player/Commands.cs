@@ -149,15 +149,15 @@ namespace Player
             return null;
         }
 
-        // A path matches the whole hierarchy path or its end.
+        // A path matches the whole hierarchy path or its end. A name may end in "#N" for the N-th
+        // active object of that name among its siblings, in the order show prints them.
         private static Transform Match(Transform node, string path)
         {
             if (!node.gameObject.activeSelf)
             {
                 return null;
             }
-            string full = PathOf(node);
-            if (full == path || full.EndsWith("/" + path, StringComparison.Ordinal))
+            if (EndsWith(node, path.Split('/')))
             {
                 return node;
             }
@@ -170,6 +170,45 @@ namespace Player
                 }
             }
             return null;
+        }
+
+        private static bool EndsWith(Transform node, string[] names)
+        {
+            for (int i = names.Length - 1; i >= 0; i--, node = node.parent)
+            {
+                if (node == null || !NameIs(node, names[i]))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        private static bool NameIs(Transform node, string name)
+        {
+            if (name == node.name)
+            {
+                return true;
+            }
+            if (!name.StartsWith(node.name + "#", StringComparison.Ordinal))
+            {
+                return false;
+            }
+            int count = node.parent == null ? PlayerLoop.RootObjects.Count : node.parent.childCount;
+            int n = 0;
+            for (int i = 0; i < count; i++)
+            {
+                Transform sibling = node.parent == null ? PlayerLoop.RootObjects[i].transform : node.parent.GetChild(i);
+                if (sibling.gameObject.activeSelf && sibling.name == node.name)
+                {
+                    n++;
+                }
+                if (sibling == node)
+                {
+                    break;
+                }
+            }
+            return name == node.name + "#" + n;
         }
 
         private static string PathOf(Transform node)

@@ -18,7 +18,14 @@ namespace UnityEngine
             set { _clip = value; }
         }
 
-        public bool isPlaying { get; private set; }
+        private bool _playing;
+
+        // Silent while the source or its object is switched off; switched back on, it plays again
+        // (as a source that plays on awake does, which is what the game makes).
+        public bool isPlaying
+        {
+            get { return _playing && isActiveAndEnabled; }
+        }
 
         public bool loop
         {
@@ -34,12 +41,12 @@ namespace UnityEngine
 
         public void Play()
         {
-            isPlaying = true;
+            _playing = true;
         }
 
         public void Stop()
         {
-            isPlaying = false;
+            _playing = false;
         }
     }
 }

@@ -152,7 +152,7 @@ namespace UnityEngine
             {
                 foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (field.IsInitOnly || field.IsNotSerialized || (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null))
+                    if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute)) || (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null))
                     {
                         continue;
                     }
@@ -209,7 +209,7 @@ namespace UnityEngine
                 result = Activator.CreateInstance(type, true);
                 return true;
             }
-            if (type.IsSerializable)
+            if (type.IsDefined(typeof(SerializableAttribute), false))
             {
                 result = RuntimeHelpers.GetUninitializedObject(type);
                 CopyAllFields(value, result, map, depth + 1);

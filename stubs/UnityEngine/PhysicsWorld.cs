@@ -271,6 +271,13 @@ namespace UnityEngine
                     live.Add(collider);
                 }
             }
+            // Unity leaves the order of enters in one step open; here they follow the hierarchy, as drawn.
+            var order = new Dictionary<Transform, int>();
+            foreach (GameObject root in PlayerLoop.RootObjects)
+            {
+                Number(root.transform, order);
+            }
+            live.Sort((a, b) => order[a.transform].CompareTo(order[b.transform]));
             var bounds = new (Vector2 min, Vector2 max)[live.Count];
             for (int i = 0; i < live.Count; i++)
             {
@@ -295,6 +302,15 @@ namespace UnityEngine
             }
             Dispatch(Contacts2D, now, "OnTriggerEnter2D", null, "OnTriggerExit2D", typeof(Collider2D),
                 c => IsLive((Collider2D)c));
+        }
+
+        private static void Number(Transform node, Dictionary<Transform, int> order)
+        {
+            order[node] = order.Count;
+            foreach (Transform child in node._children)
+            {
+                Number(child, order);
+            }
         }
 
         // Exits first, then enters in pair order (so a newer partner's Enter comes last), then stays.

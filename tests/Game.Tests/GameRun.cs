@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Runtime.Loader;
@@ -25,6 +26,24 @@ namespace Game.Tests
             var output = new StringWriter();
             player.GetType("Player.Program").GetMethod("Run").Invoke(null, new object[] { new StringReader(string.Join("\n", commands)), output });
             return new Started(context, output.ToString());
+        }
+
+        // Saved data for the next start, written after a first start: the guides done, then the test's own.
+        public void Prepare(Action<dynamic> set)
+        {
+            dynamic data = Start().Static("MusicPlayerData", "Instance");
+            data.guildList = "1|1|1|1";
+            set?.Invoke(data);
+            data.Save();
+        }
+
+        // A start past the guides to the main panel, then the commands.
+        public Started StartMain(Action<dynamic> set, params string[] commands)
+        {
+            Prepare(set);
+            var all = new List<string> { "wait 6" };
+            all.AddRange(commands);
+            return Start(all.ToArray());
         }
 
         public void Dispose()
@@ -67,6 +86,27 @@ namespace Game.Tests
             Type type = GameType(typeName);
             var property = type.GetProperty(member);
             return property != null ? property.GetValue(null) : type.GetField(member).GetValue(null);
+        }
+
+        // Runs more of the player's commands in this run (e.g. after a test called into the game); returns what they print.
+        public string Then(params string[] commands)
+        {
+            var player = _context.LoadFromAssemblyName(new AssemblyName("Player"));
+            var output = new StringWriter();
+            var type = player.GetType("Player.Commands");
+            object runner = Activator.CreateInstance(type, output);
+            foreach (string line in commands)
+            {
+                type.GetMethod("Run").Invoke(runner, new object[] { line });
+            }
+            return output.ToString();
+        }
+
+        // What the host does: a message to the live "Communication" object.
+        public void Reply(string message)
+        {
+            dynamic com = GameType("EnvComCaller").GetMethod("GetCom").Invoke(null, null);
+            com.OnMessageCall(message);
         }
 
         // The exceptions the game's messages threw during the run.
