@@ -127,7 +127,15 @@ namespace Player
                     {
                         if (!(handler is Behaviour b) || b.isActiveAndEnabled)
                         {
-                            call(handler);
+                            // The event system logs a handler's exception and goes on.
+                            try
+                            {
+                                call(handler);
+                            }
+                            catch (Exception e)
+                            {
+                                PlayerLoop.Report(e);
+                            }
                         }
                     }
                     return;
