@@ -39,7 +39,6 @@ public static class EnvSection
 
     public static void ShowIt(IEnvSection player, int level)
     {
-        GetPropRoot();
         _player = player;
         _level = level;
         _isPlay = false;
@@ -90,11 +89,10 @@ public static class EnvSection
 
         SectionLayout layout = layoutDic[key];
         string[] idArr = layout.PropList.Split('|');
-        string[] posArr = layout.PosList.Split('|');
+        List<Vector3> posList = WayPointIDData.ToV3List(layout.PosList);
         for (int i = 0; i < idArr.Length; i++)
         {
-            string[] v = posArr[i].Split('*');
-            CreateProp(idArr[i], new Vector3(float.Parse(v[0]), float.Parse(v[1]), float.Parse(v[2])));
+            CreateProp(idArr[i], posList[i]);
         }
     }
 
@@ -140,7 +138,6 @@ public static class EnvSection
         }
 
         Transform tf = go.transform;
-        tf.SetParent(GetPropRoot());
         tf.position = pos;
         tf.rotation = Quaternion.Euler(euler);
         tf.localScale = scale;
@@ -315,9 +312,10 @@ public static class EnvSection
 
     /// <summary>
     /// The stand-in's prefabs are placeholders that carry only their script, so this gives them
-    /// once what the art prefabs held: the PropType named by the prefab's folder, the bullet's
-    /// rigidbody, the box's collider and its layer-12 trigger pointing back to it, the road's
-    /// layer-13 ground and end trigger, and the other props' parts.
+    /// once what the art prefabs held (the placeholder carries the component its prefab had, so
+    /// GetComponent brings it): the PropType named by the prefab's folder, the bullet's rigidbody,
+    /// the box's collider and its layer-12 trigger pointing back to it, the road's layer-13 ground
+    /// and end trigger, and the other props' parts.
     /// </summary>
     private static void SetPrefab(GameObject prefab, string path)
     {
@@ -333,33 +331,30 @@ public static class EnvSection
         EnvBulletBase bullet = node as EnvBulletBase;
         if (bullet != null && bullet._rbody == null)
         {
-            bullet._rbody = GetOrAdd<Rigidbody>(prefab);
+            bullet._rbody = prefab.GetComponent<Rigidbody>();
         }
 
         if (node is EnvPhysicsBoxBase)
         {
-            GetOrAdd<Rigidbody>(prefab);
-            GetOrAdd<BoxCollider>(prefab);
-            GameObject trigger = prefab.transform.Find("Trigger").gameObject;
-            trigger.layer = BoxTriggerLayer;
-            GetOrAdd<BoxCollider>(trigger).isTrigger = true;
-            GetOrAdd<EnvPhysicsBoxTrigger>(trigger).TriggerParent = prefab.transform;
+            prefab.GetComponent<Rigidbody>();
+            prefab.GetComponent<BoxCollider>();
+            GetTrigger<EnvPhysicsBoxTrigger>(prefab, "Trigger", BoxTriggerLayer).TriggerParent = prefab.transform;
             // The trick bullet finds the pieces it swallows through this one.
-            GetOrAdd<EnvPhysicsBaseTrigger>(trigger).TriggerParent = prefab.transform;
+            GetTrigger<EnvPhysicsBaseTrigger>(prefab, "Trigger", BoxTriggerLayer).TriggerParent = prefab.transform;
         }
 
         if (node is EnvRoadBase)
         {
             GameObject ground = prefab.transform.Find("Ground").gameObject;
             ground.layer = GroundLayer;
-            BoxCollider groundCollider = GetOrAdd<BoxCollider>(ground);
+            BoxCollider groundCollider = ground.GetComponent<BoxCollider>();
             groundCollider.center = GroundCenter;
             groundCollider.size = GroundSize;
             // Across the road's far end: the player reaching it builds the next section.
             GameObject roadTrigger = prefab.transform.Find("RoadTrigger").gameObject;
             roadTrigger.transform.localPosition = RoadTriggerPos;
-            GetOrAdd<EnvRoadTrigger>(roadTrigger);
-            GetOrAdd<BoxCollider>(roadTrigger).size = RoadTriggerSize;
+            roadTrigger.GetComponent<EnvRoadTrigger>();
+            roadTrigger.GetComponent<BoxCollider>().size = RoadTriggerSize;
         }
 
         SetPropPrefab(prefab, node);
@@ -375,7 +370,7 @@ public static class EnvSection
         Transform tf = prefab.transform;
         if (node is EnvPropBase || node is EnvPropRebornGroup || node is EnvPropWaypointGroup || node is EnvPropLinkA || node is EnvPropLinkALine)
         {
-            EnvPropTrigger propTrigger = GetTrigger<EnvPropTrigger>(prefab, PropTriggerLayer);
+            EnvPropTrigger propTrigger = GetTrigger<EnvPropTrigger>(prefab, "Trigger", PropTriggerLayer);
             propTrigger.TriggerParent = tf;
             // A waypoint group is there for the cars: the player's centre passes its path by.
             propTrigger.AiCanUseIt = node is EnvPropWaypointGroup;
@@ -383,20 +378,20 @@ public static class EnvSection
 
         if (node is EnvObstacle)
         {
-            GetTrigger<EnvObstacleTrigger>(prefab, BoxTriggerLayer).TriggerParent = tf;
+            GetTrigger<EnvObstacleTrigger>(prefab, "Trigger", BoxTriggerLayer).TriggerParent = tf;
         }
 
         // The animation an activity obstacle plays as the player comes near.
         if (node is EnvObstacleActivity activity)
         {
             activity.UseAnimation = true;
-            activity.ActivityAni = GetOrAdd<Animator>(prefab);
+            activity.ActivityAni = prefab.GetComponent<Animator>();
         }
 
         if (node is EnvObstacleActivitySpeed activitySpeed)
         {
             activitySpeed.UseAnimation = true;
-            activitySpeed.ActivityAni = GetOrAdd<Animator>(prefab);
+            activitySpeed.ActivityAni = prefab.GetComponent<Animator>();
         }
 
         if (node is EnvObstacleCar)
@@ -405,38 +400,38 @@ public static class EnvSection
             GameObject center = tf.Find("AiPropCenter").gameObject;
             center.layer = (int)LayerEnum.Layer_AiCenter;
             center.tag = "Ai_PropCenter";
-            GetOrAdd<BoxCollider>(center).isTrigger = true;
-            GetOrAdd<EnvObstaclePropCenter>(center).tfControllParent = tf;
+            center.GetComponent<BoxCollider>().isTrigger = true;
+            center.GetComponent<EnvObstaclePropCenter>().tfControllParent = tf;
         }
 
         if (node is EnvObstacle2 obstacle2)
         {
-            obstacle2.ColliderTf = GetOrAdd<BoxCollider>(tf.Find("Collider").gameObject);
-            GetTrigger<EnvObstacle2Trigger>(prefab, 0).TriggerParent = tf;
+            obstacle2.ColliderTf = tf.Find("Collider").GetComponent<BoxCollider>();
+            GetTrigger<EnvObstacle2Trigger>(prefab, "Trigger", 0).TriggerParent = tf;
         }
 
         if (node is EnvAiGoalkeeper goalkeeper)
         {
-            goalkeeper.animator = GetOrAdd<Animator>(prefab);
+            goalkeeper.animator = prefab.GetComponent<Animator>();
         }
 
         if (node is EnvAiGoalkeeper2 goalkeeper2)
         {
-            goalkeeper2.animator = GetOrAdd<Animator>(prefab);
-            GetTrigger<EnvGoalKeeperTrigger>(prefab, 0).TriggerParent = tf;
+            goalkeeper2.animator = prefab.GetComponent<Animator>();
+            GetTrigger<EnvGoalKeeperTrigger>(prefab, "Trigger", 0).TriggerParent = tf;
         }
 
         if (node is EnvAiPhysics)
         {
-            GetOrAdd<Rigidbody>(prefab);
-            GetOrAdd<BoxCollider>(prefab);
+            prefab.GetComponent<Rigidbody>();
+            prefab.GetComponent<BoxCollider>();
             // The trick bullet swallows it through this one.
-            GetTrigger<EnvPhysicsBaseTrigger>(prefab, BoxTriggerLayer).TriggerParent = tf;
+            GetTrigger<EnvPhysicsBaseTrigger>(prefab, "Trigger", BoxTriggerLayer).TriggerParent = tf;
         }
 
         if (node is EnvBulletGroup group)
         {
-            group._ani = GetOrAdd<Animator>(prefab);
+            group._ani = prefab.GetComponent<Animator>();
             group.RotationTf = tf.Find("Rotation");
             // One hook either side of the spinning part.
             Transform leftHook = group.RotationTf.Find("LeftHook");
@@ -455,24 +450,14 @@ public static class EnvSection
     }
 
     /// <summary>
-    /// The prefab's "Trigger" child on layer with script T, whose trigger box the stand-in gives it.
+    /// The placeholder's child childName on layer with script T and a trigger box.
     /// </summary>
-    private static T GetTrigger<T>(GameObject prefab, int layer) where T : Component
+    internal static T GetTrigger<T>(GameObject prefab, string childName, int layer) where T : Component
     {
-        GameObject trigger = prefab.transform.Find("Trigger").gameObject;
+        GameObject trigger = prefab.transform.Find(childName).gameObject;
         trigger.layer = layer;
-        T component = GetOrAdd<T>(trigger);
-        GetOrAdd<BoxCollider>(trigger).isTrigger = true;
-        return component;
-    }
-
-    private static T GetOrAdd<T>(GameObject go) where T : Component
-    {
-        T component = go.GetComponent<T>();
-        if (component == null)
-        {
-            component = go.AddComponent<T>();
-        }
+        T component = trigger.GetComponent<T>();
+        trigger.GetComponent<BoxCollider>().isTrigger = true;
         return component;
     }
 

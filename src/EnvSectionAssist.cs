@@ -187,11 +187,9 @@ public static class EnvSectionAssist
 
         MusicCamera.CreateIt();
         MusicCameraController cameraController = MusicCamera.GetCamera();
-        // The camera prefab held the scene's main camera, which ShootBulletEventSystem casts from.
-        if (cameraController.GetComponent<Camera>() == null)
-        {
-            cameraController.gameObject.AddComponent<Camera>();
-        }
+        // The camera prefab held the scene's main camera, which ShootBulletEventSystem casts from;
+        // the placeholder carries the component its prefab had.
+        cameraController.GetComponent<Camera>();
         cameraController.gameObject.tag = MainCameraTag;
         MusicCamera.ShowIt(player);
 
@@ -200,13 +198,6 @@ public static class EnvSectionAssist
 
     private static void SetCenter<T>(MusicPlayerRunController player, string name, string tag) where T : EnvPlayerCenterCollider
     {
-        GameObject center = player.transform.Find(name).gameObject;
-        center.layer = (int)LayerEnum.Layer_PlayerCenter;
-        center.tag = tag;
-        if (center.GetComponents<T>().Length == 0)
-        {
-            center.AddComponent<T>();
-            center.AddComponent<BoxCollider>().isTrigger = true;
-        }
+        EnvSection.GetTrigger<T>(player.gameObject, name, (int)LayerEnum.Layer_PlayerCenter).gameObject.tag = tag;
     }
 }

@@ -26,7 +26,7 @@ public class EnvSpawnDic
     /// Shows effect id at pos, reusing a pooled one when there is one. The id must be a key in
     /// EnvWorldAssistObj.
     /// </summary>
-    public GameObject SpawnEffect(string id, Vector3 pos)
+    public void SpawnEffect(string id, Vector3 pos)
     {
         GameObject go;
         if (_poolDic.ContainsKey(id) && _poolDic[id].Count > 0)
@@ -43,7 +43,6 @@ public class EnvSpawnDic
 
         go.transform.position = pos;
         go.SetActive(true);
-        return go;
     }
 
     public void DespawnEffect(GameObject go)

@@ -3,8 +3,8 @@ using PackJson;
 
 /// <summary>
 /// Turns the interface JSON tables into dictionaries keyed by ID, as EnvWorldAssistData does for
-/// the world tables. Each loader returns null when its table is missing; UIResLoad and
-/// UIAssistRoleObj ship none, since nothing reads them.
+/// the world tables. Each loader returns null when its table is missing; UIResLoad, UIRoleID,
+/// UIAssistRoleID and UIAssistRoleObj ship none, since nothing that runs reads them.
 /// </summary>
 public class EnvUIAssistData
 {

@@ -29,7 +29,7 @@ public class WayPointIDData
         return new List<string>(ActionList.Split('|'));
     }
 
-    private static List<Vector3> ToV3List(string value)
+    public static List<Vector3> ToV3List(string value)
     {
         List<Vector3> list = new List<Vector3>();
         foreach (string str in value.Split('|'))

@@ -13,14 +13,8 @@ namespace UGUI
         public uint from;
         public uint to;
         private Text mText;
-        private uint mValue;
 
         public Text cachedText { get { if (mText == null) mText = GetComponent<Text>(); return mText; } }
-
-        /// <summary>
-        /// The number last written; setting it writes it into the Text.
-        /// </summary>
-        public uint value { get { return mValue; } set { mValue = value; cachedText.text = value.ToString(); } }
 
         /// <summary>
         /// Tween the value.
@@ -28,7 +22,7 @@ namespace UGUI
         protected override void OnUpdate(float factor, bool isFinished)
         {
             // Counted in double, so large totals stay exact and factor 1 lands on 'to'.
-            value = (uint)System.Math.Round(from + ((double)to - from) * Mathf.Clamp01(factor));
+            cachedText.text = ((uint)System.Math.Round(from + ((double)to - from) * Mathf.Clamp01(factor))).ToString();
         }
     }
 }

@@ -115,31 +115,30 @@ namespace Player
             _output.WriteLine("dragged " + PathOf(target.transform) + " to " + data.position);
         }
 
-        // An event goes to the nearest object up the hierarchy that handles it, as the event system does.
+        // An event goes to the enabled handlers of the nearest object up the hierarchy that has any, as the event
+        // system does.
         private static void Send<T>(GameObject target, Action<T> call) where T : class, IEventSystemHandler
         {
             for (Transform node = target.transform; node != null; node = node.parent)
             {
-                T[] handlers = node.gameObject.GetComponents<T>();
-                if (handlers.Length > 0)
+                T[] handlers = Array.FindAll(node.gameObject.GetComponents<T>(), h => !(h is Behaviour b) || b.isActiveAndEnabled);
+                if (handlers.Length == 0)
                 {
-                    foreach (var handler in handlers)
-                    {
-                        if (!(handler is Behaviour b) || b.isActiveAndEnabled)
-                        {
-                            // The event system logs a handler's exception and goes on.
-                            try
-                            {
-                                call(handler);
-                            }
-                            catch (Exception e)
-                            {
-                                PlayerLoop.Report(e);
-                            }
-                        }
-                    }
-                    return;
+                    continue;
                 }
+                foreach (var handler in handlers)
+                {
+                    // The event system logs a handler's exception and goes on.
+                    try
+                    {
+                        call(handler);
+                    }
+                    catch (Exception e)
+                    {
+                        PlayerLoop.Report(e);
+                    }
+                }
+                return;
             }
         }
 

@@ -3,6 +3,7 @@ namespace UnityEngine
 {
     public class Behaviour : Component
     {
+        [SerializeField]
         private bool _enabled = true;
 
         public bool enabled

@@ -25,13 +25,7 @@ namespace UnityEngine
         public void GetComponents(Type type, List<Component> results)
         {
             results.Clear();
-            foreach (var component in _gameObject._components)
-            {
-                if (type.IsInstanceOfType(component) && !component._destroyed)
-                {
-                    results.Add(component);
-                }
-            }
+            results.AddRange(Array.FindAll(_gameObject.GetComponents<Component>(), type.IsInstanceOfType));
         }
 
         public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
@@ -46,7 +40,7 @@ namespace UnityEngine
             {
                 return;
             }
-            result.AddRange(node.gameObject.GetComponentsNoPlaceholder<T>());
+            result.AddRange(node.gameObject.GetComponents<T>());
             foreach (var child in node._children)
             {
                 Collect(child, includeInactive, result);

@@ -1,6 +1,5 @@
 // Stand-in for Unity's coroutines: YieldInstruction, WaitForSeconds and the running Coroutine.
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -21,54 +20,46 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour _owner;
-        private readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
-        private float _resumeTime = -1f;
+        private readonly IEnumerator _routine;
+        private int _resumeFrame;
+        private float _resumeTime;
         internal bool _done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             _owner = owner;
-            _stack.Push(routine);
+            _routine = routine;
         }
 
-        // Runs the routine up to its next yield; a WaitForSeconds holds it until that much game time has passed.
+        // Runs the routine up to its next yield. It resumes on a later frame, as in Unity; after a WaitForSeconds, once
+        // that much game time has passed.
         internal void Step()
         {
-            if (_done || Time.time < _resumeTime)
+            if (_done || Time.frameCount < _resumeFrame || Time.time < _resumeTime)
             {
                 return;
             }
-            while (_stack.Count > 0)
+            bool more;
+            try
             {
-                IEnumerator top = _stack.Peek();
-                bool more;
-                try
-                {
-                    more = top.MoveNext();
-                }
-                catch (System.Exception e)
-                {
-                    PlayerLoop.Report(e);
-                    _done = true;
-                    return;
-                }
-                if (!more)
-                {
-                    _stack.Pop();
-                    continue;
-                }
-                if (top.Current is IEnumerator nested)
-                {
-                    _stack.Push(nested);
-                    continue;
-                }
-                if (top.Current is WaitForSeconds wait)
-                {
-                    _resumeTime = Time.time + wait._seconds;
-                }
+                more = _routine.MoveNext();
+            }
+            catch (System.Exception e)
+            {
+                PlayerLoop.Report(e);
+                _done = true;
                 return;
             }
-            _done = true;
+            if (!more)
+            {
+                _done = true;
+                return;
+            }
+            _resumeFrame = Time.frameCount + 1;
+            if (_routine.Current is WaitForSeconds wait)
+            {
+                _resumeTime = Time.time + wait._seconds;
+            }
         }
     }
 }

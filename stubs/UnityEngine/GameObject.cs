@@ -18,10 +18,6 @@ namespace UnityEngine
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, false, false)
         {
         }
@@ -107,7 +103,7 @@ namespace UnityEngine
             }
             foreach (var component in _components.ToArray())
             {
-                if (component is MonoBehaviour mb && !mb._destroyed && mb.gameObject == this)
+                if (component is MonoBehaviour mb && !mb._destroyed)
                 {
                     mb.Activated();
                 }
@@ -132,7 +128,7 @@ namespace UnityEngine
             // As in Unity, the components a script requires come with it.
             foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                if (GetComponentsNoPlaceholder<Component>().All(c => !required.m_Type0.IsInstanceOfType(c)))
+                if (GetComponents<Component>().All(c => !required.m_Type0.IsInstanceOfType(c)))
                 {
                     AddComponent(required.m_Type0);
                 }
@@ -168,12 +164,8 @@ namespace UnityEngine
             return default(T);
         }
 
+        // Only the components there: a placeholder makes none here.
         public T[] GetComponents<T>()
-        {
-            return GetComponentsNoPlaceholder<T>();
-        }
-
-        internal T[] GetComponentsNoPlaceholder<T>()
         {
             var list = new List<T>();
             foreach (var component in _components)

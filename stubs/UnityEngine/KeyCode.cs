@@ -1,12 +1,8 @@
-// Stand-in for UnityEngine.KeyCode: the few keys the player's key command names, with Unity's values.
+// Stand-in for UnityEngine.KeyCode: the key the game reads (the player's key command names it), with Unity's value.
 namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Return = 13,
-        Escape = 27,
-        Space = 32
+        Escape = 27
     }
 }

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        private static readonly Dictionary<(Type, string), MethodInfo> Messages = new Dictionary<(Type, string), MethodInfo>();
+        private static readonly Dictionary<(Type, string, Type), MethodInfo> Messages = new Dictionary<(Type, string, Type), MethodInfo>();
 
         internal bool _awoken;
         internal bool _started;
@@ -22,23 +22,19 @@ namespace UnityEngine
             return coroutine;
         }
 
-        internal static MethodInfo FindMessage(Type type, string name)
+        // A message method by name and parameter types, private ones too, declared on the script's class or a base class.
+        internal static MethodInfo FindMessage(Type type, string name, params Type[] parameters)
         {
-            var key = (type, name);
+            var key = (type, name, parameters.Length == 0 ? null : parameters[0]);
             if (!Messages.TryGetValue(key, out MethodInfo method))
             {
                 for (Type t = type; method == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 {
-                    method = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                    method = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, parameters, null);
                 }
                 Messages[key] = method;
             }
             return method;
-        }
-
-        internal bool HasMessage(string name)
-        {
-            return FindMessage(GetType(), name) != null;
         }
 
         internal void Send(string name)
@@ -69,11 +65,7 @@ namespace UnityEngine
         internal void Deactivated()
         {
             PlayerLoop.StopCoroutines(this);
-            if (_onEnableSent)
-            {
-                _onEnableSent = false;
-                Send("OnDisable");
-            }
+            SendOnDisable();
         }
 
         internal void EnabledChanged()
@@ -86,7 +78,15 @@ namespace UnityEngine
             {
                 Activated();
             }
-            else if (_onEnableSent)
+            else
+            {
+                SendOnDisable();
+            }
+        }
+
+        private void SendOnDisable()
+        {
+            if (_onEnableSent)
             {
                 _onEnableSent = false;
                 Send("OnDisable");

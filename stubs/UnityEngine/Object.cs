@@ -100,11 +100,18 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             GameObject copy = CopyHierarchy(source, map);
             copy.name = source.name + "(Clone)";
+            if (source.transform.parent != null && worldPositionStays)
+            {
+                // A copy of a child starts where the original is in the world, as in Unity.
+                copy.transform.position = source.transform.position;
+                copy.transform.rotation = source.transform.rotation;
+                copy.transform.localScale = source.transform.lossyScale;
+            }
             foreach (var pair in map)
             {
                 if (pair.Key is Component from && !(from is Transform))
                 {
-                    CopyFields(from, (Component)pair.Value, map);
+                    CopyFields(from, (Component)pair.Value, map, 0, false);
                 }
             }
             copy.transform.SetAsset(false);
@@ -145,14 +152,16 @@ namespace UnityEngine
             return go;
         }
 
-        // Copies what Unity serializes: public and [SerializeField] fields, with references inside the copy remapped.
-        private static void CopyFields(object from, object to, Dictionary<Object, Object> map, int depth = 0)
+        // Copies a component's serialized fields (public and [SerializeField], below Component), or every field of a
+        // [Serializable] value when allFields; references inside the copy are remapped.
+        private static void CopyFields(object from, object to, Dictionary<Object, Object> map, int depth, bool allFields)
         {
-            for (Type t = from.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
+            Type stop = allFields ? typeof(object) : typeof(Component);
+            for (Type t = from.GetType(); t != stop; t = t.BaseType)
             {
                 foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute)) || (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null))
+                    if (!allFields && (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute)) || (!field.IsPublic && field.GetCustomAttribute<SerializeField>() == null)))
                     {
                         continue;
                     }
@@ -212,24 +221,10 @@ namespace UnityEngine
             if (type.IsDefined(typeof(SerializableAttribute), false))
             {
                 result = RuntimeHelpers.GetUninitializedObject(type);
-                CopyAllFields(value, result, map, depth + 1);
+                CopyFields(value, result, map, depth + 1, true);
                 return true;
             }
             return false;
-        }
-
-        private static void CopyAllFields(object from, object to, Dictionary<Object, Object> map, int depth)
-        {
-            for (Type t = from.GetType(); t != null && t != typeof(object); t = t.BaseType)
-            {
-                foreach (var field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (CloneValue(field.GetValue(from), map, depth, out object value))
-                    {
-                        field.SetValue(to, value);
-                    }
-                }
-            }
         }
     }
 }

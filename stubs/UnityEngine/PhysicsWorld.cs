@@ -12,7 +12,6 @@ namespace UnityEngine
         private static readonly List<Rigidbody> Bodies = new List<Rigidbody>();
         private static readonly List<Collider> AllColliders = new List<Collider>();
         private static readonly List<Collider2D> AllColliders2D = new List<Collider2D>();
-        private static readonly Dictionary<(Type, string), MethodInfo> Messages = new Dictionary<(Type, string), MethodInfo>();
 
         // Overlapping trigger pairs from the last step, 3D and 2D.
         private static readonly Dictionary<(Component, Component), bool> Contacts = new Dictionary<(Component, Component), bool>(new PairComparer());
@@ -50,26 +49,21 @@ namespace UnityEngine
         // Enabled colliders on active objects whose layer is in the mask.
         internal static List<Collider> Colliders(int layerMask)
         {
-            AllColliders.RemoveAll(c => c._destroyed);
-            var list = new List<Collider>();
-            foreach (Collider collider in AllColliders)
-            {
-                if (IsLive(collider) && (layerMask & (1 << collider.gameObject.layer)) != 0)
-                {
-                    list.Add(collider);
-                }
-            }
-            return list;
+            return Live(AllColliders).FindAll(c => (layerMask & (1 << c.gameObject.layer)) != 0);
         }
 
-        private static bool IsLive(Collider collider)
+        // Drops the destroyed colliders from the list and gives the live ones.
+        private static List<T> Live<T>(List<T> all) where T : Component
         {
-            return !collider._destroyed && collider.enabled && collider.gameObject.activeInHierarchy;
+            all.RemoveAll(c => c._destroyed);
+            return all.FindAll(c => IsLive(c));
         }
 
-        private static bool IsLive(Collider2D collider)
+        // A collider (3D or 2D) not destroyed, enabled, on an active object.
+        private static bool IsLive(Component collider)
         {
-            return !collider._destroyed && collider.isActiveAndEnabled;
+            bool enabled = collider is Collider c ? c.enabled : ((Behaviour)collider).enabled;
+            return !collider._destroyed && enabled && collider.gameObject.activeInHierarchy;
         }
 
         private static void Step(float dt)
@@ -78,7 +72,7 @@ namespace UnityEngine
             var moving = new List<Rigidbody>();
             foreach (Rigidbody body in Bodies.ToArray())
             {
-                if (body._destroyed || !body.gameObject.activeInHierarchy)
+                if (!body.gameObject.activeInHierarchy)
                 {
                     body.ClearForces();
                     continue;
@@ -214,16 +208,17 @@ namespace UnityEngine
             return up < -down ? up : down;
         }
 
-        private static bool Overlap(Vector3 aMin, Vector3 aMax, Vector3 bMin, Vector3 bMax)
+        // Boxes overlap on every axis; flat ones (2D) on x and y only.
+        private static bool Overlap(Vector3 aMin, Vector3 aMax, Vector3 bMin, Vector3 bMax, bool flat = false)
         {
             return aMin.x < bMax.x && bMin.x < aMax.x
                 && aMin.y < bMax.y && bMin.y < aMax.y
-                && aMin.z < bMax.z && bMin.z < aMax.z;
+                && (flat || (aMin.z < bMax.z && bMin.z < aMax.z));
         }
 
         // Pairs with a trigger whose boxes overlap: Exit for pairs that parted, Enter for new ones, Stay for the rest.
         // Pairs on one object or one body never meet. A pair whose collider is gone (disabled, inactive or destroyed)
-        // is forgotten without Exit, as in Unity.
+        // is forgotten without Exit, as in Unity 3D.
         private static void Triggers3D()
         {
             List<Collider> live = Colliders(-1);
@@ -255,22 +250,14 @@ namespace UnityEngine
                     }
                 }
             }
-            Dispatch(Contacts, now, "OnTriggerEnter", "OnTriggerStay", "OnTriggerExit", typeof(Collider),
-                c => IsLive((Collider)c));
+            Dispatch(Contacts, now, "OnTriggerEnter", "OnTriggerStay", "OnTriggerExit", typeof(Collider), false);
         }
 
-        // Every Collider2D is a trigger here (the card board's images).
+        // Every Collider2D is a trigger here (the card board's images). When a pair ends because one collider is
+        // gone, the live side still gets Exit, as Physics2D.callbacksOnDisable (on by default) has it.
         private static void Triggers2D()
         {
-            AllColliders2D.RemoveAll(c => c._destroyed);
-            var live = new List<Collider2D>();
-            foreach (Collider2D collider in AllColliders2D)
-            {
-                if (IsLive(collider))
-                {
-                    live.Add(collider);
-                }
-            }
+            List<Collider2D> live = Live(AllColliders2D);
             // Unity leaves the order of enters in one step open; here they follow the hierarchy, as drawn.
             var order = new Dictionary<Transform, int>();
             foreach (GameObject root in PlayerLoop.RootObjects)
@@ -292,16 +279,13 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    (Vector2 aMin, Vector2 aMax) = bounds[i];
-                    (Vector2 bMin, Vector2 bMax) = bounds[j];
-                    if (aMin.x < bMax.x && bMin.x < aMax.x && aMin.y < bMax.y && bMin.y < aMax.y)
+                    if (Overlap(bounds[i].min, bounds[i].max, bounds[j].min, bounds[j].max, true))
                     {
                         now.Add((live[i], live[j]));
                     }
                 }
             }
-            Dispatch(Contacts2D, now, "OnTriggerEnter2D", null, "OnTriggerExit2D", typeof(Collider2D),
-                c => IsLive((Collider2D)c));
+            Dispatch(Contacts2D, now, "OnTriggerEnter2D", null, "OnTriggerExit2D", typeof(Collider2D), true);
         }
 
         private static void Number(Transform node, Dictionary<Transform, int> order)
@@ -313,9 +297,10 @@ namespace UnityEngine
             }
         }
 
-        // Exits first, then enters in pair order (so a newer partner's Enter comes last), then stays.
+        // Exits first, then enters in pair order (so a newer partner's Enter comes last), then stays. With exitOnGone,
+        // a pair that ended because one collider is gone still sends Exit to the live one.
         private static void Dispatch(Dictionary<(Component, Component), bool> contacts, List<(Component, Component)> now,
-            string enter, string stay, string exit, Type parameter, Func<Component, bool> isLive)
+            string enter, string stay, string exit, Type parameter, bool exitOnGone)
         {
             var current = new HashSet<(Component, Component)>(now, new PairComparer());
             var parted = new List<(Component, Component)>();
@@ -329,9 +314,15 @@ namespace UnityEngine
             foreach (var (a, b) in parted)
             {
                 contacts.Remove((a, b));
-                if (isLive(a) && isLive(b))
+                bool aLive = IsLive(a);
+                bool bLive = IsLive(b);
+                if (aLive && (bLive || exitOnGone))
                 {
-                    SendBoth(a, b, exit, parameter);
+                    Send(a, b, exit, parameter);
+                }
+                if (bLive && (aLive || exitOnGone))
+                {
+                    Send(b, a, exit, parameter);
                 }
             }
             var staying = new List<(Component, Component)>();
@@ -374,28 +365,13 @@ namespace UnityEngine
             {
                 if (component is MonoBehaviour mb && !mb._destroyed)
                 {
-                    MethodInfo method = FindMessage(mb.GetType(), message, parameter);
+                    MethodInfo method = MonoBehaviour.FindMessage(mb.GetType(), message, parameter);
                     if (method != null)
                     {
                         PlayerLoop.Call(mb, method, args);
                     }
                 }
             }
-        }
-
-        // A message taking one collider, private ones too, declared on the script's class or a base class.
-        private static MethodInfo FindMessage(Type type, string name, Type parameter)
-        {
-            var key = (type, name);
-            if (!Messages.TryGetValue(key, out MethodInfo method))
-            {
-                for (Type t = type; method == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                {
-                    method = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { parameter }, null);
-                }
-                Messages[key] = method;
-            }
-            return method;
         }
 
         // A placeholder script with trigger messages gets the trigger its prefab would have had: a box the size of its
@@ -408,16 +384,16 @@ namespace UnityEngine
             }
             Type type = mb.GetType();
             GameObject go = mb.gameObject;
-            bool wants3D = FindMessage(type, "OnTriggerEnter", typeof(Collider)) != null
-                || FindMessage(type, "OnTriggerStay", typeof(Collider)) != null
-                || FindMessage(type, "OnTriggerExit", typeof(Collider)) != null;
-            if (wants3D && go.GetComponentsNoPlaceholder<Collider>().Length == 0)
+            bool wants3D = MonoBehaviour.FindMessage(type, "OnTriggerEnter", typeof(Collider)) != null
+                || MonoBehaviour.FindMessage(type, "OnTriggerStay", typeof(Collider)) != null
+                || MonoBehaviour.FindMessage(type, "OnTriggerExit", typeof(Collider)) != null;
+            if (wants3D && go.GetComponents<Collider>().Length == 0)
             {
                 go.AddComponent<BoxCollider>().isTrigger = true;
             }
-            bool wants2D = FindMessage(type, "OnTriggerEnter2D", typeof(Collider2D)) != null
-                || FindMessage(type, "OnTriggerExit2D", typeof(Collider2D)) != null;
-            if (wants2D && go.GetComponentsNoPlaceholder<Collider2D>().Length == 0)
+            bool wants2D = MonoBehaviour.FindMessage(type, "OnTriggerEnter2D", typeof(Collider2D)) != null
+                || MonoBehaviour.FindMessage(type, "OnTriggerExit2D", typeof(Collider2D)) != null;
+            if (wants2D && go.GetComponents<Collider2D>().Length == 0)
             {
                 go.AddComponent<Collider2D>();
             }

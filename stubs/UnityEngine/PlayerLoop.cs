@@ -33,8 +33,6 @@ namespace UnityEngine
 
         public static IReadOnlyList<GameObject> RootObjects => Roots;
 
-        internal static IReadOnlyList<MonoBehaviour> AllBehaviours => Behaviours;
-
         public static void PressKey(KeyCode key)
         {
             Input.Press(key);
@@ -154,39 +152,44 @@ namespace UnityEngine
             DestroyQueue.Add(obj);
         }
 
+        // A Destroy called from OnDisable during the flush is taken in the same flush.
         private static void FlushDestroyed()
         {
-            foreach (var obj in DestroyQueue.ToArray())
+            while (DestroyQueue.Count > 0)
             {
-                if (obj._destroyed)
+                var batch = DestroyQueue.ToArray();
+                DestroyQueue.Clear();
+                foreach (var obj in batch)
                 {
-                    continue;
-                }
-                if (obj is GameObject go)
-                {
-                    if (go.activeInHierarchy)
+                    if (obj._destroyed)
                     {
-                        go.PropagateActivation(false);
+                        continue;
                     }
-                    go.transform.SetParent(null, true);
-                    RemoveRoot(go);
-                    MarkDestroyed(go);
-                }
-                else if (obj is Component component)
-                {
-                    if (component is MonoBehaviour mb)
+                    if (obj is GameObject go)
                     {
-                        mb.Deactivated();
+                        if (go.activeInHierarchy)
+                        {
+                            go.PropagateActivation(false);
+                        }
+                        // Unlinked without SetParent, which would wake an object that was under an inactive parent.
+                        go.transform.Detach();
+                        MarkDestroyed(go);
                     }
-                    component.gameObject._components.Remove(component);
-                    component._destroyed = true;
-                }
-                else
-                {
-                    obj._destroyed = true;
+                    else if (obj is Component component)
+                    {
+                        if (component is MonoBehaviour mb)
+                        {
+                            mb.Deactivated();
+                        }
+                        component.gameObject._components.Remove(component);
+                        component._destroyed = true;
+                    }
+                    else
+                    {
+                        obj._destroyed = true;
+                    }
                 }
             }
-            DestroyQueue.Clear();
             Behaviours.RemoveAll(mb => mb._destroyed);
         }
 

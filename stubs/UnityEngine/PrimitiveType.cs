@@ -1,13 +1,8 @@
-// Stand-in for UnityEngine.PrimitiveType: the shapes GameObject.CreatePrimitive makes.
+// Stand-in for UnityEngine.PrimitiveType: the shape the game has GameObject.CreatePrimitive make.
 namespace UnityEngine
 {
     public enum PrimitiveType
     {
-        Sphere = 0,
-        Capsule = 1,
-        Cylinder = 2,
-        Cube = 3,
-        Plane = 4,
-        Quad = 5
+        Sphere = 0
     }
 }

@@ -21,18 +21,16 @@ namespace UnityEngine
         public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
 
         // Rotates about z, then x, then y (degrees), as Unity does.
-        public static Quaternion Euler(float x, float y, float z)
+        public static Quaternion Euler(Vector3 euler)
         {
-            float hx = x * Mathf.Deg2Rad * 0.5f;
-            float hy = y * Mathf.Deg2Rad * 0.5f;
-            float hz = z * Mathf.Deg2Rad * 0.5f;
+            float hx = euler.x * Mathf.Deg2Rad * 0.5f;
+            float hy = euler.y * Mathf.Deg2Rad * 0.5f;
+            float hz = euler.z * Mathf.Deg2Rad * 0.5f;
             Quaternion qx = new Quaternion(Mathf.Sin(hx), 0f, 0f, Mathf.Cos(hx));
             Quaternion qy = new Quaternion(0f, Mathf.Sin(hy), 0f, Mathf.Cos(hy));
             Quaternion qz = new Quaternion(0f, 0f, Mathf.Sin(hz), Mathf.Cos(hz));
             return qy * qx * qz;
         }
-
-        public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
         // Degrees in 0..360, read back in the Z-X-Y order of Euler.
         public Vector3 eulerAngles

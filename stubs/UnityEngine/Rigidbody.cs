@@ -17,9 +17,6 @@ namespace UnityEngine
         [SerializeField]
         private float _angularDrag = 0.05f;
 
-        [SerializeField]
-        private float _mass = 1f;
-
         // Forces wait for the next step, as in Unity: one sum applied over the step, one applied at once.
         private Vector3 _force;
         private Vector3 _impulse;
@@ -58,12 +55,6 @@ namespace UnityEngine
             set { _angularDrag = value; }
         }
 
-        public float mass
-        {
-            get { return _mass; }
-            set { _mass = value; }
-        }
-
         public void AddForce(Vector3 force)
         {
             AddForce(force, ForceMode.Force);
@@ -74,13 +65,10 @@ namespace UnityEngine
             switch (mode)
             {
                 case ForceMode.Force:
-                    _force += force / _mass;
-                    break;
-                case ForceMode.Acceleration:
                     _force += force;
                     break;
                 case ForceMode.Impulse:
-                    _impulse += force / _mass;
+                    _impulse += force;
                     break;
                 case ForceMode.VelocityChange:
                     _impulse += force;

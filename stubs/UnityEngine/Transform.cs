@@ -141,7 +141,7 @@ namespace UnityEngine
             }
         }
 
-        private void Detach()
+        internal void Detach()
         {
             if (_parent != null)
             {
@@ -215,7 +215,7 @@ namespace UnityEngine
                 Transform next = null;
                 foreach (var child in node._children)
                 {
-                    if (child.gameObject.name == part && !child._destroyed)
+                    if (child.gameObject.name == part)
                     {
                         next = child;
                         break;
@@ -239,7 +239,6 @@ namespace UnityEngine
             var child = new GameObject(childName, true, true) { _placeholder = true };
             child.layer = gameObject.layer;
             child.transform.AttachTo(this);
-            child.transform.localPosition = Vector3.zero;
             return child.transform;
         }
     }
