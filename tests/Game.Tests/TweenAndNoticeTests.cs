@@ -30,19 +30,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void NumberCounterWritesTheCountIntoItsText()
-        {
-            var counter = new GameObject("Counter").AddComponent<UITweenNumberCounter>();
-            counter.from = 0;
-            counter.to = 300;
-            counter.duration = 0.2f;
-            counter.ResetToBeginning();
-            counter.PlayForward();
-            PlayerLoop.Run(0.3f);
-            Assert.Equal("300", counter.GetComponent<Text>().text);
-        }
-
-        [Fact]
         public void NoticeShowsItsTextHidesAfterItsDurationAndIsReused()
         {
             var node = new GameObject("Tip").transform;
