@@ -296,11 +296,13 @@ public class EnvAiGoalkeeper2 : EnvAiBase
                                                 }
                                             }
                                         }
-                                        break;
                                     }
                                 }
                             }
                         }
+
+                        // Only the first collider is looked at, even if it is not a ball trigger.
+                        break;
                     }
                 }
             }

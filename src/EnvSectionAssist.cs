@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public static class EnvSectionAssist
 {
-    private const string MainCameraTag = "MainCamera";
-
     /// <summary>
     /// Builds the player for the saved car, with the camera and the shadow following it. A trial
     /// car ends here, when the main panel shows again.
@@ -170,34 +168,9 @@ public static class EnvSectionAssist
     {
         MusicPlayerRun.CreateIt(index);
         MusicPlayerRunController player = MusicPlayerRun.GetPlayer();
-        // The stand-in's car prefab carries only its script; its model node and fire point are
-        // the children of those names.
-        if (player.ChildNode == null)
-        {
-            player.ChildNode = player.transform.Find("ChildNode");
-        }
-        if (player.FirePoint == null)
-        {
-            player.FirePoint = player.ChildNode.Find("FirePoint");
-        }
-        // Its trigger centres, which the props' triggers know by layer and tag.
-        SetCenter<EnvPlayerPropCenter>(player, "PropCenter", "Player_PropCenter");
-        SetCenter<EnvPlayerObstacleCenter>(player, "ObstacleCenter", "Player_ObstacleCenter");
-        SetCenter<EnvPlayerDeathCenter>(player, "DeathCenter", "Player_DeathCenter");
-
         MusicCamera.CreateIt();
-        MusicCameraController cameraController = MusicCamera.GetCamera();
-        // The camera prefab held the scene's main camera, which ShootBulletEventSystem casts from;
-        // the placeholder carries the component its prefab had.
-        cameraController.GetComponent<Camera>();
-        cameraController.gameObject.tag = MainCameraTag;
         MusicCamera.ShowIt(player);
 
         EnvSection.SetPlayer(player);
-    }
-
-    private static void SetCenter<T>(MusicPlayerRunController player, string name, string tag) where T : EnvPlayerCenterCollider
-    {
-        EnvSection.GetTrigger<T>(player.gameObject, name, (int)LayerEnum.Layer_PlayerCenter).gameObject.tag = tag;
     }
 }

@@ -8,8 +8,6 @@ public class MusicGameStart : MonoBehaviour
 {
     void Start()
     {
-        // UIManagerCtl reads the sound switches from the player data when it is built.
-        var playerData = MusicPlayerData.Instance;
         EnvConfiguration.InitResource();
         EnvUISection.InitResource();
         EnvWorldSection.InitResource();

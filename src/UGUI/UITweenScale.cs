@@ -3,26 +3,10 @@ using UnityEngine;
 namespace UGUI
 {
     /// <summary>
-    /// Tween the object's scale.
+    /// Tween the object's scale; the same tween as Tween3DScale.
     /// </summary>
-    [RequireComponent(typeof(Transform))]
     [AddComponentMenu("UI动画/缩放动画")]
-    public class UITweenScale : UITweenerBase
+    public class UITweenScale : Tween3DScale
     {
-        public Vector3 from;
-        public Vector3 to;
-        private Transform mTrans;
-
-        public Transform cachedTransform { get { if (mTrans == null) mTrans = GetComponent<Transform>(); return mTrans; } }
-
-        public Vector3 value { get { return cachedTransform.localScale; } set { cachedTransform.localScale = value; } }
-
-        /// <summary>
-        /// Tween the value.
-        /// </summary>
-        protected override void OnUpdate(float factor, bool isFinished)
-        {
-            value = new Vector3(Mathf.Lerp(from.x, to.x, factor), Mathf.Lerp(from.y, to.y, factor), Mathf.Lerp(from.z, to.z, factor));
-        }
     }
 }

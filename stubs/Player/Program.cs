@@ -14,6 +14,7 @@ namespace Player
 
         public static int Run(TextReader input, TextWriter output)
         {
+            Resources.PlaceholderMade = PrefabParts.Fill;
             var start = new GameObject("MusicGameStart");
             start.AddComponent<MusicGameStart>();
             PlayerLoop.Step();

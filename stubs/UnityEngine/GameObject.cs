@@ -14,6 +14,8 @@ namespace UnityEngine
         // A loaded prefab, outside the scene: never active, never updated.
         internal bool _isAsset;
         private readonly Transform _transform;
+        // Scripts that code or Resources put on an object themselves: no prefab carries them elsewhere.
+        internal static readonly HashSet<Type> OwnScripts = new HashSet<Type>();
 
         public int layer { get; set; }
         public string tag { get; set; } = "Untagged";
@@ -116,6 +118,10 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component
         {
+            if (typeof(MonoBehaviour).IsAssignableFrom(typeof(T)))
+            {
+                OwnScripts.Add(typeof(T));
+            }
             return (T)AddComponent(typeof(T));
         }
 
@@ -155,9 +161,10 @@ namespace UnityEngine
                     return found;
                 }
             }
-            // A placeholder carries whatever concrete component its prefab would have had.
+            // A placeholder carries whatever concrete component its prefab would have had, but no script that is put on by hand.
             Type type = typeof(T);
-            if (_placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsGenericTypeDefinition)
+            if (_placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsGenericTypeDefinition
+                && !OwnScripts.Contains(type))
             {
                 return (T)(object)AddComponent(type);
             }

@@ -11,6 +11,10 @@ namespace UnityEngine
         private static readonly Dictionary<string, Object> Loaded = new Dictionary<string, Object>();
         private static Dictionary<string, Type> _scripts;
 
+        // The host's part: given each prefab placeholder and its path once, when it is made, to put in what the
+        // prefab held.
+        public static Action<GameObject, string> PlaceholderMade;
+
         public static Object Load(string path)
         {
             return Load(path, typeof(Object));
@@ -39,7 +43,7 @@ namespace UnityEngine
             }
             if (type == typeof(Object) || type == typeof(GameObject))
             {
-                return Cached(path, () => Placeholder(name));
+                return Cached(path, () => Placeholder(name, path));
             }
             // Sprites, materials and other art are not here.
             return null;
@@ -56,13 +60,15 @@ namespace UnityEngine
         }
 
         // A prefab stands in as an empty object named as its path, carrying the script of exactly that class name.
-        private static GameObject Placeholder(string name)
+        private static GameObject Placeholder(string name, string path)
         {
             var prefab = new GameObject(name, true, true) { _placeholder = true };
             if (Scripts().TryGetValue(name, out Type script))
             {
+                GameObject.OwnScripts.Add(script);
                 prefab.AddComponent(script);
             }
+            PlaceholderMade?.Invoke(prefab, path);
             return prefab;
         }
 

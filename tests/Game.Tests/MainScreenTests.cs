@@ -110,6 +110,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void CarMovedToAnEmptySlotMergesInTheSameRun()
+        {
+            using var run = new GameRun();
+            var started = run.StartMain(d =>
+            {
+                NoIncome(d);
+                d.cardGameData = "4|1:1|1|0|0";
+            }, "drag DgNode/DgItem(Clone)#1 BgNode/BgItem(Clone)#3", "wait 2");
+            dynamic data = started.Static("MusicPlayerData", "Instance");
+            Assert.Equal("0|1|1|0", Slots(data));
+
+            // Dropped on a slot, the car is asked of what lies under it: a slot holds no car.
+            started.Then("drag DgNode/DgItem(Clone)#1 DgNode/DgItem(Clone)#2", "wait 2");
+            Assert.Equal("0|0|2|0", Slots(data));
+            Assert.Empty(started.Errors);
+        }
+
+        [Fact]
         public void GiftBoxDropsEveryTwentySecondsOnceALevelTwoCarExistsAndOpensIntoACarOnClick()
         {
             using var run = new GameRun();

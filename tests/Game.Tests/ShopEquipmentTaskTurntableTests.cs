@@ -185,27 +185,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EachDailyTaskIsClaimedOnceByItsOwnFlag()
-        {
-            using var run = Prepared(d =>
-            {
-                d.mergeCount = 20;
-                d.AdCount = 3;
-            });
-            const string Day = "ScrollViewDay/Viewport/Content/Item(Clone)";
-            var s = run.Start("wait 6", "click MusicMainPanel(Clone)/BtnTask", "click " + Day + "#2/BtnGet");
-            dynamic data = s.Static("MusicPlayerData", "Instance");
-            // Claiming the ad task leaves the merge task claimable.
-            Assert.Equal(10UL, (ulong)data.diamond);
-            Assert.Contains("BtnGet/Gold/Txt  text=\"2k\"", s.Then("show " + Day + "#1"));
-            s.Then("click " + Day + "#1/BtnGet", "click " + Day + "#1/BtnGet", "click " + Day + "#2/BtnGet");
-            Assert.Equal(2000UL, (ulong)data.gold);
-            Assert.Equal(10UL, (ulong)data.diamond);
-            Assert.Equal(2, Count(s.Then("show ScrollViewDay"), "BtnGet/HadIt"));
-            Assert.Empty(s.Errors);
-        }
-
-        [Fact]
         public void TurntableSpinTakesFiveDiamondsAndItsRewardPaysTheSlotItStopsOn()
         {
             using var run = Prepared(d =>

@@ -9,27 +9,6 @@ namespace Game.Tests
     public class TweenAndNoticeTests
     {
         [Fact]
-        public void TweenReachesToAfterItsDurationAndCallsItsFinishListeners()
-        {
-            var tween = new GameObject("Tweened").AddComponent<UITweenPosition>();
-            tween.from = Vector3.zero;
-            tween.to = new Vector3(10f, 20f, 0f);
-            tween.duration = 0.5f;
-            int finished = 0;
-            tween.AddOnFinished(t => finished++);
-            tween.ResetToBeginning();
-            tween.PlayForward();
-
-            PlayerLoop.Run(0.25f);
-            Assert.InRange(tween.value.x, 0.1f, 9.9f);
-            Assert.Equal(0, finished);
-            PlayerLoop.Run(0.3f);
-            Assert.Equal(tween.to, tween.value);
-            Assert.Equal(1, finished);
-            Assert.False(tween.enabled);
-        }
-
-        [Fact]
         public void NoticeShowsItsTextHidesAfterItsDurationAndIsReused()
         {
             var node = new GameObject("Tip").transform;

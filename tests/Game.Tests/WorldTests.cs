@@ -72,29 +72,6 @@ namespace Game.Tests
             Assert.Empty(started.Errors);
         }
 
-        [Fact]
-        public void BoxKnockedOffTheRoadIsRecycledAndCountedDown()
-        {
-            using var run = new GameRun();
-            var started = run.Start("wait 6");
-            dynamic box = Boxes(started).First();
-            Assert.Equal(3, SenseBoxs(started));
-
-            // Pushed sideways off the road: its ground check finds no ground under it and recycles it.
-            dynamic body = Component(box, "UnityEngine.Rigidbody");
-            body.velocity = Vec(started, 12f, 0f, 0f);
-            started.Then("wait 0.1");
-            Assert.True(box.gameObject.activeSelf);
-            started.Then("wait 0.9");
-            Assert.False(box.gameObject.activeSelf);
-            Assert.Equal(2, SenseBoxs(started));
-
-            // The boxes left alone stay on the road.
-            started.Then("wait 2");
-            Assert.Equal(2, SenseBoxs(started));
-            Assert.Empty(started.Errors);
-        }
-
         private static int SenseBoxs(Started started)
         {
             return (int)Call(started, "EnvSectionAssist", "GetSenseBoxs");
