@@ -401,7 +401,9 @@ public static class EnvSection
                             // The bullet meets the box where its path enters the trigger.
                             bullet.transform.position = hit.point;
                             trace.LastPos = hit.point;
-                            HitBox(bullet, box, boxTrigger.gameObject);
+                            // A bullet a group carries moves with the group, not by its own body.
+                            Vector3 velocity = bullet.transform.parent == _propRoot.transform ? bullet._rbody.velocity : (to - from) / Time.deltaTime;
+                            HitBox(bullet, box, boxTrigger.gameObject, velocity);
                             // The rest of the path is cast from here next frame.
                             break;
                         }
@@ -411,7 +413,7 @@ public static class EnvSection
         }
     }
 
-    private static void HitBox(EnvBulletBase bullet, EnvPhysicsBoxBase box, GameObject boxTrigger)
+    private static void HitBox(EnvBulletBase bullet, EnvPhysicsBoxBase box, GameObject boxTrigger, Vector3 velocity)
     {
         // The trick bullet swallows pieces in its own Update.
         if (bullet.PropType == EnvPropType.BulletTrick)
@@ -422,7 +424,7 @@ public static class EnvSection
         // The push the rigidbodies' collision would give: the bullet's velocity passes to the box.
         if (bullet.UseRigbody)
         {
-            box.GetComponent<Rigidbody>().AddForce(bullet._rbody.velocity, ForceMode.VelocityChange);
+            box.GetComponent<Rigidbody>().AddForce(velocity, ForceMode.VelocityChange);
         }
 
         if (box.PropType == EnvPropType.PhysicsBoxRed)
@@ -449,6 +451,10 @@ public static class EnvSection
             case EnvPropType.BulletMagnet:
                 // The magnet holds on to what it touches and pulls it in its own Update.
                 bullet.NormalStrike();
+                break;
+            case EnvPropType.BulletGemini:
+                // A twin bullet leaves its group at the box and bounces off it as any bullet does.
+                bullet.GetRidOfReflection();
                 break;
             default:
                 bullet.StrikeIt();

@@ -1,6 +1,7 @@
 // Stand-in for the contents of the game's art prefabs (the host's side): Resources hands each prefab placeholder here
 // once, when it is made, and this gives it what the prefab held that a job from the start command reads.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Player
@@ -40,8 +41,8 @@ namespace Player
             }
         }
 
-        // A world prop: its kind named by its folder, the bullet's rigidbody, the box's collider and its trigger
-        // pointing back to it, the road's ground.
+        // A world prop: its kind named by its folder, the bullet's rigidbody, the twin bullets' carrier, the box's
+        // collider and its trigger pointing back to it, the road's ground.
         private static void FillProp(GameObject prefab, EnvNodeBase node, string path)
         {
             string[] pathArr = path.Split('/');
@@ -54,6 +55,18 @@ namespace Player
             if (node is EnvBulletBase bullet)
             {
                 bullet._rbody = prefab.AddComponent<Rigidbody>();
+            }
+
+            if (node is EnvBulletGroup group)
+            {
+                group._ani = prefab.AddComponent<Animator>();
+                group.RotationTf = prefab.transform.Find("Rotation");
+                // One hook either side of the spinning part.
+                Transform leftHook = group.RotationTf.Find("LeftHook");
+                leftHook.localPosition = new Vector3(-1f, 0f, 0f);
+                Transform rightHook = group.RotationTf.Find("RightHook");
+                rightHook.localPosition = new Vector3(1f, 0f, 0f);
+                group.HookPointList = new List<Transform> { leftHook, rightHook };
             }
 
             if (node is EnvPhysicsBoxBase)

@@ -19,14 +19,14 @@ namespace Game.Tests
         }
 
         // The AudioSource the manager keeps for a clip name, or null when none was made.
-        private static dynamic Source(Started started, string name)
+        internal static dynamic Source(Started started, string name)
         {
             object manager = started.Static("AudioManager", "Instance");
             dynamic units = manager.GetType().GetField("audioUnitDic", Any).GetValue(manager);
             return units.ContainsKey(name) ? units[name].pAudioSource : null;
         }
 
-        private static bool Playing(Started started, string name)
+        internal static bool Playing(Started started, string name)
         {
             dynamic source = Source(started, name);
             return source != null && source.isPlaying;

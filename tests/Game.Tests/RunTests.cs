@@ -166,6 +166,68 @@ namespace Game.Tests
             Assert.Empty(second.Errors);
         }
 
+        [Fact]
+        public void TwinBulletGroupCarriesTwoBulletsThatKnockBoxesOffAndClearASection()
+        {
+            using var run = new GameRun();
+            run.Prepare(data =>
+            {
+                data.gameLevel = 1;
+                data.selectAssist = 3;
+            });
+            var started = run.Start("wait 6", "click MusicMainPanel(Clone)/BtnStart", "wait 0.5");
+
+            // Aimed between the middle and the right box: the group flies out with a bullet on each hook.
+            string shot = started.Then(Tap(0.75f, 0.5f, 1.5f), "wait 0.05", "show EnvSection");
+            Assert.Contains("\nEnvSection/3/Rotation/LeftHook/9912\n", shot);
+            Assert.Contains("\nEnvSection/3/Rotation/RightHook/9912\n", shot);
+
+            // Each bullet leaves the group at its box, and both boxes go off the road.
+            string knocked = started.Then("wait 2", "show EnvSection");
+            Assert.DoesNotContain("Hook/9912", knocked);
+            Assert.Single(Regex.Matches(knocked, "\nEnvSection/2001\n"));
+
+            // One more at the left box clears the section: the next one's four boxes come.
+            string next = started.Then(Tap(-0.75f, 0.5f, 1.5f), NextSection, "show EnvSection", "show BulletNode");
+            Assert.Equal(4, Regex.Matches(next, "\nEnvSection/2001\n").Count);
+            Assert.Contains("TxtBulletCount  text=\"9\"", next);
+            Assert.Empty(started.Errors);
+        }
+
+        [Fact]
+        public void RedBoxExplodesIntoItsNeighboursChainTakesOnlyTheHitKindAndTranslucentSoundsItsOwn()
+        {
+            using var run = new GameRun();
+            run.Prepare(data =>
+            {
+                data.gameLevel = 2;
+                data.selectAssist = 4;
+            });
+            var started = run.Start("wait 6", "click MusicMainPanel(Clone)/BtnStart", "wait 0.5");
+            started.Then(ClearSection(2, 0).Append(NextSection).ToArray());
+
+            // Section 1: a shot at a red box sets off both reds (effect 9916 twice) and knocks the whites off.
+            string blast = started.Then(Tap(-0.75f, 0.5f, 3.5f), "wait 0.3", "show");
+            Assert.Equal(2, blast.Split('\n').Count(line => line == "9916"));
+            Assert.DoesNotContain("\nEnvSection/2002\n", blast);
+            Assert.True(HostAudioPanelTests.Playing(started, "tank4"));
+            string section2 = started.Then(NextSection, "show EnvSection");
+            Assert.Equal(3, Regex.Matches(section2, "\nEnvSection/2003\n").Count);
+
+            // Section 2, with the chain: blue hit beside blue takes it along; blue hit beside white leaves the white.
+            started.Then(Tap(-0.8f, 0.5f, 1.5f), "wait 0.4", Tap(1.2f, 0.5f, 1.5f), "wait 3.5");
+            string chained = started.Then("show EnvSection");
+            Assert.DoesNotContain("\nEnvSection/2003\n", chained);
+            Assert.Single(Regex.Matches(chained, "\nEnvSection/2001\n"));
+
+            // Section 3: the translucent box sounds its own hit.
+            started.Then(Tap(0.5f, 0.5f, 1.5f), NextSection);
+            Assert.False(HostAudioPanelTests.Playing(started, "tank3"));
+            started.Then(Tap(0f, 0.5f, 1.5f), "wait 0.3");
+            Assert.True(HostAudioPanelTests.Playing(started, "tank3"));
+            Assert.Empty(started.Errors);
+        }
+
         // Saved data for a run past the guide: its steps done, at level, with tricks.
         private static void Preset(GameRun run, int level, int tricks)
         {
