@@ -68,7 +68,10 @@ public class EnvAiGoalkeeper2 : EnvAiBase
         motionAniName = motionList[0].AniName;
         motionSpeed = motionList[0].Speed*UICtlShareData.GetInstance().ModeSpeed; 
         
-        animator.speed = UICtlShareData.GetInstance().ModeSpeed;
+        if (animator != null)
+        {
+            animator.speed = UICtlShareData.GetInstance().ModeSpeed;
+        }
         PathDistanceTravelled = 0f;
     }
 
@@ -82,9 +85,8 @@ public class EnvAiGoalkeeper2 : EnvAiBase
             animator.SetTrigger(motionAniName);
         }
 
-        // Modes of 1000 and above need a path; this lookup runs only when the first motion is such
-        // a mode.
-        if (motionCtlMode >= 1000)
+        // Modes of 1000 and above need a path; this lookup runs when any motion is such a mode.
+        if (motionList.Exists(m => m.CtlMode >= 1000))
         {
             // A path only counts if its node is within 5 of the keeper.
             float minDis = 5f;
@@ -145,11 +147,13 @@ public class EnvAiGoalkeeper2 : EnvAiBase
     //更新动作速度
     public void UpDateAniSpeed()
     {
-        // Only entry 0 is used, so the motion running now keeps its old timing until the next
-        // switch.
-        motionTime = motionList[0].Time / UICtlShareData.GetInstance().ModeSpeed;
-        motionSpeed = motionList[0].Speed * UICtlShareData.GetInstance().ModeSpeed;
-        animator.speed = UICtlShareData.GetInstance().ModeSpeed;
+        // The motion running now takes the new speed at once.
+        motionTime = motionList[motionCurIndex].Time / UICtlShareData.GetInstance().ModeSpeed;
+        motionSpeed = motionList[motionCurIndex].Speed * UICtlShareData.GetInstance().ModeSpeed;
+        if (animator != null)
+        {
+            animator.speed = UICtlShareData.GetInstance().ModeSpeed;
+        }
     }
 
     //失败状态
@@ -260,7 +264,7 @@ public class EnvAiGoalkeeper2 : EnvAiBase
                                     if (node.PropType == EnvPropType.LinkABall)
                                     {
                                         // Random.Range with ints excludes the top, giving 1 to
-                                        // 100; randomValue < AiSuccess succeeds in AiSuccess-1 of
+                                        // 100; randomValue <= AiSuccess succeeds in AiSuccess of
                                         // 100 cases.
                                         int randomValue = Random.Range(1, 101);
 
@@ -272,7 +276,7 @@ public class EnvAiGoalkeeper2 : EnvAiBase
                                         {
                                             if (animator != null)
                                             {
-                                                if (randomValue < AiSuccess)
+                                                if (randomValue <= AiSuccess)
                                                 {
                                                     animator.SetTrigger("LeftPounce");
                                                 }
@@ -286,7 +290,7 @@ public class EnvAiGoalkeeper2 : EnvAiBase
                                         {
                                             if (animator != null)
                                             {
-                                                if (randomValue < AiSuccess)
+                                                if (randomValue <= AiSuccess)
                                                 {
                                                     animator.SetTrigger("RightPounce");
                                                 }
@@ -296,13 +300,12 @@ public class EnvAiGoalkeeper2 : EnvAiBase
                                                 }
                                             }
                                         }
+                                        // The first ball found is the one dived at.
+                                        break;
                                     }
                                 }
                             }
                         }
-
-                        // Only the first collider is looked at, even if it is not a ball trigger.
-                        break;
                     }
                 }
             }

@@ -59,8 +59,8 @@ public class EnvBulletGroup : EnvItemBase
         base.Update();
         if (_beginFlag)
         {
-            // Moves at Speed units per second along the direction captured in InitIt.
-            transform.position += _rotateV3 * Time.deltaTime * Speed;
+            // Moves at the power-scaled speed along the direction captured in InitIt.
+            transform.position += _rotateV3 * Time.deltaTime * _curSpeed;
             RotationTf.localEulerAngles = RotationTf.localEulerAngles + RotV3 * Time.deltaTime;
         }
     }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UGUI;
 
@@ -31,11 +32,11 @@ public class EnvObstacleActivitySpeed : EnvObstacle
         // with float.Parse.
         EnvObstacleActivityDistanceIDData tActivityDic = EnvAssistResource.ObstacleActivityDistanceId[BaseData];
         // Overrides the inspector InitDistance on every reuse.
-        InitDistance = float.Parse(tActivityDic.InitDistance);
-        _rate = float.Parse(tActivityDic.Rate);
-        _minTargetSpeed = float.Parse(tActivityDic.MinTargetSpeed);
-        _minSpeed = float.Parse(tActivityDic.MinSpeed);
-        _maxSpeed = float.Parse(tActivityDic.MaxSpeed);
+        InitDistance = float.Parse(tActivityDic.InitDistance, CultureInfo.InvariantCulture);
+        _rate = float.Parse(tActivityDic.Rate, CultureInfo.InvariantCulture);
+        _minTargetSpeed = float.Parse(tActivityDic.MinTargetSpeed, CultureInfo.InvariantCulture);
+        _minSpeed = float.Parse(tActivityDic.MinSpeed, CultureInfo.InvariantCulture);
+        _maxSpeed = float.Parse(tActivityDic.MaxSpeed, CultureInfo.InvariantCulture);
 
         if (ActivityAni == null)
         {

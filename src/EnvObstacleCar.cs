@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -63,11 +64,11 @@ public class EnvObstacleCar : EnvObstacle
         // BaseData must be a key in CarId; the numeric fields are parsed from strings, so a
         // malformed value throws here.
         var data = EnvAssistResource.CarId[BaseData];
-        _curSpeed = float.Parse(data.Speed);
-        InitDistance = float.Parse(data.InitDistance);
+        _curSpeed = float.Parse(data.Speed, CultureInfo.InvariantCulture);
+        InitDistance = float.Parse(data.InitDistance, CultureInfo.InvariantCulture);
         _useFixedDistance = int.Parse(data.UseFixedDis) == 1;
-        _fixedTargetDis = float.Parse(data.FixedTargetDis);
-        _fixedLocalDis = float.Parse(data.FixedLocalDis);
+        _fixedTargetDis = float.Parse(data.FixedTargetDis, CultureInfo.InvariantCulture);
+        _fixedLocalDis = float.Parse(data.FixedLocalDis, CultureInfo.InvariantCulture);
 
         if (HeaderCollider != null)
         {
@@ -327,9 +328,9 @@ public class EnvObstacleCar : EnvObstacle
     {
         if (_usePointPath)
         {
-            // Time to reach the next point is distance over speed; the 0.03 s margin advances
-            // slightly early to avoid overshooting.
-            _pointTime = _pointDistance / speed;
+            // Time to reach the next point is distance over speed, either way along local z; the
+            // 0.03 s margin advances slightly early to avoid overshooting.
+            _pointTime = _pointDistance / Mathf.Abs(speed);
             _curPointTime += Time.deltaTime;
             if (_curPointTime >= _pointTime - 0.03f)
             {

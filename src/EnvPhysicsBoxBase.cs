@@ -109,6 +109,7 @@ public class EnvPhysicsBoxBase : EnvPhysics2Base
 
             _tween3DScale.from = transform.localScale;
             _tween3DScale.to = Vector3.one * _scaleMini;
+            _tween3DScale.ResetToBeginning();
             _tween3DScale.enabled = true;
 
             _tween3DPosition.enabled = false;
@@ -190,9 +191,12 @@ public class EnvPhysicsBoxBase : EnvPhysics2Base
 
         for (int i = 0; i < explosionBoxList.Count; i++)
         {
-            // Chains recursively; the box is already recycled so it drops out of this later
-            // search, which is what ends the chain.
-            explosionBoxList[i].ExplosionIt();
+            // Chains recursively; a recycled box drops out of later searches, which ends the
+            // chain, and one that an earlier box in this list already set off is skipped.
+            if (explosionBoxList[i].gameObject.activeSelf)
+            {
+                explosionBoxList[i].ExplosionIt();
+            }
         }
     }
 

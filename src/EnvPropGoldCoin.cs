@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -11,6 +12,6 @@ public class EnvPropGoldCoin : EnvPropComplex
         var data = EnvAssistResource.GoldCoinId[BaseData];
         // Auto-suck and spawn distance come from data, overriding the editor values.
         UseAutoSuck = int.Parse(data.AutoSuck) == 1;
-        InitDistance = float.Parse(data.InitDistance);
+        InitDistance = float.Parse(data.InitDistance, CultureInfo.InvariantCulture);
     }
 }

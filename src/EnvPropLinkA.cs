@@ -159,8 +159,8 @@ public class EnvPropLinkA : EnvItemBase
             i *= 3;
         }
 
-        // Transforms the derivative as a point, so _pointA's position is included in the vector.
-        return _pointA.TransformPoint(LinkCurve.GetFirstD(_points[i], _points[i + 1], _points[i + 2], _points[i + 3], t));
+        // The derivative is a direction, so only _pointA's rotation applies to it.
+        return _pointA.TransformDirection(LinkCurve.GetFirstD(_points[i], _points[i + 1], _points[i + 2], _points[i + 3], t));
     }
 
     private Vector3 GetDirection(float t)

@@ -141,8 +141,8 @@ public class EnvPropLinkABall : EnvItemBase
         {
 			if (_linkBPos == Vector3.zero)
             {
-				// With no line found the end point is 80 units straight ahead, though the curve
-				// still comes from _points.
+				// With no line found the end point is 80 units straight ahead, and the ball flies
+				// straight there.
 				_linkBPos = transform.position + Vector3.forward * 80;
 			}
 
@@ -165,8 +165,7 @@ public class EnvPropLinkABall : EnvItemBase
 		if (_propRigidbody != null) {
 			_propRigidbody.isKinematic = false;
 			_propRigidbody.useGravity = true;
-			// Kicks the ball opposite to _upDirection at half size, which is a world position a
-			// unit ahead, not a velocity.
+			// Kicks the ball back along its flight direction at half a unit per second.
 			_propRigidbody.AddForce (-_upDirection / 2, ForceMode.VelocityChange);
 		}
 
@@ -245,9 +244,8 @@ public class EnvPropLinkABall : EnvItemBase
 			i *= 3;
 		}
 
-		// Transforms the tangent as a point, so _pointA's position is added to it before
-		// normalising.
-		return _pointA.TransformPoint (LinkCurve.GetFirstD (_points [i], _points [i + 1], _points [i + 2], _points [i + 3], t));
+		// The tangent is a direction, so only _pointA's rotation applies to it.
+		return _pointA.TransformDirection (LinkCurve.GetFirstD (_points [i], _points [i + 1], _points [i + 2], _points [i + 3], t));
 	}
 
 	/// <summary>
@@ -269,20 +267,20 @@ public class EnvPropLinkABall : EnvItemBase
 			// Progress is a 0 to 1 fraction of _maxLinkTime.
 			_progress += Time.deltaTime / _maxLinkTime;
 
-			if(_progress >= 1f)
+			// With no line found there is no curve, and the ball flies straight ahead.
+			if(_progress >= 1f || _points.Count == 0)
 				{
-				// Past the end the ball moves BallSpeed units forward each frame, independent of
-				// frame time.
-				transform.Translate (Vector3.forward * BallSpeed);
+				// Past the end the ball moves BallSpeed units forward each second.
+				transform.Translate (Vector3.forward * BallSpeed * Time.deltaTime);
 			}
 			else
             {
 				_upPosition = GetPoint (_progress);
 				transform.localPosition = _upPosition;
-				// A point one unit along the tangent, used as the LookAt target and as the strike
-				// direction.
-				_upDirection = _upPosition + GetDirection (_progress);
-				transform.LookAt (_upDirection);
+				// The tangent's direction, used as the strike direction; the ball faces one unit
+				// along it.
+				_upDirection = GetDirection (_progress);
+				transform.LookAt (_upPosition + _upDirection);
 			}
 		}
 

@@ -193,7 +193,7 @@ public class EnvPropLinkALine : EnvItemBase
 			i *= 3;
 		}
 
-		return _pointA.TransformPoint (LinkCurve.GetFirstD (Points [i], Points [i + 1], Points [i + 2], Points [i + 3], t));
+		return _pointA.TransformDirection (LinkCurve.GetFirstD (Points [i], Points [i + 1], Points [i + 2], Points [i + 3], t));
 	}
 
 	private Vector3 GetDirection (float t)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 public class EnvPropRebornGroup : EnvItemBase
 {
     public override void GetIt ()
@@ -25,9 +26,9 @@ public class EnvPropRebornGroup : EnvItemBase
 
 			for (int i = 0; i < PostionData.Length; i++) {
 				string[] Temp = PostionData [i].Split (new char[]{ '*' });
-				ReturnList.Add (new Vector3 (float.Parse (Temp [0]),
-					float.Parse (Temp [1]),
-					float.Parse (Temp [2])) + transform.position);
+				ReturnList.Add (new Vector3 (float.Parse (Temp [0], CultureInfo.InvariantCulture),
+					float.Parse (Temp [1], CultureInfo.InvariantCulture),
+					float.Parse (Temp [2], CultureInfo.InvariantCulture)) + transform.position);
 			}
 		}
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 public class EnvPropWaypointGroup : EnvItemBase
 {
     public override void GetIt()
@@ -33,8 +34,8 @@ public class EnvPropWaypointGroup : EnvItemBase
                 newPointData.actionList = d.GetPosActionList();
                 // Mark fields are parsed from strings and throw on bad data.
                 newPointData.MarkPath = int.Parse(d.MarkPath);
-                newPointData.MarkDegree = float.Parse(d.MarkDegree);
-                newPointData.MarkSpeed = float.Parse(d.MarkSpeed);
+                newPointData.MarkDegree = float.Parse(d.MarkDegree, CultureInfo.InvariantCulture);
+                newPointData.MarkSpeed = float.Parse(d.MarkSpeed, CultureInfo.InvariantCulture);
 
                 newPointData.localPos = transform.position;
 

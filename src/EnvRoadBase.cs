@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class EnvRoadBase : EnvNodeBase
 {
@@ -18,9 +19,8 @@ public class EnvRoadBase : EnvNodeBase
                 m_dicLightMapData = EnvAssistResource.LightMap;
             }
 
-            // The indexer throws if the mesh name is not a key, so the null check below only
-            // covers a stored null.
-            LightMapList dicLightMapData = m_dicLightMapData[roadMesh.name];
+            // A mesh name with no row leaves the lightmaps as they are.
+            m_dicLightMapData.TryGetValue(roadMesh.name, out LightMapList dicLightMapData);
 
             if (dicLightMapData != null)
             {
@@ -48,7 +48,7 @@ public class EnvRoadBase : EnvNodeBase
     private Vector4 StringToVector4(string _pos)
     {
         string[] pos = _pos.Split('|');
-        Vector4 result = new Vector4(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]), float.Parse(pos[3]));
+        Vector4 result = new Vector4(float.Parse(pos[0], CultureInfo.InvariantCulture), float.Parse(pos[1], CultureInfo.InvariantCulture), float.Parse(pos[2], CultureInfo.InvariantCulture), float.Parse(pos[3], CultureInfo.InvariantCulture));
         return result;
     }
 }

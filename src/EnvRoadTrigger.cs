@@ -15,17 +15,17 @@ public class EnvRoadTrigger : MonoBehaviour
     }
 
     /// <summary>
-    /// Any entering collider disables the box, so at most one road section spawns per enable.
+    /// The player's centre entering disables the box, so at most one road section spawns per enable.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        BoxCollider box = transform.GetComponent<BoxCollider>();
-        if (null != box)
-        {
-            box.enabled = false;
-        }
         if (other.gameObject.layer == (int)LayerEnum.Layer_PlayerCenter && other.gameObject.tag.Equals("Player_PropCenter"))
         {
+            BoxCollider box = transform.GetComponent<BoxCollider>();
+            if (null != box)
+            {
+                box.enabled = false;
+            }
             EnvSection.CreateSectionRoad();
         }
     }

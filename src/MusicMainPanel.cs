@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -539,7 +540,7 @@ public class MusicMainPanel : UIBase, IUICallBack, ICardGame2 {
             _image.overrideSprite = EnvGameResLoad.GetSprite(string.Format(CardImgPath, string.Format("{0:d2}", _index)));
             // Price = FirstBuy * NextMul^timesBought * (1 - salePer/100), e.g. 100 * 1.2^2 * 0.9 =
             // 129 after truncation to ulong.
-            _price = (ulong) (int.Parse(EnvUIAssistResource.UiShop2CardItem[_index.ToString()].FirstBuy) * Math.Pow(float.Parse(EnvUIAssistResource.UiShop2CardItem[_index.ToString()].NextMul), MusicPlayerDataAssist.GetCardGameShopDataTime_Main(_index)) * (1f - 1f * MusicPlayerData.Instance.salePer / 100f));
+            _price = (ulong) (int.Parse(EnvUIAssistResource.UiShop2CardItem[_index.ToString()].FirstBuy) * Math.Pow(float.Parse(EnvUIAssistResource.UiShop2CardItem[_index.ToString()].NextMul, CultureInfo.InvariantCulture), MusicPlayerDataAssist.GetCardGameShopDataTime_Main(_index)) * (1f - 1f * MusicPlayerData.Instance.salePer / 100f));
             if (MusicPlayerDataAssist.IsEnoughGold(_price)) {
                 if (_lockTf.gameObject.activeSelf) {
                     _lockTf.gameObject.SetActive(false);

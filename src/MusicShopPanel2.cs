@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -139,7 +140,7 @@ public partial class MusicShopPanel2 : UIBase, IUICallBack
             //显示时进行下，内容状态+价格
             //加价条件
             cardItem.ShowIt(int.Parse(item.Key), MusicPlayerData.Instance.cardGameRoleLevel, MusicPlayerDataAssist.GetCardGameShopDataTime_Shop(int.Parse(item.Key)),
-                ulong.Parse(item.Value.FirstBuy), float.Parse(item.Value.NextMul), int.Parse(item.Value.Diamond));
+                ulong.Parse(item.Value.FirstBuy), float.Parse(item.Value.NextMul, CultureInfo.InvariantCulture), int.Parse(item.Value.Diamond));
 
         }
         //监测添加的item
@@ -481,7 +482,7 @@ public partial class MusicShopPanel2 : UIBase, IUICallBack
             var cardItem = _scrollViewCardItemDic[int.Parse(item.Key)];
 
             cardItem.ShowIt(int.Parse(item.Key), MusicPlayerData.Instance.cardGameRoleLevel, MusicPlayerDataAssist.GetCardGameShopDataTime_Shop(int.Parse(item.Key)),
-                ulong.Parse(item.Value.FirstBuy), float.Parse(item.Value.NextMul), int.Parse(item.Value.Diamond));
+                ulong.Parse(item.Value.FirstBuy), float.Parse(item.Value.NextMul, CultureInfo.InvariantCulture), int.Parse(item.Value.Diamond));
         }
 
         foreach (var item in _scrollViewPropItemDic)

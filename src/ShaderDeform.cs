@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,8 +22,8 @@ public class ShaderDeform
             // int.Parse and float.Parse throw on bad text, so a malformed entry stops
             // construction.
             Type = int.Parse(arr1[0]);
-            Time = float.Parse(arr1[1]);
-            V4Speed = float.Parse(arr1[3]);
+            Time = float.Parse(arr1[1], CultureInfo.InvariantCulture);
+            V4Speed = float.Parse(arr1[3], CultureInfo.InvariantCulture);
             string[] arr2 = arr1[2].Split('*');
             if (arr2.Length == 4)
             {
@@ -33,8 +34,8 @@ public class ShaderDeform
                 }
                 else
                 {
-                    V4 = new Vector4(float.Parse(arr2[0]), float.Parse(arr2[1]), float.Parse(arr2[2]),
-                        float.Parse(arr2[3]));
+                    V4 = new Vector4(float.Parse(arr2[0], CultureInfo.InvariantCulture), float.Parse(arr2[1], CultureInfo.InvariantCulture), float.Parse(arr2[2], CultureInfo.InvariantCulture),
+                        float.Parse(arr2[3], CultureInfo.InvariantCulture));
                 }
             }
             else

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -35,7 +36,7 @@ public class WayPointIDData
         foreach (string str in value.Split('|'))
         {
             string[] v = str.Split('*');
-            list.Add(new Vector3(float.Parse(v[0]), float.Parse(v[1]), float.Parse(v[2])));
+            list.Add(new Vector3(float.Parse(v[0], CultureInfo.InvariantCulture), float.Parse(v[1], CultureInfo.InvariantCulture), float.Parse(v[2], CultureInfo.InvariantCulture)));
         }
         return list;
     }

@@ -84,6 +84,11 @@ namespace UnityEngine
             return _parent == null ? local : _parent.TransformPoint(local);
         }
 
+        public Vector3 TransformDirection(Vector3 direction)
+        {
+            return rotation * direction;
+        }
+
         internal Vector3 InverseTransformPoint(Vector3 point)
         {
             Vector3 p = _parent == null ? point : _parent.InverseTransformPoint(point);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -73,6 +74,20 @@ namespace Game.Tests
             Assert.Equal(780UL, (ulong)data.gold);
             Assert.Equal("1|1|1|1", Slots(data));
             Assert.Empty(started.Errors);
+
+            // Where numbers are written with a decimal comma, the table's "1.2" still raises the price by a fifth.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                using var commaRun = new GameRun();
+                var comma = commaRun.StartMain(d => d.gold = 1000UL, "click " + Main + "/AddBtn", "show " + Main + "/AddBtn");
+                Assert.Equal("120", Text(comma.Output, "AddBtn/GoldTxt"));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

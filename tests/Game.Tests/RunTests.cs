@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -174,6 +176,7 @@ namespace Game.Tests
             {
                 data.gameLevel = 1;
                 data.selectAssist = 3;
+                data.selectRole = 39;
             });
             var started = run.Start("wait 6", "click MusicMainPanel(Clone)/BtnStart", "wait 0.5");
 
@@ -181,6 +184,11 @@ namespace Game.Tests
             string shot = started.Then(Tap(0.75f, 0.5f, 1.5f), "wait 0.05", "show EnvSection");
             Assert.Contains("\nEnvSection/3/Rotation/LeftHook/9912\n", shot);
             Assert.Contains("\nEnvSection/3/Rotation/RightHook/9912\n", shot);
+            // The top car's full power doubles the group's speed of 20 (at most 2 in 0.1 s).
+            dynamic group = WorldChild(started, "3").transform;
+            dynamic from = group.position;
+            started.Then("wait 0.1");
+            Assert.InRange((float)(group.position - from).magnitude, 3f, 4.2f);
 
             // Each bullet leaves the group at its box, and both boxes go off the road.
             string knocked = started.Then("wait 2", "show EnvSection");
@@ -206,9 +214,10 @@ namespace Game.Tests
             var started = run.Start("wait 6", "click MusicMainPanel(Clone)/BtnStart", "wait 0.5");
             started.Then(ClearSection(2, 0).Append(NextSection).ToArray());
 
-            // Section 1: a shot at a red box sets off both reds (effect 9916 twice) and knocks the whites off.
+            // Section 1: a shot at a red box sets off all three reds, each once (effect 9916 three
+            // times), and knocks the whites off.
             string blast = started.Then(Tap(-0.75f, 0.5f, 3.5f), "wait 0.3", "show");
-            Assert.Equal(2, blast.Split('\n').Count(line => line == "9916"));
+            Assert.Equal(3, blast.Split('\n').Count(line => line == "9916"));
             Assert.DoesNotContain("\nEnvSection/2002\n", blast);
             Assert.True(HostAudioPanelTests.Playing(started, "tank4"));
             string section2 = started.Then(NextSection, "show EnvSection");
@@ -226,6 +235,22 @@ namespace Game.Tests
             started.Then(Tap(0f, 0.5f, 1.5f), "wait 0.3");
             Assert.True(HostAudioPanelTests.Playing(started, "tank3"));
             Assert.Empty(started.Errors);
+        }
+
+        // The active object of this name under the world's root.
+        private static dynamic WorldChild(Started started, string name)
+        {
+            var engine = AssemblyLoadContext.GetLoadContext(started.GameType("EnvSection").Assembly).LoadFromAssemblyName(new AssemblyName("UnityEngine"));
+            var roots = (IEnumerable<dynamic>)engine.GetType("UnityEngine.PlayerLoop").GetProperty("RootObjects").GetValue(null);
+            dynamic root = roots.First(go => go.name == "EnvSection").transform;
+            for (int i = 0; i < root.childCount; i++)
+            {
+                if (root.GetChild(i).name == name && root.GetChild(i).gameObject.activeSelf)
+                {
+                    return root.GetChild(i).gameObject;
+                }
+            }
+            throw new ArgumentException(name);
         }
 
         // Saved data for a run past the guide: its steps done, at level, with tricks.
