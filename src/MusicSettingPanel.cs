@@ -38,19 +38,18 @@ public class MusicSettingPanel : UIBase
     }
 
     /// <summary>
-    /// Shows On unless the value is EStart, and Off unless it is EClose; a value that is neither
-    /// shows both.
+    /// Shows On for EStart and Off for EClose; a value that is neither shows neither.
     /// </summary>
     private void MusicSet(int index)
     {
-        _musicOn.SetActive(index == (int)SwitchType.EStart ? false : true);
-        _musicOff.SetActive(index == (int)SwitchType.EClose ? false : true);
+        _musicOn.SetActive(index == (int)SwitchType.EStart ? true : false);
+        _musicOff.SetActive(index == (int)SwitchType.EClose ? true : false);
     }
 
     private void AudioSet(int index)
     {
-        _audioOn.SetActive(index == (int)SwitchType.EStart ? false : true);
-        _audioOff.SetActive(index == (int)SwitchType.EClose ? false : true);
+        _audioOn.SetActive(index == (int)SwitchType.EStart ? true : false);
+        _audioOff.SetActive(index == (int)SwitchType.EClose ? true : false);
     }
 
     /// <summary>
