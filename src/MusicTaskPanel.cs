@@ -255,9 +255,10 @@ public class MusicTaskPanel : UIBase
             case 1:
                 if (enought)
                 {
-                    // The claimed flag is set before the payout, and ShowIt then rereads it so the
-                    // row switches to its claimed look and a second tap pays nothing.
-                    MusicPlayerDataAssist.SetMergeGet(1);
+                    // The clicked task's claimed flag is set before the payout, and ShowIt then
+                    // rereads it so the row switches to its claimed look and a second tap pays
+                    // nothing.
+                    SetDayGet(index);
                     MusicPlayerDataAssist.AddGold(price);
                     // The index comes from the row itself, so this dictionary key is always
                     // present.
@@ -267,13 +268,25 @@ public class MusicTaskPanel : UIBase
             case 2:
                 if (enought)
                 {
-                    MusicPlayerDataAssist.SetAdGet(1);
+                    SetDayGet(index);
                     MusicPlayerDataAssist.AddDiamond(price);
                     _scrollViewDayItemDic[index].ShowIt(index);
                 }
                 break;
             default:
                 break;
+        }
+    }
+    // Task 1 is the merge task and task 2 the ad task, whichever currency each pays.
+    void SetDayGet(int index)
+    {
+        if (index == 1)
+        {
+            MusicPlayerDataAssist.SetMergeGet(1);
+        }
+        else
+        {
+            MusicPlayerDataAssist.SetAdGet(1);
         }
     }
     void ScrollViewAchievementItemClick(int index, int state, ulong price, bool enought)

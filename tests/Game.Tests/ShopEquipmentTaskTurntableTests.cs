@@ -181,6 +181,13 @@ namespace Game.Tests
             Assert.Contains("BtnGet/HadIt", last);
             s.Then("click " + Achieve + "#1/BtnGet", "click " + Achieve + "#40/BtnGet");
             Assert.Equal(2UL, (ulong)data.diamond);
+
+            // Daily 2 set to pay 5 gold and now finished: its own claim is marked, so it pays once.
+            s.Static("EnvUIAssistResource", "UiTaskEveryDayItem")["2"].Gold = "5";
+            data.AdCount = 3;
+            s.Then("click MusicTaskPanel(Clone)/BtnClose", "click MusicMainPanel(Clone)/BtnTask", "click " + Day + "#2/BtnGet", "click " + Day + "#2/BtnGet");
+            Assert.Equal(2005UL, (ulong)data.gold);
+            Assert.Equal(1, (int)data.AdGet);
             Assert.Empty(s.Errors);
         }
 
