@@ -386,9 +386,13 @@ public class MusicRunPanel : UIBase, IShootBullet, ISectionList
         EnvSection.ClearRangeProp(MusicPlayerRun.GetPlayer().transform.position, 100f);
         EnvSection.CreateSectionRoad(); 
 
-        // Each cleared section adds one trick charge.
+        // Each cleared section adds one trick charge; an armed trick (state 2) stays armed for
+        // its shot.
         MusicPlayerDataAssist.TrickUp();
-        Update_Trick();
+        if (_btnTrick.GetState() != 2)
+        {
+            Update_Trick();
+        }
 
         // Back to state 0 so Update watches the new section for completion.
         state = 0;

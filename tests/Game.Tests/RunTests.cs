@@ -106,15 +106,14 @@ namespace Game.Tests
             Assert.Contains("BtnTrick/AdBg  fill=0.8", trick);
             Assert.Contains("BtnTrick/AdImg", trick);
 
-            // The fifth cleared section arms it, and a sixth leaves it armed.
+            // The fifth cleared section charges it; armed before the sixth clears, it stays armed.
             trick = started.Then(ClearSection(1, 0).Append(NextSection).Append("show BtnTrick").ToArray());
             Assert.DoesNotContain("AdBg", trick);
             Assert.DoesNotContain("AdImg", trick);
-            trick = started.Then(ClearSection(1, 1).Append(NextSection).Append("show BtnTrick").ToArray());
+            trick = started.Then(ClearSection(1, 1).Append("click BtnTrick").Append(NextSection).Append("show BtnTrick").ToArray());
             Assert.DoesNotContain("AdBg", trick);
+            Assert.Contains("BtnTrick/TrickActivity", trick);
             Assert.Equal(6, started.Static("MusicPlayerData", "Instance").tricks);
-
-            Assert.Contains("BtnTrick/TrickActivity", started.Then("click BtnTrick", "show BtnTrick"));
             string[] section2 = ClearSection(1, 2);
             string shot = started.Then(section2[0], "wait 0.05", "show EnvSection", "show BtnTrick");
             Assert.Contains("\nEnvSection/5/Node\n", shot);
