@@ -349,8 +349,8 @@ public class MusicMainPanel : UIBase, IUICallBack, ICardGame2 {
         if (MusicPlayerData.Instance.cardGameRoleLevel > 1) {
             TimeSpan span = DateTime.Now - DateTime.Parse(MusicPlayerData.Instance.saveTime);
             // Credits the whole gap since saveTime with no cap, unlike MusicOfflinePanel which
-            // caps it at one hour.
-            int saveSecondes = (int) span.TotalSeconds;
+            // caps it at one hour; a saved time ahead of now (the clock set back) credits nothing.
+            int saveSecondes = Math.Max(0, (int) span.TotalSeconds);
 
             MusicPlayerDataAssist.AddGold_Time_5_2_Acc(MusicPlayerData.Instance.cardGameOutput, saveSecondes);
         }

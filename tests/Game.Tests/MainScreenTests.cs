@@ -213,6 +213,14 @@ namespace Game.Tests
             Assert.Contains("no active object", started.Then("click MusicOfflinePanel(Clone)/BtnGet", "show MusicOfflinePanel(Clone)"));
             Assert.Equal(gold + 14400, (ulong)data.gold);
             Assert.Empty(started.Errors);
+
+            // A saved time a day ahead (the clock set back), with a level-2 car: no boost time is won.
+            started = run.StartMain(d =>
+            {
+                d.saveTime = DateTime.Now.AddDays(1).ToString();
+                d.cardGameRoleLevel = 2;
+            });
+            Assert.Equal(0, (int)started.Static("MusicPlayerData", "Instance").output5Time);
         }
 
         [Fact]
