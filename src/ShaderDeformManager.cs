@@ -49,11 +49,8 @@ public class ShaderDeformManager
     private static void InitShaderDeformData(int selectId, List<Material> materialList)
     {
         _useShaderDeform = false;
-        // The first non-null material list is kept; later lists are ignored.
-        if (_materialList == null)
-        {
-            _materialList = materialList;
-        }
+        // Each call takes its own material list; null leaves the materials untouched.
+        _materialList = materialList;
 
         // An unknown group leaves deformation off, though ScriptLogic still runs.
         if (!EnvAssistResource.ShaderDeformGroup.ContainsKey(selectId.ToString()))

@@ -688,7 +688,8 @@ namespace UGUI
         /// <returns>Zero-length array if no matching tweens were found</returns>
         static public T[] GetTweens<T>(Transform node, int tweenID) where T : UITweenerBase
         {
-            return GetTweens(node, typeof(T), tweenID) as T[];
+            UITweenerBase[] tweens = GetTweens(node, typeof(T), tweenID);
+            return tweens == null ? null : System.Array.ConvertAll(tweens, tween => (T)tween);
         }
 
         /// <summary>
