@@ -278,6 +278,13 @@ public class MusicMainPanel : UIBase, IUICallBack, ICardGame2 {
         mIdleUnitCar.ShowCar(MusicPlayerData.Instance.cardGameRoleLevel);
     }
 
+    // The role preview's camera, texture and models go with the panel.
+    private void OnDestroy() {
+        if (mIdleUnitCar != null) {
+            mIdleUnitCar.ReleaseIt();
+        }
+    }
+
     private void UpTask() {
         // Badge shows if any one task is claimable; each check runs only while none has matched
         // yet.

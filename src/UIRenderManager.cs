@@ -26,6 +26,7 @@ public class UIRenderManager
 
     //所有UI渲染物体
     private List<UIRenderObj> _renderObjList = new List<UIRenderObj>();
+    private int _unitCount = 0;
 
     //添加物体
     public UIRenderObj CreateIt(int width, int height, Vector3 position, Vector3 rotation, float size)
@@ -42,12 +43,24 @@ public class UIRenderManager
             _renderRoot.transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
             Object.DontDestroyOnLoad(_renderRoot);
         }
-        uiRenderObj.SetParent(_renderRoot.transform);
+        // Each unit's camera and models go under a holder of their own, 1000 apart, so no camera
+        // sees another unit's models.
+        Transform unitRoot = new GameObject("UIRenderUnit").transform;
+        unitRoot.SetParent(_renderRoot.transform, false);
+        unitRoot.localPosition = new Vector3(0f, 0f, 1000f * _unitCount++);
+        uiRenderObj.SetParent(unitRoot);
         uiRenderObj.SetCameraParam(position, rotation, size);
 
-        // Objects are only ever added to the list and never taken out.
         _renderObjList.Add(uiRenderObj);
 
         return uiRenderObj;
+    }
+
+    //释放物体：相机、模型和RenderTexture
+    public void ReleaseIt(UIRenderObj uiRenderObj)
+    {
+        _renderObjList.Remove(uiRenderObj);
+        Object.Destroy(uiRenderObj.UiRenderCamera.transform.parent.gameObject);
+        Object.Destroy(uiRenderObj.UiRenderTexture);
     }
 }

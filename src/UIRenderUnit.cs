@@ -41,7 +41,7 @@ public class UIRenderUnit
             GameObject.Destroy(_idleRoot.gameObject);
         }
         _idleRoot = new GameObject("Idles").transform;
-        // The holders sit beside the camera under the shared root.
+        // The holders sit beside the camera under the unit's own root.
         _idleRoot.SetParent(_camRoot.parent);
         _idleRoot.localPosition = Vector3.zero;
         _idleRoot.localRotation = Quaternion.identity;
@@ -56,6 +56,11 @@ public class UIRenderUnit
             _idleEnv.localScale = Vector3.one;
             UIEnvObjResource.GetEnvObj(_idleEnv, EnvUIAssistResource.UIEnvObj["0"].Path);
         }
+    }
+
+    public void ReleaseIt()
+    {
+        UIRenderManager.Instance.ReleaseIt(_uiRenderObj);
     }
 
     public void ShowCar(int index)

@@ -180,6 +180,7 @@ namespace UnityEngine
                         if (component is MonoBehaviour mb)
                         {
                             mb.Deactivated();
+                            SendOnDestroy(mb);
                         }
                         component.gameObject._components.Remove(component);
                         component._destroyed = true;
@@ -193,11 +194,24 @@ namespace UnityEngine
             Behaviours.RemoveAll(mb => mb._destroyed);
         }
 
+        // As in Unity, only a script that was awoken hears OnDestroy.
+        private static void SendOnDestroy(MonoBehaviour mb)
+        {
+            if (mb._awoken)
+            {
+                mb.Send("OnDestroy");
+            }
+        }
+
         private static void MarkDestroyed(GameObject go)
         {
             go._destroyed = true;
             foreach (var component in go._components)
             {
+                if (component is MonoBehaviour mb)
+                {
+                    SendOnDestroy(mb);
+                }
                 component._destroyed = true;
             }
             foreach (var child in go.transform._children)
