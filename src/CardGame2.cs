@@ -537,9 +537,6 @@ public class CardGame2 : MonoBehaviour
             curMaxCarLevel = int.Parse(lvList[1]);
             if (curMaxCarLevel > MaxCarLevel || curMaxCarLevel <MinCarLevel)
                 curMaxCarLevel = MaxCarLevel;
-            // _curMaxCarLevel is committed before the slot count is checked, so a string that
-            // fails the later check still changes it.
-            _curMaxCarLevel = curMaxCarLevel;
 
         }
         else
@@ -552,6 +549,8 @@ public class CardGame2 : MonoBehaviour
         if (dateList.Count != level)
             return;
 
+        // Committed only once the whole string is accepted.
+        _curMaxCarLevel = curMaxCarLevel;
         DgItemManager.GameRelease();
         GameCreate_WithInfo(level, dateList);
         DgItemManager.CalculateOutPutGold();

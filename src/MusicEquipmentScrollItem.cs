@@ -68,6 +68,12 @@ public class MusicEquipmentScrollItem : MonoBehaviour
         _idIndex = index;
     }
 
+    // The item's own material goes with it.
+    private void OnDestroy()
+    {
+        Destroy(_image.material);
+    }
+
     /// <summary>
     /// Places the item at slot index with no animation; slot 0 gets the large scale and every other
     /// slot the small one.

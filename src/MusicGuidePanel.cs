@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Only Guide1 is ever shown here; index "0" closes the panel at once and "1" or "2" both show
-/// Guide1.
+/// Index "0" closes the panel at once; "1" shows Guide1 and "2" shows Guide2.
 /// </summary>
 public class MusicGuidePanel : UIBase
 {
@@ -69,7 +68,7 @@ public class MusicGuidePanel : UIBase
                 Guide1.SetActive(true);
                 break;
             case "2":
-                Guide1.SetActive(true);
+                Guide2.SetActive(true);
                 break;
         }
     }

@@ -144,9 +144,8 @@ public class MusicMainPanel : UIBase, IUICallBack, ICardGame2 {
             realLevel = 0;
         }
 
-        // Always passes the section level, even in reward mode, so realLevel above does not affect
-        // what is shown.
-        EnvSection.ShowIt(MusicPlayerRun.GetPlayer(), MusicPlayerDataAssist.GetSectionLevel());
+        // Reward mode shows level 0, any other mode the section level.
+        EnvSection.ShowIt(MusicPlayerRun.GetPlayer(), realLevel);
 
         _curLevel.text = "关卡" + MusicPlayerDataAssist.GetCurLevel();
 

@@ -576,8 +576,8 @@ public class MusicPlayerDataAssist{
     }
 
     /// <summary>
-    /// The integer part is followed by up to three decimals, truncated, not rounded. Example:
-    /// 1234567 with levelNum 1000000 gives "1.234"; an exact multiple gives no decimal point.
+    /// The integer part is followed by up to two decimals, truncated, not rounded. Example:
+    /// 1234567 with levelNum 1000000 gives "1.23"; an exact multiple gives no decimal point.
     /// </summary>
     private static string CalCulateNum(string str,decimal bigNum,decimal levelNum){
         str = ((int)(bigNum/levelNum)).ToString();

@@ -567,6 +567,15 @@ public partial class MusicShopPanel2 : UIBase, IUICallBack
             _btnCardItem.onBtnItemClick = SendButtonClick;
         }
 
+        // The card's own material goes with it (the template row has none).
+        private void OnDestroy()
+        {
+            if (_imageCard != null)
+            {
+                Destroy(_imageCard.material);
+            }
+        }
+
         /// <summary>
         /// 显示的时候，需要知道，卡片索引， 卡片解锁状态， 卡片价格
         /// </summary>

@@ -56,6 +56,13 @@ public partial class MusicShopPanel2
                 _imgDiamond.material = new Material(Shader.Find("Custom/UIColor"));
             }
 
+            // The button's own materials go with it.
+            private void OnDestroy()
+            {
+                Destroy(_imgGold.material);
+                Destroy(_imgDiamond.material);
+            }
+
             public void ShowIt(int state, ulong price, int ashing)
             {
                 //0可广告 1未解锁 2黄金 3钻石

@@ -41,6 +41,12 @@ public partial class MusicShopPanel2
                 _imgGold.material = new Material(Shader.Find("Custom/UIColor"));
             }
 
+            // The button's own material goes with it.
+            private void OnDestroy()
+            {
+                Destroy(_imgGold.material);
+            }
+
             public void ShowIt(int state, ulong price, int ashing)
             {
                 switch (state)

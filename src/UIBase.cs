@@ -21,11 +21,12 @@ public class UIBase : MonoBehaviour, UIBaseCallBack
     {
         if (!gameObject.activeSelf)
         {
+            // Activated first: an inactive Animator drops the trigger.
+            gameObject.SetActive(true);
             if (ani != null)
             {
                 ani.SetTrigger("Show");
             }
-            gameObject.SetActive(true);
         }
 
         transform.SetAsLastSibling();

@@ -395,7 +395,7 @@ namespace UGUI
 			// Four parabolic segments, each ending at a successively smaller bounce height.
 			if (val < 0.363636f) // 0.363636 = (1/ 2.75)
 			{
-				val = 7.5685f * val * val;
+				val = 7.5625f * val * val;
 			}
 			else if (val < 0.727272f) // 0.727272 = (2 / 2.75)
 			{
