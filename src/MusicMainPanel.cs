@@ -145,9 +145,8 @@ public class MusicMainPanel : UIBase, IUICallBack, ICardGame2 {
             realLevel = 0;
         }
 
-        // Always passes the section level, even in reward mode, so realLevel above does not affect
-        // what is shown.
-        EnvSection.ShowIt(MusicPlayerRun.GetPlayer(), MusicPlayerDataAssist.GetSectionLevel());
+        // Reward mode shows level 0, any other mode the section level.
+        EnvSection.ShowIt(MusicPlayerRun.GetPlayer(), realLevel);
 
         _curLevel.text = "关卡" + MusicPlayerDataAssist.GetCurLevel();
 
@@ -279,6 +278,13 @@ public class MusicMainPanel : UIBase, IUICallBack, ICardGame2 {
         mIdleUnitCar.ShowCar(MusicPlayerData.Instance.cardGameRoleLevel);
     }
 
+    // The role preview's camera, texture and models go with the panel.
+    private void OnDestroy() {
+        if (mIdleUnitCar != null) {
+            mIdleUnitCar.ReleaseIt();
+        }
+    }
+
     private void UpTask() {
         // Badge shows if any one task is claimable; each check runs only while none has matched
         // yet.
@@ -350,8 +356,8 @@ public class MusicMainPanel : UIBase, IUICallBack, ICardGame2 {
         if (MusicPlayerData.Instance.cardGameRoleLevel > 1) {
             TimeSpan span = DateTime.Now - DateTime.Parse(MusicPlayerData.Instance.saveTime);
             // Credits the whole gap since saveTime with no cap, unlike MusicOfflinePanel which
-            // caps it at one hour.
-            int saveSecondes = (int) span.TotalSeconds;
+            // caps it at one hour; a saved time ahead of now (the clock set back) credits nothing.
+            int saveSecondes = Math.Max(0, (int) span.TotalSeconds);
 
             MusicPlayerDataAssist.AddGold_Time_5_2_Acc(MusicPlayerData.Instance.cardGameOutput, saveSecondes);
         }

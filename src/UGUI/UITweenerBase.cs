@@ -395,7 +395,7 @@ namespace UGUI
 			// Four parabolic segments, each ending at a successively smaller bounce height.
 			if (val < 0.363636f) // 0.363636 = (1/ 2.75)
 			{
-				val = 7.5685f * val * val;
+				val = 7.5625f * val * val;
 			}
 			else if (val < 0.727272f) // 0.727272 = (2 / 2.75)
 			{
@@ -688,7 +688,8 @@ namespace UGUI
         /// <returns>Zero-length array if no matching tweens were found</returns>
         static public T[] GetTweens<T>(Transform node, int tweenID) where T : UITweenerBase
         {
-            return GetTweens(node, typeof(T), tweenID) as T[];
+            UITweenerBase[] tweens = GetTweens(node, typeof(T), tweenID);
+            return tweens == null ? null : System.Array.ConvertAll(tweens, tween => (T)tween);
         }
 
         /// <summary>
