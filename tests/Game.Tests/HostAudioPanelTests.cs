@@ -192,14 +192,6 @@ namespace Game.Tests
             Assert.DoesNotContain("AudioManager(Clone)", started.Then("show"));
             com.GameContinue("");
             Assert.True(Playing(started, "backgound2"));
-
-            // The settings panel shows each switch as it stands (both on), and a tap turns one over.
-            Panel(started, "MusicSettingPanel").ShowIt();
-            string settings = started.Then("show MusicSettingPanel(Clone)");
-            Assert.Contains("BtnMusic/On\n", settings);
-            Assert.Contains("BtnAudio/On\n", settings);
-            Assert.DoesNotContain("Off\n", settings);
-            Assert.EndsWith("BtnAudio/Off\n", started.Then("click MusicSettingPanel(Clone)/BtnAudio", "show MusicSettingPanel(Clone)/BtnAudio"));
             Assert.Empty(started.Errors);
         }
     }

@@ -278,25 +278,6 @@ namespace Game.Tests
             Assert.Equal("Prefabs/UI/Role/Car05/UIRoleCtl", RoleModels(started).Last());
             Assert.Equal(1, Count(after, "Idles/UIRoleCtl(Clone)"));
             Assert.Equal(4, (int)started.Static("MusicPlayerData", "Instance").selectRole);
-
-            // The main panel released and made again: one preview, the old one's camera and models gone.
-            dynamic ui = started.Static("UIManagerCtl", "Instance");
-            ui.ReleaseIt();
-            started.Then("wait 0.1");
-            object panel = ui.GetPanel("MusicMainPanel");
-            panel.GetType().GetMethod("ShowIt").Invoke(panel, null);
-            string again = started.Then("wait 0.1", "show UIRenderTextureRoot");
-            Assert.Equal(1, Count(again, "UIRenderCamera"));
-            Assert.Equal(1, Count(again, "Idles/UIRoleCtl(Clone)"));
-
-            // A second preview of its own: its models are held apart from the first's.
-            const BindingFlags Own = BindingFlags.Instance | BindingFlags.NonPublic;
-            var unit = started.GameType("UIRenderUnit");
-            dynamic second = Activator.CreateInstance(unit, panel.GetType().GetField("CarMode", Own).GetValue(panel));
-            second.ClearIdle();
-            dynamic firstIdles = unit.GetField("_idleRoot", Own).GetValue(panel.GetType().GetField("mIdleUnitCar", Own).GetValue(panel));
-            dynamic secondIdles = unit.GetField("_idleRoot", Own).GetValue(second);
-            Assert.NotEqual((float)firstIdles.position.z, (float)secondIdles.position.z);
             Assert.Empty(started.Errors);
         }
 

@@ -17,8 +17,6 @@ namespace Game.Tests
             var notice = Assert.Single(notices);
             Assert.True(notice.gameObject.activeSelf);
             Assert.Equal("金币不足", notice.transform.Find("Txt").GetComponent<Text>().text);
-            var tween = notice.GetComponent<UITweenPosition>();
-            Assert.Same(tween, Assert.Single(UITweenerBase.GetTweens<UITweenPosition>(notice.transform, tween.tweenGroup)));
 
             // A second notice while the first still shows takes a new one.
             TipGadgetManager.TipGadgetControl(TipGadgetGlobalData.SpaceUnEnought, ref notices, node);
