@@ -42,14 +42,14 @@ public class MusicSettingPanel : UIBase
     /// </summary>
     private void MusicSet(int index)
     {
-        _musicOn.SetActive(index == (int)SwitchType.EStart ? true : false);
-        _musicOff.SetActive(index == (int)SwitchType.EClose ? true : false);
+        _musicOn.SetActive(index == (int)SwitchType.EStart);
+        _musicOff.SetActive(index == (int)SwitchType.EClose);
     }
 
     private void AudioSet(int index)
     {
-        _audioOn.SetActive(index == (int)SwitchType.EStart ? true : false);
-        _audioOff.SetActive(index == (int)SwitchType.EClose ? true : false);
+        _audioOn.SetActive(index == (int)SwitchType.EStart);
+        _audioOff.SetActive(index == (int)SwitchType.EClose);
     }
 
     /// <summary>
