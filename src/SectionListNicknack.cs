@@ -94,11 +94,11 @@ public class SectionListNicknack : MonoBehaviour {
 
     bool _useSectionChange;
     float _curSectionChangeTime;
-    float MaxSectionChangeTime = 2.0f;
+    float MaxSectionChangeTime = UICtlGlobal.SectionMaxSectionTime;
 
     bool _useLevelChange;
     float _curLevelChangeTime;
-    float MaxLevelChangeTime = 1.0f;
+    float MaxLevelChangeTime = UICtlGlobal.SectionMaxLevelTime;
 
     int _curSection;
     int _maxSection;
@@ -107,14 +107,14 @@ public class SectionListNicknack : MonoBehaviour {
     /// Markers made up front; InitSectionData clones more when a level has more sections, and the
     /// pool never shrinks.
     /// </summary>
-    const int MaxUiSection = 5;
+    const int MaxUiSection = UICtlGlobal.SectionMaxInit;
     int _localMaxUiSection;
     /// <summary>
     /// Markers in use for the current level; they are a prefix of _maxSectionList.
     /// </summary>
     readonly List<UiSectionImage> _sectionList = new List<UiSectionImage>();
     readonly List<UiSectionImage> _maxSectionList = new List<UiSectionImage>();
-    float UITextHeight = -210f;
+    float UITextHeight = UICtlGlobal.SectionUiTextHeight;
     int _type;
 
     private static string ImgPath = "Prefabs/UI/MusicRunPanel/";
@@ -218,7 +218,7 @@ public class SectionListNicknack : MonoBehaviour {
 
         // Half the row width plus a 60 margin. For example, with spacing 10, width 40 and 5
         // sections this gives 50*5/2+60 = 185.
-        var position = (_sectionImageSpacing + _sectionImageWidth) * _maxSection / 2 + 60;
+        var position = (_sectionImageSpacing + _sectionImageWidth) * _maxSection / 2 + UICtlGlobal.SectionUiTextOffsetX;
         _leftText.SetAnchoredPosition(new Vector3(-position, UITextHeight, 0.0f));
         _rightText.SetAnchoredPosition(new Vector3(position, UITextHeight, 0.0f));
         _leftText.SetText(MusicPlayerDataAssist.GetCurLevel().ToString());
