@@ -38,7 +38,7 @@ public class ShootBulletEventSystem : MonoBehaviour,IPointerClickHandler{
             _iShootBullet.SetBulletShootTarget(hit.point);
         } else {
             // Same distance as maxLength, so a miss aims at the end of the ray.
-            _iShootBullet.SetBulletShootTarget(ray.GetPoint(40.0f));
+            _iShootBullet.SetBulletShootTarget(ray.GetPoint(maxLength));
         }
     }
 }
