@@ -32,7 +32,7 @@ public class TouchJoyStick : MonoBehaviour, IDragHandler, IEndDragHandler
     private float _initPosV3Z;
     private Transform JoyTf;
     private Transform TouchJoyTf;
-    private Vector2 _initPosV2;
+    private Vector2 _knobLocalPosition;
     private List<IJoyStick> mNotifyList = new List<IJoyStick>();
 
     #endregion
@@ -103,11 +103,11 @@ public class TouchJoyStick : MonoBehaviour, IDragHandler, IEndDragHandler
         _joyStickPosition.z = _initPosV3Z;
         JoyTf.position = _joyStickPosition;
 
-        _initPosV2.x = JoyTf.localPosition.x;
-        _initPosV2.y = JoyTf.localPosition.y;
+        _knobLocalPosition.x = JoyTf.localPosition.x;
+        _knobLocalPosition.y = JoyTf.localPosition.y;
        // Clamped in local space; dividing by maxRange gives a normalised vector, e.g. local (260,
        // 0) clamps to (130, 0) and reports (1, 0).
-       JoyTf.localPosition = Vector2.ClampMagnitude(_initPosV2, maxRange);
+       JoyTf.localPosition = Vector2.ClampMagnitude(_knobLocalPosition, maxRange);
        NotifyJoyPosition(JoyTf.localPosition/ maxRange);
     }
 
