@@ -14,18 +14,18 @@ public class ShaderDeform
     /// Parses "Type:Time:x*y*z*w:Speed". With the wrong part count every field falls back to 0,
     /// 100, zero and 0.1.
     /// </summary>
-    public ShaderDeform(string _str)
+    public ShaderDeform(string entry)
     {
-        string[] arr1 = _str.Split(':');
-        if (arr1.Length == 4)
+        string[] parts = entry.Split(':');
+        if (parts.Length == 4)
         {
             // int.Parse and float.Parse throw on bad text, so a malformed entry stops
             // construction.
-            Type = int.Parse(arr1[0]);
-            Time = float.Parse(arr1[1], CultureInfo.InvariantCulture);
-            V4Speed = float.Parse(arr1[3], CultureInfo.InvariantCulture);
-            string[] arr2 = arr1[2].Split('*');
-            if (arr2.Length == 4)
+            Type = int.Parse(parts[0]);
+            Time = float.Parse(parts[1], CultureInfo.InvariantCulture);
+            V4Speed = float.Parse(parts[3], CultureInfo.InvariantCulture);
+            string[] vectorParts = parts[2].Split('*');
+            if (vectorParts.Length == 4)
             {
                 // While CurveLock is 1 the vector from the table is ignored and CurveInit is used.
                 if (ShaderDeformGlobalData.CurveLock == 1)
@@ -34,8 +34,8 @@ public class ShaderDeform
                 }
                 else
                 {
-                    V4 = new Vector4(float.Parse(arr2[0], CultureInfo.InvariantCulture), float.Parse(arr2[1], CultureInfo.InvariantCulture), float.Parse(arr2[2], CultureInfo.InvariantCulture),
-                        float.Parse(arr2[3], CultureInfo.InvariantCulture));
+                    V4 = new Vector4(float.Parse(vectorParts[0], CultureInfo.InvariantCulture), float.Parse(vectorParts[1], CultureInfo.InvariantCulture), float.Parse(vectorParts[2], CultureInfo.InvariantCulture),
+                        float.Parse(vectorParts[3], CultureInfo.InvariantCulture));
                 }
             }
             else

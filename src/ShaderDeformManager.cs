@@ -60,30 +60,30 @@ public class ShaderDeformManager
 
         //根据group数据 取出一个id列表
         EnvShaderDeformGroupData data = EnvAssistResource.ShaderDeformGroup[selectId.ToString()];
-        string[] arr1 = data.ScriptData.Split('|');
+        string[] slots = data.ScriptData.Split('|');
         List<string> idList = new List<string>();
 
         // Each '|' part picks one of its '*' options at random, so one group can give a different
         // sequence each time.
-        foreach (string str1 in arr1)
+        foreach (string slot in slots)
         {
-            string[] arr2 = str1.Split('*');
-            int randomValue = Random.Range(0, arr2.Length);
-            idList.Add(arr2[randomValue]);
+            string[] options = slot.Split('*');
+            int randomValue = Random.Range(0, options.Length);
+            idList.Add(options[randomValue]);
         }
 
         //遍历这个列表 读取每个ShaderDeformID对应的数据 每个id对应的动作组成一个List<ShaderDeform>
-        foreach (string id1 in idList)
+        foreach (string id in idList)
         {
             // Ids missing from the table are skipped.
-            if (EnvAssistResource.ShaderDeformId.ContainsKey(id1))
+            if (EnvAssistResource.ShaderDeformId.ContainsKey(id))
             {
-                EnvShaderDeformIDData data2 = EnvAssistResource.ShaderDeformId[id1];
+                EnvShaderDeformIDData idData = EnvAssistResource.ShaderDeformId[id];
 
-                string[] arr3 = data2.ScriptData.Split('|');
-                foreach (string str3 in arr3)
+                string[] entries = idData.ScriptData.Split('|');
+                foreach (string entry in entries)
                 {
-                    _shaderDeformList.Add(new ShaderDeform(str3));
+                    _shaderDeformList.Add(new ShaderDeform(entry));
                 }
             }
         }
