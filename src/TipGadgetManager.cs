@@ -44,12 +44,12 @@ public class TipGadgetManager
     {
         // The parent is set with worldPositionStays true, so the position, size and scale are
         // reset straight afterwards.
-        GameObject speOutObj = GameObject.Instantiate(GetTipGadgetResource(), tfNode, true);
-        RectTransform rectTransform = speOutObj.GetComponent<RectTransform>();
+        GameObject tipObj = GameObject.Instantiate(GetTipGadgetResource(), tfNode, true);
+        RectTransform rectTransform = tipObj.GetComponent<RectTransform>();
         rectTransform.anchoredPosition3D = Vector3.zero;
         rectTransform.sizeDelta = Vector2.zero;
-        speOutObj.transform.localScale = Vector3.one;
-        return speOutObj.GetComponent<TipGadget>();
+        tipObj.transform.localScale = Vector3.one;
+        return tipObj.GetComponent<TipGadget>();
     }
 
     public static void TipGadgetControl(string tip, ref List<TipGadget> _tipGadgetList, Transform _tipGadgetNode)
@@ -57,11 +57,11 @@ public class TipGadgetManager
         TipGadget tipGadget = null;
         // An inactive notice has finished its run and can be reused; only when none is free does
         // the list grow.
-        foreach (var tip1 in _tipGadgetList)
+        foreach (var candidate in _tipGadgetList)
         {
-            if (!tip1.gameObject.activeSelf)
+            if (!candidate.gameObject.activeSelf)
             {
-                tipGadget = tip1;
+                tipGadget = candidate;
                 break;
             }
         }
