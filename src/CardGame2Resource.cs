@@ -15,8 +15,7 @@ public class CardGame2Resource
     {
         if (!ResourceDic.ContainsKey(ResourceName))
         {
-            var obj = (GameObject)Resources.Load(ResourcePath);
-            ResourceDic.Add(ResourceName, obj);
+            ResourceDic.Add(ResourceName, (GameObject)Resources.Load(ResourcePath));
         }
         return ResourceDic[ResourceName];
     }

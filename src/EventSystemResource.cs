@@ -27,8 +27,7 @@ public class EventSystemResource
         if (!ResourceDic.ContainsKey(ResourceEventSystem))
         {
             // Loads once. A null result is cached too and returned on later calls.
-            var bund = (GameObject)Resources.Load(Path.Combine(ResourcePath, ResourceEventSystem));
-            ResourceDic.Add(ResourceEventSystem, bund);
+            ResourceDic.Add(ResourceEventSystem, (GameObject)Resources.Load(Path.Combine(ResourcePath, ResourceEventSystem)));
         }
         return ResourceDic[ResourceEventSystem];
     }
@@ -37,7 +36,6 @@ public class EventSystemResource
     {
         // With worldPositionStays true the copy keeps its world pose under tfNode. A null tfNode
         // leaves it at scene root.
-        GameObject node = GameObject.Instantiate(GetEventSystemResource(), tfNode, true);
-        return node;
+        return GameObject.Instantiate(GetEventSystemResource(), tfNode, true);
     }
 }

@@ -33,8 +33,7 @@ public class TipGadgetManager
         // Instantiate fails.
         if (!ResourceDic.ContainsKey(ResourceName))
         {
-            GameObject levelResPrefab = (GameObject)Resources.Load(ResourcePath);
-            ResourceDic.Add(ResourceName, levelResPrefab);
+            ResourceDic.Add(ResourceName, (GameObject)Resources.Load(ResourcePath));
         }
 
         return ResourceDic[ResourceName];

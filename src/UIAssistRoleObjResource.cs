@@ -23,8 +23,7 @@ public class UIAssistRoleObjResource
     {
         if (!ResourceDic.ContainsKey(path))
         {
-            var resori = (GameObject)Resources.Load(path);
-            ResourceDic.Add(path, resori);
+            ResourceDic.Add(path, (GameObject)Resources.Load(path));
         }
         return ResourceDic[path];
     }

@@ -31,8 +31,7 @@ public class UICameraResource
     {
         if (!ResourceDic.ContainsKey(ResourceUICamera))
         {
-            var resori = (GameObject)Resources.Load(Path.Combine(ResourcePath, ResourceUICamera));
-            ResourceDic.Add(ResourceUICamera, resori);
+            ResourceDic.Add(ResourceUICamera, (GameObject)Resources.Load(Path.Combine(ResourcePath, ResourceUICamera)));
         }
 
         return ResourceDic[ResourceUICamera];
@@ -45,7 +44,6 @@ public class UICameraResource
     /// </summary>
     public static GameObject GetUICamera(Transform tfNode = null)
     {
-        var obj = GameObject.Instantiate(GetUICameraResource(), tfNode, true);
-        return obj;
+        return GameObject.Instantiate(GetUICameraResource(), tfNode, true);
     }
 }

@@ -22,8 +22,7 @@ public class UIEnvObjResource
     {
         if (!ResourceDic.ContainsKey(path))
         {
-            var resori = (GameObject)Resources.Load(path);
-            ResourceDic.Add(path, resori);
+            ResourceDic.Add(path, (GameObject)Resources.Load(path));
         }
         return ResourceDic[path];
     }

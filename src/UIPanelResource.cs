@@ -36,8 +36,7 @@ public class UIPanelResource
         // Prefabs stay cached after ReleaseResource, so panels made again later skip the load.
         if (!ResourceDic.ContainsKey(name))
         {
-            var resori = (GameObject)Resources.Load(Path.Combine(ResourcePath, name));
-            ResourceDic.Add(name, resori);
+            ResourceDic.Add(name, (GameObject)Resources.Load(Path.Combine(ResourcePath, name)));
         }
         return ResourceDic[name];
     }

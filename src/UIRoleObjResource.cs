@@ -25,8 +25,7 @@ public class UIRoleObjResource
         {
             // A path that fails to load caches null, and Instantiate then fails on every later
             // call.
-            GameObject Res = (GameObject)Resources.Load(path);
-            ResourceDic.Add(path, Res);
+            ResourceDic.Add(path, (GameObject)Resources.Load(path));
         }
         return ResourceDic[path];
     }
