@@ -544,20 +544,20 @@ public class CardGame2 : MonoBehaviour
             return;
         }
 
-        var dateStr = list[1];
-        var dateList = new List<string>(dateStr.Split('|'));
-        if (dateList.Count != level)
+        var slotStr = list[1];
+        var slotList = new List<string>(slotStr.Split('|'));
+        if (slotList.Count != level)
             return;
 
         // Committed only once the whole string is accepted.
         _curMaxCarLevel = curMaxCarLevel;
         DgItemManager.GameRelease();
-        GameCreate_WithInfo(level, dateList);
+        GameCreate_WithInfo(level, slotList);
         DgItemManager.CalculateOutPutGold();
     }
 
 
-    private void GameCreate_WithInfo(int index, List<string> dateList)
+    private void GameCreate_WithInfo(int index, List<string> slotList)
     {
         if (CardGame2GlobalData.PosListLevel.ContainsKey(index))
         {
@@ -571,7 +571,7 @@ public class CardGame2 : MonoBehaviour
                 for (var i = 0; i < index; i++)
                 {
                     var key = i + 1;
-                    var actLv = int.Parse(dateList[i]);
+                    var actLv = int.Parse(slotList[i]);
 
                     dgIndexList.Add(key);
                     Create_DgItem(key, actLv);
@@ -1406,22 +1406,22 @@ public class CardGame2 : MonoBehaviour
         /// </summary>
         public static void BgAnalysis()
         {
-            var dic = new List<BgItem>();
+            var swapSlots = new List<BgItem>();
             foreach (var informIndex in BgDic)
             {
                 var item = informIndex.Value;
                 if (item.GetConvertColliderIn2D())
                 {
-                    dic.Add(informIndex.Value);
+                    swapSlots.Add(informIndex.Value);
                 }
             }
 
 
             // A swap happens only when exactly one slot reports a usable overlap, so a card
             // sitting over two slots does nothing.
-            if (dic.Count == 1)
+            if (swapSlots.Count == 1)
             {
-                dic[0].BgAnalysis();
+                swapSlots[0].BgAnalysis();
             }
 
         }
@@ -1430,36 +1430,36 @@ public class CardGame2 : MonoBehaviour
         /// </summary>
         public static void DragAnalysis()
         {
-            var dic = new List<DgItem>();
+            var mergeCards = new List<DgItem>();
             foreach (var informIndex in DgDic)
             {
                 var item = informIndex.Value;
                 if (item.GetDragColliderIn2D())
                 {
-                    dic.Add(informIndex.Value);
+                    mergeCards.Add(informIndex.Value);
                 }
             }
 
             // A merge needs exactly two cards reporting an equal-level overlap: the dragged card
             // and the one it was dropped on. With zero, one, or three or more hits, nothing
             // merges.
-            if (dic.Count == 2)//拖拽成功
+            if (mergeCards.Count == 2)//拖拽成功
             {
 
               
-                for(var i = 0;i < dic.Count;i++)
+                for(var i = 0;i < mergeCards.Count;i++)
                 {
                     // The card picked up in ComparedValue is consumed and the other one is raised.
                     // The new level is read before Compared_UpDgItem, because the card's own level
                     // only goes up after the merge effect delay.
-                    if (_chooseIndex == dic[i].GetIndex())//点击时候点的那个棋子信息
+                    if (_chooseIndex == mergeCards[i].GetIndex())//点击时候点的那个棋子信息
                     {
                         DgDic[_chooseIndex].Compared_ReleaseDgItem();
                     }
                     else
                     {
-                        var level = DgDic[dic[i].GetIndex()].GetLevel() + 1;
-                        DgDic[dic[i].GetIndex()].Compared_UpDgItem();
+                        var level = DgDic[mergeCards[i].GetIndex()].GetLevel() + 1;
+                        DgDic[mergeCards[i].GetIndex()].Compared_UpDgItem();
                         // Tracks the highest level ever reached. This value picks what gift boxes
                         // open into, and Update drops no boxes while it is still 1.
                         if(level > _curMaxCarLevel)
@@ -1500,13 +1500,13 @@ public class CardGame2 : MonoBehaviour
             // card level, including 99, must have a key in OutPutDataLevel, or this throws. For
             // example, cards at levels 1 and 2 with outputs 5 and 12 and a multiple of 3 give
             // (5+12)*3 = 51.
-            ulong OutPut = 0;
+            ulong baseOutPut = 0;
             foreach (var informIndex in DgDic)
             {
-                OutPut += CardGame2GlobalData.OutPutDataLevel[informIndex.Value.GetLevel()];
+                baseOutPut += CardGame2GlobalData.OutPutDataLevel[informIndex.Value.GetLevel()];
             }
 
-            var outPut = OutPut * CardGame2ShareData.GoldMultiple;
+            var outPut = baseOutPut * CardGame2ShareData.GoldMultiple;
             if(_iCardGame2!=null)
             {
                 _iCardGame2.UpAllCarsOutput(outPut);
