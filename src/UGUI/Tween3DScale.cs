@@ -27,16 +27,16 @@ namespace UGUI
             value = new Vector3(Mathf.Lerp(from.x, to.x, factor), Mathf.Lerp(from.y, to.y, factor), Mathf.Lerp(from.z, to.z, factor));
         }
 
-        static public Tween3DScale Begin(GameObject go, float duration, Vector3 targetPos)
+        static public Tween3DScale Begin(GameObject go, float duration, Vector3 targetScale)
         {
             Tween3DScale comp = Begin<Tween3DScale>(go, duration);
             // from is read after the base Begin has set up the component. A non-positive duration
             // has already sampled at that point, so it is the current scale.
             comp.from = comp.value;
-            comp.to = targetPos;
+            comp.to = targetScale;
 
             // Re-samples now that from and to are set, so a zero duration lands exactly on
-            // targetPos.
+            // targetScale.
             if (duration <= 0f)
             {
                 comp.Sample(1f, true);
