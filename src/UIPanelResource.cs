@@ -74,9 +74,9 @@ public class UIPanelResource
     /// </summary>
     public static void ReleaseResource()
     {
-        foreach (var go in ResourceUIBaseDic.Values) //释放UI
+        foreach (var panel in ResourceUIBaseDic.Values) //释放UI
         {
-            GameObject.Destroy(go.gameObject);
+            GameObject.Destroy(panel.gameObject);
         }
         ResourceUIBaseDic.Clear();
     }
