@@ -49,11 +49,11 @@ public class AudioManager
     {
         // The switches are checked before the cache lookup, so a category that is off neither
         // loads nor restarts its clips. Types other than 0 and 1 pass both checks.
-        if (type == 0 && UseMusic == 0)
+        if (type == 0 && UseMusic == (int)SwitchType.EClose)
         {
             return;
         }
-        if (type == 1 && UseAudio == 0)
+        if (type == 1 && UseAudio == (int)SwitchType.EClose)
         {
             return;
         }
