@@ -36,8 +36,7 @@ public class UIPanelResource
         // Prefabs stay cached after ReleaseResource, so panels made again later skip the load.
         if (!ResourceDic.ContainsKey(name))
         {
-            var resori = (GameObject)Resources.Load(Path.Combine(ResourcePath, name));
-            ResourceDic.Add(name, resori);
+            ResourceDic.Add(name, (GameObject)Resources.Load(Path.Combine(ResourcePath, name)));
         }
         return ResourceDic[name];
     }
@@ -75,9 +74,9 @@ public class UIPanelResource
     /// </summary>
     public static void ReleaseResource()
     {
-        foreach (var go in ResourceUIBaseDic.Values) //释放UI
+        foreach (var panel in ResourceUIBaseDic.Values) //释放UI
         {
-            GameObject.Destroy(go.gameObject);
+            GameObject.Destroy(panel.gameObject);
         }
         ResourceUIBaseDic.Clear();
     }
