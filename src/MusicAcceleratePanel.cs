@@ -19,7 +19,7 @@ public class MusicAcceleratePanel : UIBase, IUICallBack
 	private List<TipGadget> _tipGadgetList = new List<TipGadget>();
 	private Transform _tipGadgetNode;
 
-    private int MaxProgress = 1800;
+    private int MaxProgress = UICtlGlobal.AccelerateMaxProcess;
 	public MusicAcceleratePanel()
 	{
 	}
@@ -80,10 +80,10 @@ public class MusicAcceleratePanel : UIBase, IUICallBack
 
 			// Boost time is added only when MiniDiamond(3) returns true; otherwise only the tip is
 			// shown.
-			if (MusicPlayerDataAssist.MiniDiamond(3))
+			if (MusicPlayerDataAssist.MiniDiamond(UICtlGlobal.AccelerateDiamond))
 			{
 				EnvSectionAssist.MainPanelGoldEffect();
-                MusicPlayerDataAssist.AddAccelerateSeconds(150);
+                MusicPlayerDataAssist.AddAccelerateSeconds(UICtlGlobal.AccelerateSecondes);
 			}
 			else
 			{
@@ -143,7 +143,7 @@ public class MusicAcceleratePanel : UIBase, IUICallBack
     public void BuySuccess()
     {
         EnvSectionAssist.MainPanelGoldEffect();
-        MusicPlayerDataAssist.AddAccelerateSeconds(150);
+        MusicPlayerDataAssist.AddAccelerateSeconds(UICtlGlobal.AccelerateSecondes);
     }
 
     public void PlayerDataCallBack()

@@ -154,7 +154,7 @@ public class MusicTurntablePanel : UIBase, IUICallBack
             UIManagerCtl.Instance.PlayAudio("button1", false);
             // The spin starts only when MiniDiamond accepts the 5 gem cost; a refusal shows the
             // not-enough-gems tip instead.
-            if (MusicPlayerDataAssist.MiniDiamond(5ul))
+            if (MusicPlayerDataAssist.MiniDiamond(UICtlGlobal.TurntableDiamond))
             {
                 PlayRotaryTable();
             }
@@ -227,7 +227,7 @@ public class MusicTurntablePanel : UIBase, IUICallBack
         // The final angle is set directly so the table rests exactly on the chosen slot whatever
         // the last frame's lerp value was.
         _rotaryTable.localEulerAngles = CircleAddList[curCirclesId];
-        StartCoroutine(DelayShow(0.5f));
+        StartCoroutine(DelayShow(UICtlGlobal.DelayShowTurntableRewardTime));
     }
 
     private System.Collections.IEnumerator DelayShow(float time)

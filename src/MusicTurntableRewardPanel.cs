@@ -41,10 +41,10 @@ public class MusicTurntableRewardPanel : UIBase
             switch (_index)
             {
                 case 0:
-                    MusicPlayerDataAssist.AddOutput5Time(180);
+                    MusicPlayerDataAssist.AddOutput5Time(UICtlGlobal.Output5TimeDuration);
                     break;
                 case 3:
-                    MusicPlayerDataAssist.AddOutput2Time(180);
+                    MusicPlayerDataAssist.AddOutput2Time(UICtlGlobal.Output2TimeDuration);
                     break;
                 //钞票
                 case 5:
