@@ -13,13 +13,13 @@ public class MusicFinishPanel : UIBase
     private UIButton _btnDoubleDiamond;
     private bool _useContinueDelayTime;
     private float _curContinueDelayTime;
-    private float MaxContinueDelayTime = 2f;
+    private float MaxContinueDelayTime = UICtlGlobal.FinishPanelContinueDelayTime;
 
     private Text _txtDiamond;
     private UITweenNumberCounter _uiTweenNumberCounter;
     private bool _useGoldDelayTime;
     private float _curGoldDelayTime;
-    private float maxDelayGoldTime = 1f;
+    private float maxDelayGoldTime = UICtlGlobal.DelayGoldTime;
 
     private ulong _curDiamond;
 
@@ -69,7 +69,7 @@ public class MusicFinishPanel : UIBase
         {
             // The reward label is only set outside reward mode; in reward mode it keeps whatever
             // text it had.
-            _diamondRewardTxt.text = 2.ToString();
+            _diamondRewardTxt.text = UICtlGlobal.FinishRewardDiamond.ToString();
             _levelTxt.gameObject.SetActive(true);
         }
         if (SystemAndroidCaller.Instance.ADButton() == 1)
@@ -129,8 +129,8 @@ public class MusicFinishPanel : UIBase
                 _curGoldDelayTime = 0;
                 _useGoldDelayTime = false;
                 // Example: with 10 diamonds the text counts 10 to 12 and 12 is stored.
-                UpDiamondTxt(_curDiamond, _curDiamond + 2);
-                MusicPlayerDataAssist.SetDiamond(_curDiamond + 2);
+                UpDiamondTxt(_curDiamond, _curDiamond + UICtlGlobal.FinishRewardDiamond);
+                MusicPlayerDataAssist.SetDiamond(_curDiamond + UICtlGlobal.FinishRewardDiamond);
             }
         }
     }
@@ -152,7 +152,7 @@ public class MusicFinishPanel : UIBase
     {
         _useGoldDelayTime = false;
         _diamondRewardTxt.text = 6.ToString();
-        UpDiamondTxt(_curDiamond + 2, _curDiamond + 6);
+        UpDiamondTxt(_curDiamond + UICtlGlobal.FinishRewardDiamond, _curDiamond + 6);
         if (Effect1)
         {
             Effect1.gameObject.SetActive(false);

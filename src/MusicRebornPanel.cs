@@ -12,7 +12,7 @@ public class MusicRebornPanel : UIBase {
     private Text _progressTxt;
 
     private float _curCountDownTime = 0;
-    private float MaxCountDownTime = 5;
+    private float MaxCountDownTime = UICtlGlobal.RebornPanelCountDownTime;
 
     private bool _useCountDown;
 

@@ -237,10 +237,10 @@ public class MusicRunPanel : UIBase, IShootBullet, ISectionList
     {
         // Five tricks fill the button; e.g. 3 tricks gives a 0.6 fill. ProgressIt caps the fill at
         // 1.
-        _btnTrick.ProgressIt(1.0f * MusicPlayerData.Instance.tricks / 5);
+        _btnTrick.ProgressIt(1.0f * MusicPlayerData.Instance.tricks / UICtlGlobal.RunPanelMaxTrickCount);
 
         // 5 or more marks full charge; fewer leaves the button in state 0.
-        if (MusicPlayerData.Instance.tricks >= 5)
+        if (MusicPlayerData.Instance.tricks >= UICtlGlobal.RunPanelMaxTrickCount)
         {
             UIManagerCtl.Instance.PlayAudio("skill1");
 
@@ -258,7 +258,7 @@ public class MusicRunPanel : UIBase, IShootBullet, ISectionList
     /// </summary>
     public void Update_TrickMax()
     {
-        MusicPlayerDataAssist.TrickMax(5);
+        MusicPlayerDataAssist.TrickMax(UICtlGlobal.RunPanelMaxTrickCount);
         Update_Trick();
     }
 
@@ -315,7 +315,7 @@ public class MusicRunPanel : UIBase, IShootBullet, ISectionList
                 // tricks and resets the button.
                 EnvSectionAssist.ShootBullet(MusicPlayerRun.FirePosition(), MusicPlayerRun.GetChildTf().rotation, 5);
                 MusicPlayerDataAssist.TrickReset();
-                _btnTrick.ProgressIt(1.0f * MusicPlayerData.Instance.tricks / 5);
+                _btnTrick.ProgressIt(1.0f * MusicPlayerData.Instance.tricks / UICtlGlobal.RunPanelMaxTrickCount);
                 _btnTrick.SetState(0);
             }
             else
