@@ -7,7 +7,7 @@ public class MusicFirstPanel : UIBase
 {
     private bool _action;
     private float _curTime;
-    private const float MaxTime = 2f;
+    private const float MaxTime = UICtlGlobal.FirstPanelLoadingTime;
     public override void ShowIt()
     {
         base.ShowIt();

@@ -35,7 +35,7 @@ public class MusicMainPanel : UIBase, IUICallBack, ICardGame2 {
     private ulong _cardGameOutPutGold;
 
     private float _curStatisticalGoldTime = 0f;
-    private int MaxStatisticalGoldTime = 2;
+    private int MaxStatisticalGoldTime = UICtlGlobal.MaxStatisticalGoldTime;
     private Text _txtOutput;
     private Text _txtOutputPer;
 
@@ -127,9 +127,9 @@ public class MusicMainPanel : UIBase, IUICallBack, ICardGame2 {
 
         // Mode 0 runs at normal speed; any other mode runs at 1.5x.
         if (MusicPlayerData.Instance.gameMode == 0) {
-            UICtlShareData.GetInstance().ModeSpeed = 1f;
+            UICtlShareData.GetInstance().ModeSpeed = UICtlGlobal.NormalSpeed;
         } else {
-            UICtlShareData.GetInstance().ModeSpeed = 1.5f;
+            UICtlShareData.GetInstance().ModeSpeed = UICtlGlobal.HellSpeed;
         }
 
         EnvSectionAssist.RefreshPlayerInit();
@@ -169,7 +169,7 @@ public class MusicMainPanel : UIBase, IUICallBack, ICardGame2 {
             TimeSpan span = DateTime.Now - DateTime.Parse(MusicPlayerData.Instance.saveTime);
             // The popup needs at least one minute away and at least 100 gold by the raw rate, e.g.
             // 60 s at 2 gold/s = 120 qualifies, 60 s at 1 gold/s = 60 does not.
-            if (span.TotalMinutes >= 1 && span.TotalSeconds * MusicPlayerData.Instance.cardGameOutput >= 100) {
+            if (span.TotalMinutes >= UICtlGlobal.MinOfflineMinute && span.TotalSeconds * MusicPlayerData.Instance.cardGameOutput >= UICtlGlobal.MinOfflineOutPut) {
                 UIManagerCtl.Instance.GetPanel("MusicOfflinePanel").ShowIt();
             } else {
                 UpStatisticalEarnings();

@@ -13,7 +13,7 @@ public class MusicOfflinePanel : UIBase {
     private Text _goldTxt;
 
     private int _offlineSecondes;
-    private const int MaxHours = 1;
+    private const int MaxHours = UICtlGlobal.MaxOfflineHour;
     private ulong _offlineGold = 0;
 
     public override void CreateIt() {
