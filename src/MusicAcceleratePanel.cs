@@ -104,25 +104,25 @@ public class MusicAcceleratePanel : UIBase, IUICallBack
 	}
 	
 	/// <summary>
-	/// Splits a count of seconds: d is whole hours, h the minutes left over, s the seconds left
+	/// Splits a count of seconds into whole hours, the minutes left over and the seconds left
 	/// over. The leading part is shown only when nonzero, e.g. 3725 gives "1:02:05" and 125 gives
 	/// "02:05".
 	/// </summary>
 	private string GetFormatTime(int count)
 	{
-		int s,h;
+		int seconds,minutes;
 
-        int d = count / 3600;
-        h = (count % 3600) / 60;
-        s = (count % 3600) % 60;
+        int hours = count / 3600;
+        minutes = (count % 3600) / 60;
+        seconds = (count % 3600) % 60;
 
-		if (d > 0)
+		if (hours > 0)
 		{
-			return string.Format(d+":{0:d2}", h) + ":" + string.Format("{0:d2}", s);
+			return string.Format(hours+":{0:d2}", minutes) + ":" + string.Format("{0:d2}", seconds);
 		}
 		else
 		{
-			return string.Format("{0:d2}", h) + ":" + string.Format("{0:d2}", s);
+			return string.Format("{0:d2}", minutes) + ":" + string.Format("{0:d2}", seconds);
 		}
 	}
 
