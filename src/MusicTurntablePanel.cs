@@ -198,11 +198,11 @@ public class MusicTurntablePanel : UIBase, IUICallBack
         Random.InitState((int)System.DateTime.Now.Ticks);
         // Ratio holds ascending cumulative thresholds out of 100; the first entry greater than the
         // roll wins. With thresholds 30, 50, 100, a roll of 42 picks slot 1.
-        int ratio = Random.Range(0, 100);
+        int roll = Random.Range(0, 100);
         // If no threshold exceeds the roll, curCirclesId keeps the previous spin's slot.
         for (int i = 0; i < Ratio.Count; i++)
         {
-            if (ratio < Ratio[i])
+            if (roll < Ratio[i])
             {
                 curCirclesId = i;
                 break;
