@@ -390,9 +390,9 @@ public partial class MusicShopPanel2 : UIBase, IUICallBack
                 break;
             case 3:
                 //使用钻石购买处理
-                var sufficient_2 = MusicPlayerDataAssist.IsEnoughtDiamond(price);
+                var sufficientDiamond = MusicPlayerDataAssist.IsEnoughtDiamond(price);
 
-                if (!sufficient_2)
+                if (!sufficientDiamond)
                 {
                     //不够钻石的弹窗
                     TipGadgetManager.TipGadgetControl(TipGadgetGlobalData.DiamondUnEnought, ref _tipGadgetList, _tipGadgetNode);
@@ -401,9 +401,9 @@ public partial class MusicShopPanel2 : UIBase, IUICallBack
 
                 // Diamonds are checked first, then the card is added, and diamonds are deducted
                 // only if the add succeeded.
-                var sufficient_3 = EnvSectionAssist.OutSideAddCard(index);
+                var added = EnvSectionAssist.OutSideAddCard(index);
 
-                if (sufficient_3)
+                if (added)
                 {
                     MusicPlayerDataAssist.MiniDiamond(price);
                 }
