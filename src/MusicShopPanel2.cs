@@ -266,38 +266,38 @@ public partial class MusicShopPanel2 : UIBase, IUICallBack
     void ScrollPropSort()
     {
         //根据状态和价格，把道具排序一下
-        var propMinGold = new List<ScrollViewPropItem>();
-        var propEnoughGold = new List<ScrollViewPropItem>();
-        var propRedundantGold = new List<ScrollViewPropItem>();
+        var buyableProps = new List<ScrollViewPropItem>();
+        var boughtProps = new List<ScrollViewPropItem>();
+        var tooAdvancedProps = new List<ScrollViewPropItem>();
 
         foreach (var item in _scrollViewPropItemDic)
         {
             if (item.Value.GetState() == 2)
             {
-                propMinGold.Add(item.Value);
+                buyableProps.Add(item.Value);
             }
             else if (item.Value.GetState() == 1)
             {
-                propRedundantGold.Add(item.Value);
+                tooAdvancedProps.Add(item.Value);
             }
             else if (item.Value.GetState() == 0)
             {
-                propEnoughGold.Add(item.Value);
+                boughtProps.Add(item.Value);
             }
         }
 
-        propMinGold.Sort((x, y) =>
+        buyableProps.Sort((x, y) =>
         {
             return x.GetPrice().CompareTo(y.GetPrice());
         });
 
         List<ScrollViewPropItem> sortList = new List<ScrollViewPropItem>();
 
-        sortList.AddRange(propMinGold);
+        sortList.AddRange(buyableProps);
 
-        sortList.AddRange(propRedundantGold);
+        sortList.AddRange(tooAdvancedProps);
 
-        sortList.AddRange(propEnoughGold);
+        sortList.AddRange(boughtProps);
 
         //写道具的排序层级
         for (int i = 0; i < sortList.Count; i++)
