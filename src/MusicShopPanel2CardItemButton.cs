@@ -63,7 +63,7 @@ public partial class MusicShopPanel2
                 Destroy(_imgDiamond.material);
             }
 
-            public void ShowIt(int state, ulong price, int ashing)
+            public void ShowIt(int state, ulong price, int enough)
             {
                 //0可广告 1未解锁 2黄金 3钻石
                 switch (state)
@@ -147,7 +147,7 @@ public partial class MusicShopPanel2
 
 
                 //不够钱的
-                if (ashing == 0)
+                if (enough == 0)
                 {
                     //灰色 材料
                     if (_gold.gameObject.activeSelf)

@@ -47,7 +47,7 @@ public partial class MusicShopPanel2
                 Destroy(_imgGold.material);
             }
 
-            public void ShowIt(int state, ulong price, int ashing)
+            public void ShowIt(int state, ulong price, int enough)
             {
                 switch (state)
                 {
@@ -100,7 +100,7 @@ public partial class MusicShopPanel2
 
 
                 //不够钱的
-                if (ashing == 0)
+                if (enough == 0)
                 {
                     //灰色 材料
 

@@ -442,10 +442,10 @@ public class MusicTaskPanel : UIBase
                 _imgDiamond.material = new Material(Shader.Find("Custom/UIColor"));
             }
             /// <summary>
-            /// state 0 shows the claimed marker, 1 the gold price, 2 the diamond price; ashing 0
+            /// state 0 shows the claimed marker, 1 the gold price, 2 the diamond price; enough 0
             /// tints the visible price as not enough, anything else as enough.
             /// </summary>
-            public void ShowIt(int state, ulong price, int ashing)
+            public void ShowIt(int state, ulong price, int enough)
             {
                 switch (state)
                 {
@@ -498,7 +498,7 @@ public class MusicTaskPanel : UIBase
                 }
                 // The tint is set only on the price object that is visible now, so a hidden one
                 // keeps its last colour until it is shown again.
-                if (ashing == 0)
+                if (enough == 0)
                 {
                     if (_gold.gameObject.activeSelf)
                     {
@@ -659,10 +659,10 @@ public class MusicTaskPanel : UIBase
                 _imgDiamond.material = new Material(Shader.Find("Custom/UIColor"));
             }
             /// <summary>
-            /// state 0 shows the claimed marker and 1 the diamond price; the tint follows ashing as
+            /// state 0 shows the claimed marker and 1 the diamond price; the tint follows enough as
             /// in the daily button.
             /// </summary>
-            public void ShowIt(int state, ulong price, int ashing)
+            public void ShowIt(int state, ulong price, int enough)
             {
                 switch (state)
                 {
@@ -690,7 +690,7 @@ public class MusicTaskPanel : UIBase
                     default:
                         break;
                 }
-                if (ashing == 0)
+                if (enough == 0)
                 {
 
                     if (_diamond.gameObject.activeSelf)
