@@ -72,8 +72,7 @@ public class MusicGuidePanel2 : UIBase
                 // BulletList holds one bullet count per section separated by '|', chosen by
                 // curSection.
                 string curList = EnvUIAssistResource.UILevelSection[MusicPlayerDataAssist.GetSectionLevel().ToString()].BulletList;
-                string bullet = curList.Split('|')[UICtlShareData.GetInstance().curSection];
-                _txtBulletCount.text = bullet;
+                _txtBulletCount.text = curList.Split('|')[UICtlShareData.GetInstance().curSection];
                 break;
             case "3":
                 

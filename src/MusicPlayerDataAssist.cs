@@ -36,9 +36,7 @@ public class MusicPlayerDataAssist{
 
     public static int GetCurLevel()
     {
-        int curLevel = MusicPlayerData.Instance.gameMode == 0 ? MusicPlayerData.Instance.gameLevel : MusicPlayerData.Instance.gameHellLevel;
-
-        return curLevel;
+        return MusicPlayerData.Instance.gameMode == 0 ? MusicPlayerData.Instance.gameLevel : MusicPlayerData.Instance.gameHellLevel;
     }
 
     /// <summary>
