@@ -266,38 +266,38 @@ public partial class MusicShopPanel2 : UIBase, IUICallBack
     void ScrollPropSort()
     {
         //根据状态和价格，把道具排序一下
-        var propMinGold = new List<ScrollViewPropItem>();
-        var propEnoughGold = new List<ScrollViewPropItem>();
-        var propRedundantGold = new List<ScrollViewPropItem>();
+        var buyableProps = new List<ScrollViewPropItem>();
+        var boughtProps = new List<ScrollViewPropItem>();
+        var tooAdvancedProps = new List<ScrollViewPropItem>();
 
         foreach (var item in _scrollViewPropItemDic)
         {
             if (item.Value.GetState() == 2)
             {
-                propMinGold.Add(item.Value);
+                buyableProps.Add(item.Value);
             }
             else if (item.Value.GetState() == 1)
             {
-                propRedundantGold.Add(item.Value);
+                tooAdvancedProps.Add(item.Value);
             }
             else if (item.Value.GetState() == 0)
             {
-                propEnoughGold.Add(item.Value);
+                boughtProps.Add(item.Value);
             }
         }
 
-        propMinGold.Sort((x, y) =>
+        buyableProps.Sort((x, y) =>
         {
             return x.GetPrice().CompareTo(y.GetPrice());
         });
 
         List<ScrollViewPropItem> sortList = new List<ScrollViewPropItem>();
 
-        sortList.AddRange(propMinGold);
+        sortList.AddRange(buyableProps);
 
-        sortList.AddRange(propRedundantGold);
+        sortList.AddRange(tooAdvancedProps);
 
-        sortList.AddRange(propEnoughGold);
+        sortList.AddRange(boughtProps);
 
         //写道具的排序层级
         for (int i = 0; i < sortList.Count; i++)
@@ -390,9 +390,9 @@ public partial class MusicShopPanel2 : UIBase, IUICallBack
                 break;
             case 3:
                 //使用钻石购买处理
-                var sufficient_2 = MusicPlayerDataAssist.IsEnoughtDiamond(price);
+                var sufficientDiamond = MusicPlayerDataAssist.IsEnoughtDiamond(price);
 
-                if (!sufficient_2)
+                if (!sufficientDiamond)
                 {
                     //不够钻石的弹窗
                     TipGadgetManager.TipGadgetControl(TipGadgetGlobalData.DiamondUnEnought, ref _tipGadgetList, _tipGadgetNode);
@@ -401,9 +401,9 @@ public partial class MusicShopPanel2 : UIBase, IUICallBack
 
                 // Diamonds are checked first, then the card is added, and diamonds are deducted
                 // only if the add succeeded.
-                var sufficient_3 = EnvSectionAssist.OutSideAddCard(index);
+                var added = EnvSectionAssist.OutSideAddCard(index);
 
-                if (sufficient_3)
+                if (added)
                 {
                     MusicPlayerDataAssist.MiniDiamond(price);
                 }

@@ -154,7 +154,7 @@ public class MusicTurntablePanel : UIBase, IUICallBack
             UIManagerCtl.Instance.PlayAudio("button1", false);
             // The spin starts only when MiniDiamond accepts the 5 gem cost; a refusal shows the
             // not-enough-gems tip instead.
-            if (MusicPlayerDataAssist.MiniDiamond(5ul))
+            if (MusicPlayerDataAssist.MiniDiamond(UICtlGlobal.TurntableDiamond))
             {
                 PlayRotaryTable();
             }
@@ -198,11 +198,11 @@ public class MusicTurntablePanel : UIBase, IUICallBack
         Random.InitState((int)System.DateTime.Now.Ticks);
         // Ratio holds ascending cumulative thresholds out of 100; the first entry greater than the
         // roll wins. With thresholds 30, 50, 100, a roll of 42 picks slot 1.
-        int ratio = Random.Range(0, 100);
+        int roll = Random.Range(0, 100);
         // If no threshold exceeds the roll, curCirclesId keeps the previous spin's slot.
         for (int i = 0; i < Ratio.Count; i++)
         {
-            if (ratio < Ratio[i])
+            if (roll < Ratio[i])
             {
                 curCirclesId = i;
                 break;
@@ -227,7 +227,7 @@ public class MusicTurntablePanel : UIBase, IUICallBack
         // The final angle is set directly so the table rests exactly on the chosen slot whatever
         // the last frame's lerp value was.
         _rotaryTable.localEulerAngles = CircleAddList[curCirclesId];
-        StartCoroutine(DelayShow(0.5f));
+        StartCoroutine(DelayShow(UICtlGlobal.DelayShowTurntableRewardTime));
     }
 
     private System.Collections.IEnumerator DelayShow(float time)
