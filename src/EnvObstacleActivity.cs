@@ -29,7 +29,7 @@ public class EnvObstacleActivity : EnvObstacle
         else
         {
             _checkUseAnimation = true;
-            _activityAniState = 0;
+            _activityAniState = (int)EnvObstacleAniState.Idle;
             ActivityAni.SetTrigger("Idle");
         }
     }

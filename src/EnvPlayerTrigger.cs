@@ -8,7 +8,7 @@ public class EnvPlayerTrigger : MonoBehaviour
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.layer == 10 && other.gameObject.tag.Equals("Player_PropCenter"))
+        if (other.gameObject.layer == (int)LayerEnum.Layer_PlayerCenter && other.gameObject.tag.Equals("Player_PropCenter"))
         {
         }
     }
