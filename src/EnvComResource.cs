@@ -27,8 +27,7 @@ public class EnvComResource
     {
         if (!ResourceDic.ContainsKey(ResourceName))
         {
-            GameObject obj = (GameObject) (Resources.Load(ResourcePath));
-            ResourceDic.Add(ResourceName, obj);
+            ResourceDic.Add(ResourceName, (GameObject) (Resources.Load(ResourcePath)));
         }
 
         return ResourceDic[ResourceName];

@@ -23,8 +23,7 @@ public class EnvGameResLoadResource
     {
         if (!ResourceDic.ContainsKey(path))
         {
-            var resori = Resources.Load<ScriptableObject>(path);
-            ResourceDic.Add(path, resori);
+            ResourceDic.Add(path, Resources.Load<ScriptableObject>(path));
         }
         return ResourceDic[path];
     }

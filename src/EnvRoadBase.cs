@@ -48,7 +48,6 @@ public class EnvRoadBase : EnvNodeBase
     private Vector4 StringToVector4(string _pos)
     {
         string[] pos = _pos.Split('|');
-        Vector4 result = new Vector4(float.Parse(pos[0], CultureInfo.InvariantCulture), float.Parse(pos[1], CultureInfo.InvariantCulture), float.Parse(pos[2], CultureInfo.InvariantCulture), float.Parse(pos[3], CultureInfo.InvariantCulture));
-        return result;
+        return new Vector4(float.Parse(pos[0], CultureInfo.InvariantCulture), float.Parse(pos[1], CultureInfo.InvariantCulture), float.Parse(pos[2], CultureInfo.InvariantCulture), float.Parse(pos[3], CultureInfo.InvariantCulture));
     }
 }

@@ -59,8 +59,7 @@ public class EnvSpawnDic
     {
         if (!_resourceDic.ContainsKey(id))
         {
-            var obj = (GameObject)Resources.Load(EnvWorldAssistResource.WorldAssistObj[id].Path);
-            _resourceDic.Add(id, obj);
+            _resourceDic.Add(id, (GameObject)Resources.Load(EnvWorldAssistResource.WorldAssistObj[id].Path));
         }
         return _resourceDic[id];
     }
