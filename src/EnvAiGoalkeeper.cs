@@ -58,10 +58,9 @@ public class EnvAiGoalkeeper : EnvAiBase
                     {
                         if (node.PropType == EnvPropType.Path)
                         {
-                            Vector3 currNode = node.transform.position;
                             // Distance is to the path node's origin, not to the nearest point of
                             // the path.
-                            currDis = Vector3.Distance(currNode, transform.position);
+                            currDis = Vector3.Distance(node.transform.position, transform.position);
                             if (currDis < minDis)
                             {
                                 minDis = currDis;

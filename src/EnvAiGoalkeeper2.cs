@@ -105,8 +105,7 @@ public class EnvAiGoalkeeper2 : EnvAiBase
                         {
                             if (node.PropType == EnvPropType.Path)
                             {
-                                Vector3 currNode = node.transform.position;
-                                currDis = Vector3.Distance(currNode, transform.position);
+                                currDis = Vector3.Distance(node.transform.position, transform.position);
                                 if (currDis < minDis)
                                 {
                                     minDis = currDis;

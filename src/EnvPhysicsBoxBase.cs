@@ -184,8 +184,7 @@ public class EnvPhysicsBoxBase : EnvPhysics2Base
 
         for (int i = 0; i < physicsBoxList.Count; i++)
         {
-            var physicsBox = physicsBoxList[i];
-            physicsBox.GetComponent<Rigidbody>()
+            physicsBoxList[i].GetComponent<Rigidbody>()
                 .AddExplosionForce(ExplosionPower, explosionPos, ExplosionRadiu);
         }
 

@@ -183,9 +183,8 @@ public class EnvPropLinkA : EnvItemBase
             {
                 var point = GetPoint(_progress);
                 transform.localPosition = point;
-                var position = point + GetDirection(_progress);
                 // Faces one unit ahead along the curve's direction.
-                transform.LookAt(position);
+                transform.LookAt(point + GetDirection(_progress));
             }
         }
     }
