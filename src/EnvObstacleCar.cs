@@ -287,25 +287,25 @@ public class EnvObstacleCar : EnvObstacle
         if (_waypointList.Count > 0)
         {
             // 找出距离本身最近点
-            var maxDistance = 1000f;
-            int maxIndex = 0;
+            var minDistance = 1000f;
+            int nearestIndex = 0;
             for (int i = 0; i < _waypointList.Count; i++)
             {
                 // Distance uses the path's first point plus its offset, without the path rotation
                 // applied later.
                 var dis = Vector3.Distance(_waypointList[i].posList[0] + _waypointList[i].localPos, transform.position);
-                if (maxDistance > dis)
+                if (minDistance > dis)
                 {
-                    maxIndex = i;
-                    maxDistance = dis;
+                    nearestIndex = i;
+                    minDistance = dis;
                 }
             }
 
             _curPointId = 0;
             _curPointTime = 0;
-            _pointPosList = _waypointList[maxIndex].posList;
-            _pointPosition = _waypointList[maxIndex].localPos;
-            _pointQuat = Quaternion.Euler(_waypointList[maxIndex].localRot);
+            _pointPosList = _waypointList[nearestIndex].posList;
+            _pointPosition = _waypointList[nearestIndex].localPos;
+            _pointQuat = Quaternion.Euler(_waypointList[nearestIndex].localRot);
             _pointCount = _pointPosList.Count;
             _pointDistance = Vector3.Distance(_pointQuat * _pointPosList[_curPointId] + _pointPosition,
                 transform.position);
