@@ -18,7 +18,7 @@ public class EnvBulletGroup : EnvItemBase
     public Animator _ani;
     public List<Transform> HookPointList;
     private bool UseHook = true;
-    private Dictionary<int, Transform> _hookDistanceDic = new Dictionary<int, Transform>();
+    private Dictionary<int, Transform> _hookPointDic = new Dictionary<int, Transform>();
     public override void InitIt()
     {
         base.InitIt();
@@ -29,7 +29,7 @@ public class EnvBulletGroup : EnvItemBase
         _curSpeed = Speed * (1f + 1f * UICtlShareData.GetInstance().curPower / UICtlShareData.GetInstance().MaxPower);
         RotationTf.localEulerAngles = Vector3.zero;
 
-        _hookDistanceDic.Clear();
+        _hookPointDic.Clear();
         // Hooks are created only with exactly two hook points. Any other count leaves the
         // dictionary empty, and release then recycles nothing.
         if (HookPointList.Count== 2)
@@ -38,12 +38,12 @@ public class EnvBulletGroup : EnvItemBase
             leftHook.transform.SetParent(HookPointList[0]);
             // Zeroed after parenting so the hook sits exactly on its point.
             leftHook.transform.localPosition = Vector3.zero;
-            _hookDistanceDic.Add(0, HookPointList[0]);
+            _hookPointDic.Add(0, HookPointList[0]);
 
             Transform rightHook = EnvSection.CreateProp("9912", "0", HookPointList[1].position, Vector3.zero, Vector3.one);
             rightHook.transform.SetParent(HookPointList[1]);
             rightHook.transform.localPosition = Vector3.zero;
-            _hookDistanceDic.Add(1, HookPointList[1]);
+            _hookPointDic.Add(1, HookPointList[1]);
         }
         _ani.SetTrigger("Idle");
     }
@@ -69,7 +69,7 @@ public class EnvBulletGroup : EnvItemBase
     {
         base.ReleaseIt();
 
-        foreach (var p in _hookDistanceDic)
+        foreach (var p in _hookPointDic)
         {
             // A hook is recycled only when it is the point's single child.
             if (p.Value.childCount==1)
@@ -82,7 +82,7 @@ public class EnvBulletGroup : EnvItemBase
     public override void RangeClearingIt()
     {
         base.RangeClearingIt();
-        foreach (var p in _hookDistanceDic)
+        foreach (var p in _hookPointDic)
         {
             if (p.Value.childCount == 1)
             {

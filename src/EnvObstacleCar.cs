@@ -32,7 +32,7 @@ public class EnvObstacleCar : EnvObstacle
     public List<Transform> HookPointList;
     private const float HookDistance = 1f;
 
-    private Dictionary<int, Transform> _hookDistanceDic = new Dictionary<int, Transform>();
+    private Dictionary<int, Transform> _hookPointDic = new Dictionary<int, Transform>();
 
     private bool _beginFlag;
     private float _distanceFromTarget;
@@ -90,7 +90,7 @@ public class EnvObstacleCar : EnvObstacle
         
         // Hooks from a previous use are forgotten before new coins are collected, so release only
         // recycles this round's coins.
-        _hookDistanceDic.Clear();
+        _hookPointDic.Clear();
 
         // Speeds with magnitude 1 or below count as stationary: no movement and no head collider.
         if (UseMove && Mathf.Abs(_curSpeed) > 1)
@@ -169,7 +169,7 @@ public class EnvObstacleCar : EnvObstacle
                                 if (propTf != null && propTf.PropType == EnvPropType.GoldCoin)
                                 {
                                     propTf.transform.SetParent(HookPointList[i]); // 把金币挂到汽车上
-                                    _hookDistanceDic.Add(i, HookPointList[i]);
+                                    _hookPointDic.Add(i, HookPointList[i]);
                                     // At most one coin is hooked per point, and each index is
                                     // added once per visibility, so Add never sees a duplicate
                                     // key.
@@ -238,7 +238,7 @@ public class EnvObstacleCar : EnvObstacle
     public override void ReleaseIt()
     {
         base.ReleaseIt();
-        foreach (var kvp in _hookDistanceDic)
+        foreach (var kvp in _hookPointDic)
         {
             // Only a hook that still holds exactly one child is recycled; a coin already taken or
             // moved is left alone.
@@ -253,7 +253,7 @@ public class EnvObstacleCar : EnvObstacle
     public override void RangeClearingIt()
     {
         base.RangeClearingIt();
-        foreach (var kvp in _hookDistanceDic)
+        foreach (var kvp in _hookPointDic)
         {
             if (kvp.Value.childCount == 1)
             {
