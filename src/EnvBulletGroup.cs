@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class EnvBulletGroup : EnvItemBase
 {
-    private Vector3 _rotateV3;
+    private Vector3 _moveDirection;
     private Vector3 _positionV3;
 
     private bool _beginFlag = false;
@@ -24,7 +24,7 @@ public class EnvBulletGroup : EnvItemBase
         base.InitIt();
         _beginFlag = false;
         // The direction is fixed at pooling, so rotating RotationTf afterwards does not steer it.
-        _rotateV3 = transform.forward;
+        _moveDirection = transform.forward;
         _positionV3 = transform.localPosition ;
         _curSpeed = Speed * (1f + 1f * UICtlShareData.GetInstance().curPower / UICtlShareData.GetInstance().MaxPower);
         RotationTf.localEulerAngles = Vector3.zero;
@@ -60,7 +60,7 @@ public class EnvBulletGroup : EnvItemBase
         if (_beginFlag)
         {
             // Moves at the power-scaled speed along the direction captured in InitIt.
-            transform.position += _rotateV3 * Time.deltaTime * _curSpeed;
+            transform.position += _moveDirection * Time.deltaTime * _curSpeed;
             RotationTf.localEulerAngles = RotationTf.localEulerAngles + RotV3 * Time.deltaTime;
         }
     }
