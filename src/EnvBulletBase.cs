@@ -133,10 +133,10 @@ public class EnvBulletBase : EnvItemBase
             // halved, e.g. 200 becomes 100.
             if (_firstHit == false)
             {
-                Vector3 v34 = transform.forward;
-                v34.y *= -1f;
+                Vector3 bounceDirection = transform.forward;
+                bounceDirection.y *= -1f;
                 _curSpeed = _curSpeed / 2f;
-                _rbody.AddForce(v34 * _curSpeed, ForceMode.VelocityChange);
+                _rbody.AddForce(bounceDirection * _curSpeed, ForceMode.VelocityChange);
             }
    
             _useGroundScale = true;
@@ -151,10 +151,10 @@ public class EnvBulletBase : EnvItemBase
     {
         _firstHit = true;
 
-        Vector3 v34 = transform.forward;
-        v34.z *= -1f;
+        Vector3 reflectDirection = transform.forward;
+        reflectDirection.z *= -1f;
         _curSpeed = _curSpeed / 2f;
-        _rbody.AddForce(v34 * _curSpeed, ForceMode.VelocityChange);
+        _rbody.AddForce(reflectDirection * _curSpeed, ForceMode.VelocityChange);
     }
 
     public void NormalStrike()
