@@ -118,17 +118,17 @@ public class EnvPropLinkABall : EnvItemBase
 			EnvPropTrigger Trigger = InRangeColliders [i].GetComponent<EnvPropTrigger> ();
 
 			if (Trigger != null && Trigger.TriggerParent) {
-				EnvNodeBase ProTra = Trigger.TriggerParent.GetComponent<EnvNodeBase> ();
+				EnvNodeBase Node = Trigger.TriggerParent.GetComponent<EnvNodeBase> ();
 
-				if (ProTra != null && ProTra.PropType == EnvPropType.LinkALine) {
-					_linkBPos = ProTra.transform.position;
+				if (Node != null && Node.PropType == EnvPropType.LinkALine) {
+					_linkBPos = Node.transform.position;
 					EnvPropLinkALine ELine = Trigger.TriggerParent.GetComponent<EnvPropLinkALine> ();
 
 					if (ELine != null) {
 						// Copied so later edits to the line's list, such as Clear on its next
 						// VisibleBegine, do not change this path.
 						_points = GetDeepListPoint (ELine.GetListPoint ());
-						EnvSection.PropRecycle (ProTra.gameObject);
+						EnvSection.PropRecycle (Node.gameObject);
 						break;
 					}
 				}

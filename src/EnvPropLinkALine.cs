@@ -87,9 +87,9 @@ public class EnvPropLinkALine : EnvItemBase
 			EnvTriggerBase Trigger = InRangeColliders [i].GetComponent<EnvTriggerBase> ();
 
 			if (Trigger != null && Trigger.TriggerParent) {
-				EnvNodeBase ProTra = Trigger.TriggerParent.GetComponent<EnvNodeBase> ();
-				if (ProTra != null && ProTra.PropType == EnvPropType.LinkBDoor) {
-					if (ProTra.transform.position.z > transform.position.z) {
+				EnvNodeBase Node = Trigger.TriggerParent.GetComponent<EnvNodeBase> ();
+				if (Node != null && Node.PropType == EnvPropType.LinkBDoor) {
+					if (Node.transform.position.z > transform.position.z) {
 						_linkBPos = Trigger.transform.position;
 						break;
 					}
