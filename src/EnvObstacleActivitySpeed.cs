@@ -30,13 +30,13 @@ public class EnvObstacleActivitySpeed : EnvObstacle
         _beginFlag = false;
         // BaseData must be a key in the table or the lookup throws. The values are strings parsed
         // with float.Parse.
-        EnvObstacleActivityDistanceIDData tActivityDic = EnvAssistResource.ObstacleActivityDistanceId[BaseData];
+        EnvObstacleActivityDistanceIDData tActivityData = EnvAssistResource.ObstacleActivityDistanceId[BaseData];
         // Overrides the inspector InitDistance on every reuse.
-        InitDistance = float.Parse(tActivityDic.InitDistance, CultureInfo.InvariantCulture);
-        _rate = float.Parse(tActivityDic.Rate, CultureInfo.InvariantCulture);
-        _minTargetSpeed = float.Parse(tActivityDic.MinTargetSpeed, CultureInfo.InvariantCulture);
-        _minSpeed = float.Parse(tActivityDic.MinSpeed, CultureInfo.InvariantCulture);
-        _maxSpeed = float.Parse(tActivityDic.MaxSpeed, CultureInfo.InvariantCulture);
+        InitDistance = float.Parse(tActivityData.InitDistance, CultureInfo.InvariantCulture);
+        _rate = float.Parse(tActivityData.Rate, CultureInfo.InvariantCulture);
+        _minTargetSpeed = float.Parse(tActivityData.MinTargetSpeed, CultureInfo.InvariantCulture);
+        _minSpeed = float.Parse(tActivityData.MinSpeed, CultureInfo.InvariantCulture);
+        _maxSpeed = float.Parse(tActivityData.MaxSpeed, CultureInfo.InvariantCulture);
 
         if (ActivityAni == null)
         {
@@ -59,18 +59,18 @@ public class EnvObstacleActivitySpeed : EnvObstacle
             // For example, target speed 30 with min 10 and rate 0.05 gives 1.0, which is then
             // clamped into [_minSpeed, _maxSpeed]. It is read only once, so later speed changes
             // have no effect.
-            float tTargetSpeed =(TargetSpeed-_minTargetSpeed)* _rate;
-            if (tTargetSpeed<= _minSpeed)
+            float tAniSpeed =(TargetSpeed-_minTargetSpeed)* _rate;
+            if (tAniSpeed<= _minSpeed)
             {
                 ActivityAni.speed = _minSpeed;
             }
-            else if (tTargetSpeed >= _maxSpeed)
+            else if (tAniSpeed >= _maxSpeed)
             {
                 ActivityAni.speed = _maxSpeed;
             }
             else
             {
-                ActivityAni.speed = tTargetSpeed;
+                ActivityAni.speed = tAniSpeed;
             }
         }
     }
