@@ -30,14 +30,14 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UIResLoadData> objData1 = new Dictionary<string, UIResLoadData>();
+        Dictionary<string, UIResLoadData> dataDic = new Dictionary<string, UIResLoadData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UIResLoad data = new UIResLoad();
             data.ID = jsonData[0][i]["ID"].ToString();
-            objData1.Add(data.ID, data.Data);
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UILevelSectionData> LoadJson_UILevelSection()
@@ -47,18 +47,18 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UILevelSectionData> objData1 = new Dictionary<string, UILevelSectionData>();
+        Dictionary<string, UILevelSectionData> dataDic = new Dictionary<string, UILevelSectionData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UILevelSection data = new UILevelSection();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Section = data1["Section"].ToString();
-            data.Data.BulletList = data1["BulletList"].ToString();
-            objData1.Add(data.ID, data.Data);
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Section = dataJson["Section"].ToString();
+            data.Data.BulletList = dataJson["BulletList"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UIRoleIDData> LoadJson_UIRoleID()
@@ -68,17 +68,17 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UIRoleIDData> objData1 = new Dictionary<string, UIRoleIDData>();
+        Dictionary<string, UIRoleIDData> dataDic = new Dictionary<string, UIRoleIDData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UIRoleID data = new UIRoleID();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Price = data1["Price"].ToString();
-            objData1.Add(data.ID, data.Data);
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Price = dataJson["Price"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UIAssistRoleIDData> LoadJson_UIAssistRoleID()
@@ -88,17 +88,17 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UIAssistRoleIDData> objData1 = new Dictionary<string, UIAssistRoleIDData>();
+        Dictionary<string, UIAssistRoleIDData> dataDic = new Dictionary<string, UIAssistRoleIDData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UIAssistRoleID data = new UIAssistRoleID();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Price = data1["Price"].ToString();
-            objData1.Add(data.ID, data.Data);
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Price = dataJson["Price"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UIRoleObjData> LoadJson_UIRoleObj()
@@ -108,17 +108,17 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UIRoleObjData> objData1 = new Dictionary<string, UIRoleObjData>();
+        Dictionary<string, UIRoleObjData> dataDic = new Dictionary<string, UIRoleObjData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UIRoleObj data = new UIRoleObj();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Path = data1["Path"].ToString();
-            objData1.Add(data.ID, data.Data);
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Path = dataJson["Path"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UIEnvObjData> LoadJson_UIEnvObj()
@@ -128,17 +128,17 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UIEnvObjData> objData1 = new Dictionary<string, UIEnvObjData>();
+        Dictionary<string, UIEnvObjData> dataDic = new Dictionary<string, UIEnvObjData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UIEnvObj data = new UIEnvObj();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Path = data1["Path"].ToString();
-            objData1.Add(data.ID, data.Data);
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Path = dataJson["Path"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UIAssistRoleObjData> LoadJson_UIAssistRoleObj()
@@ -148,14 +148,14 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UIAssistRoleObjData> objData1 = new Dictionary<string, UIAssistRoleObjData>();
+        Dictionary<string, UIAssistRoleObjData> dataDic = new Dictionary<string, UIAssistRoleObjData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UIAssistRoleObj data = new UIAssistRoleObj();
             data.ID = jsonData[0][i]["ID"].ToString();
-            objData1.Add(data.ID, data.Data);
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UIShop2CardItemData> LoadJson_UIShop2CardItem()
@@ -165,20 +165,20 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UIShop2CardItemData> objData1 = new Dictionary<string, UIShop2CardItemData>();
+        Dictionary<string, UIShop2CardItemData> dataDic = new Dictionary<string, UIShop2CardItemData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UIShop2CardItem data = new UIShop2CardItem();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Path = data1["Path"].ToString();
-            data.Data.FirstBuy = data1["FirstBuy"].ToString();
-            data.Data.NextMul = data1["NextMul"].ToString();
-            data.Data.Diamond = data1["Diamond"].ToString();
-            objData1.Add(data.ID, data.Data);
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Path = dataJson["Path"].ToString();
+            data.Data.FirstBuy = dataJson["FirstBuy"].ToString();
+            data.Data.NextMul = dataJson["NextMul"].ToString();
+            data.Data.Diamond = dataJson["Diamond"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UIShop2PropItemData> LoadJson_UIShop2PropItem()
@@ -188,20 +188,20 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UIShop2PropItemData> objData1 = new Dictionary<string, UIShop2PropItemData>();
+        Dictionary<string, UIShop2PropItemData> dataDic = new Dictionary<string, UIShop2PropItemData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UIShop2PropItem data = new UIShop2PropItem();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Path = data1["Path"].ToString();
-            data.Data.Gold = data1["Gold"].ToString();
-            data.Data.SalePer = data1["SalePer"].ToString();
-            data.Data.EarningPer = data1["EarningPer"].ToString();
-            objData1.Add(data.ID, data.Data);
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Path = dataJson["Path"].ToString();
+            data.Data.Gold = dataJson["Gold"].ToString();
+            data.Data.SalePer = dataJson["SalePer"].ToString();
+            data.Data.EarningPer = dataJson["EarningPer"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UIEquipmentCardItemData> LoadJson_UIEquipmentCardItem()
@@ -211,20 +211,20 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UIEquipmentCardItemData> objData1 = new Dictionary<string, UIEquipmentCardItemData>();
+        Dictionary<string, UIEquipmentCardItemData> dataDic = new Dictionary<string, UIEquipmentCardItemData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UIEquipmentCardItem data = new UIEquipmentCardItem();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Name = data1["Name"].ToString();
-            data.Data.Path = data1["Path"].ToString();
-            data.Data.Power = data1["Power"].ToString();
-            data.Data.MaxPower = data1["MaxPower"].ToString();
-            objData1.Add(data.ID, data.Data);
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Name = dataJson["Name"].ToString();
+            data.Data.Path = dataJson["Path"].ToString();
+            data.Data.Power = dataJson["Power"].ToString();
+            data.Data.MaxPower = dataJson["MaxPower"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UIEquipmentBulletItemData> LoadJson_UIEquipmentBulletItem()
@@ -234,19 +234,19 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UIEquipmentBulletItemData> objData1 = new Dictionary<string, UIEquipmentBulletItemData>();
+        Dictionary<string, UIEquipmentBulletItemData> dataDic = new Dictionary<string, UIEquipmentBulletItemData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UIEquipmentBulletItem data = new UIEquipmentBulletItem();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Name = data1["Name"].ToString();
-            data.Data.Path = data1["Path"].ToString();
-            data.Data.Price = data1["Price"].ToString();
-            objData1.Add(data.ID, data.Data);
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Name = dataJson["Name"].ToString();
+            data.Data.Path = dataJson["Path"].ToString();
+            data.Data.Price = dataJson["Price"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UITurntableRewardItemData> LoadJson_UITurntableRewardItem()
@@ -256,17 +256,17 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UITurntableRewardItemData> objData1 = new Dictionary<string, UITurntableRewardItemData>();
+        Dictionary<string, UITurntableRewardItemData> dataDic = new Dictionary<string, UITurntableRewardItemData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UITurntableRewardItem data = new UITurntableRewardItem();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Reward = data1["Reward"].ToString();
-            objData1.Add(data.ID, data.Data);
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Reward = dataJson["Reward"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UITaskEveryDayItemData> LoadJson_UITaskEveryDayItem()
@@ -276,20 +276,20 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UITaskEveryDayItemData> objData1 = new Dictionary<string, UITaskEveryDayItemData>();
+        Dictionary<string, UITaskEveryDayItemData> dataDic = new Dictionary<string, UITaskEveryDayItemData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UITaskEveryDayItem data = new UITaskEveryDayItem();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.TargetCount = data1["TargetCount"].ToString();
-            data.Data.Gold = data1["Gold"].ToString();
-            data.Data.Diamond = data1["Diamond"].ToString();
-            data.Data.Path = data1["Path"].ToString();
-            objData1.Add(data.ID, data.Data);
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.TargetCount = dataJson["TargetCount"].ToString();
+            data.Data.Gold = dataJson["Gold"].ToString();
+            data.Data.Diamond = dataJson["Diamond"].ToString();
+            data.Data.Path = dataJson["Path"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, UITaskAchievementItemData> LoadJson_UITaskAchievementItem()
@@ -299,21 +299,21 @@ public class EnvUIAssistData
         {
             return null;
         }
-        Dictionary<string, UITaskAchievementItemData> objData1 = new Dictionary<string, UITaskAchievementItemData>();
+        Dictionary<string, UITaskAchievementItemData> dataDic = new Dictionary<string, UITaskAchievementItemData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             UITaskAchievementItem data = new UITaskAchievementItem();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Level = data1["Level"].ToString();
-            data.Data.TargetCount = data1["TargetCount"].ToString();
-            data.Data.Diamond = data1["Diamond"].ToString();
-            data.Data.Path = data1["Path"].ToString();
-            data.Data.Name = data1["Name"].ToString();
-            data.Data.AchievementInfo = data1["AchievementInfo"].ToString();
-            objData1.Add(data.ID, data.Data);
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Level = dataJson["Level"].ToString();
+            data.Data.TargetCount = dataJson["TargetCount"].ToString();
+            data.Data.Diamond = dataJson["Diamond"].ToString();
+            data.Data.Path = dataJson["Path"].ToString();
+            data.Data.Name = dataJson["Name"].ToString();
+            data.Data.AchievementInfo = dataJson["AchievementInfo"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 }

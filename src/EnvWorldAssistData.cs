@@ -17,19 +17,19 @@ public class EnvWorldAssistData
         {
             return null;
         }
-        Dictionary<string, WorldRoleObjData> objData1 = new Dictionary<string, WorldRoleObjData>();
+        Dictionary<string, WorldRoleObjData> dataDic = new Dictionary<string, WorldRoleObjData>();
         // Entries are read from the file's first top-level element; each needs ID and Data.Path.
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             WorldRoleObj data = new WorldRoleObj();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Path = data1["Path"].ToString();
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Path = dataJson["Path"].ToString();
             // Dictionary.Add throws on a duplicate ID, which stops the whole load.
-            objData1.Add(data.ID, data.Data);
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 
     public static Dictionary<string, WorldAssistObjData> LoadJson_WorldAssistObj()
@@ -39,19 +39,19 @@ public class EnvWorldAssistData
         {
             return null;
         }
-        Dictionary<string, WorldAssistObjData> objData1 = new Dictionary<string, WorldAssistObjData>();
+        Dictionary<string, WorldAssistObjData> dataDic = new Dictionary<string, WorldAssistObjData>();
         for (int i = 0; i < jsonData[0].Count; i++)
         {
             WorldAssistObj data = new WorldAssistObj();
             data.ID = jsonData[0][i]["ID"].ToString();
 
-            JsonData data1 = jsonData[0][i]["Data"];
-            data.Data.Path = data1["Path"].ToString();
+            JsonData dataJson = jsonData[0][i]["Data"];
+            data.Data.Path = dataJson["Path"].ToString();
             // Assist entries also need Data.EID.
-            data.Data.EID = data1["EID"].ToString();
-            objData1.Add(data.ID, data.Data);
+            data.Data.EID = dataJson["EID"].ToString();
+            dataDic.Add(data.ID, data.Data);
         }
-        return objData1;
+        return dataDic;
     }
 }
 
