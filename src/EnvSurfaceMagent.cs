@@ -32,14 +32,14 @@ public class EnvSurfaceMagent : EnvItemBase
 		if (_beginFlag && attract) {
 			// Checks every layer; objects within innerRadius get no force so they are not pushed
 			// through the centre.
-			Collider[] c = Physics.OverlapSphere (transform.position, outerRadius);
-			foreach (Collider i in c) {
-				if (i.GetComponent<Rigidbody> () && i.GetComponent<EnvNodeBase> ())
-					if (i.GetComponent<EnvNodeBase> ().PropType == EnvPropType.PhysicsObject) {
-						if (Vector3.Distance (transform.position, i.transform.position) > innerRadius) {
+			Collider[] colliders = Physics.OverlapSphere (transform.position, outerRadius);
+			foreach (Collider col in colliders) {
+				if (col.GetComponent<Rigidbody> () && col.GetComponent<EnvNodeBase> ())
+					if (col.GetComponent<EnvNodeBase> ().PropType == EnvPropType.PhysicsObject) {
+						if (Vector3.Distance (transform.position, col.transform.position) > innerRadius) {
 							// Direction is normalised, so the pull is magentForce whatever the
 							// distance.
-							i.GetComponent<Rigidbody> ().AddForce (magentForce * (transform.position - i.transform.position).normalized, ForceMode.Force);
+							col.GetComponent<Rigidbody> ().AddForce (magentForce * (transform.position - col.transform.position).normalized, ForceMode.Force);
 						}
 					}
 			}
