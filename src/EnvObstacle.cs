@@ -11,9 +11,9 @@ public class EnvObstacle : EnvItemBase
         // at the ClearAfterPos offset.
         if (!ClearAfterData.Equals(string.Empty))
         {
-             List<string> goList = new List<string>(ClearAfterData.Split('*'));
+             List<string> idList = new List<string>(ClearAfterData.Split('*'));
             // The integer Random.Range excludes the upper bound, so every entry can be chosen.
-            EnvSection.CreateProp(goList[UnityEngine.Random.Range(0, goList.Count)], transform.position+ClearAfterPos);
+            EnvSection.CreateProp(idList[UnityEngine.Random.Range(0, idList.Count)], transform.position+ClearAfterPos);
         }
     }
 }
