@@ -121,12 +121,12 @@ public class EnvAiGoalkeeper2 : EnvAiBase
     }
 
     //被击中的状态
-    public void StrikeIt(Vector3 v3)
+    public void StrikeIt(Vector3 hitDirection)
     {
         if (_beginIt)
         {
             // Drops the hit direction onto the ground plane for a yaw-only turn.
-            Vector3 forward = Vector3.ProjectOnPlane(v3.normalized , Vector3.up);
+            Vector3 forward = Vector3.ProjectOnPlane(hitDirection.normalized , Vector3.up);
             float turnAngle = Vector3.Angle(forward , Vector3.forward);
             // The cross product's up part gives the turn direction, since Vector3.Angle has no
             // sign.

@@ -28,7 +28,7 @@ public class EnvObstacle2 : EnvItemBase
         _beginIt = true;
     }
 
-    public void StrikeIt(Vector3 v3)
+    public void StrikeIt(Vector3 hitDirection)
     {
         if (_beginIt)
         {
@@ -37,7 +37,7 @@ public class EnvObstacle2 : EnvItemBase
                 // Yaw only. The hit is flattened and measured against world forward, with the sign
                 // taken from the cross product. For example, a hit along +x gives angle 90 and
                 // sign -1, so a turn of -90.
-                Vector3 forward = Vector3.ProjectOnPlane(v3.normalized, Vector3.up);
+                Vector3 forward = Vector3.ProjectOnPlane(hitDirection.normalized, Vector3.up);
                 float angle = Vector3.Angle(forward, Vector3.forward);
                 float sign = (Vector3.Dot(Vector3.up, Vector3.Cross(forward, Vector3.forward)) < 0) ? -1 : 1;             
                 transform.localEulerAngles += new Vector3(0, angle * sign, 0);
