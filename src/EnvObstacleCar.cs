@@ -162,13 +162,13 @@ public class EnvObstacleCar : EnvObstacle
                     {
                         for (int j = 0; j < colliders.Length; j++)
                         {
-                            var propTriggerTf = colliders[j].transform.GetComponent<EnvPropTrigger>();
-                            if (propTriggerTf != null && propTriggerTf.TriggerParent != null)
+                            var propTrigger = colliders[j].transform.GetComponent<EnvPropTrigger>();
+                            if (propTrigger != null && propTrigger.TriggerParent != null)
                             {
-                                var propTf = propTriggerTf.TriggerParent.GetComponent<EnvNodeBase>();
-                                if (propTf != null && propTf.PropType == EnvPropType.GoldCoin)
+                                var propNode = propTrigger.TriggerParent.GetComponent<EnvNodeBase>();
+                                if (propNode != null && propNode.PropType == EnvPropType.GoldCoin)
                                 {
-                                    propTf.transform.SetParent(HookPointList[i]); // 把金币挂到汽车上
+                                    propNode.transform.SetParent(HookPointList[i]); // 把金币挂到汽车上
                                     _hookPointDic.Add(i, HookPointList[i]);
                                     // At most one coin is hooked per point, and each index is
                                     // added once per visibility, so Add never sees a duplicate

@@ -161,23 +161,23 @@ public class EnvPhysicsBoxBase : EnvPhysics2Base
         var colliders = Physics.OverlapSphere(explosionPos, ExplosionRadiu, 1 << 12);
         foreach (var c in colliders)
         {
-            var boxTriggerTf = c.GetComponent<EnvPhysicsBoxTrigger>();
-            if (boxTriggerTf != null && boxTriggerTf.TriggerParent)
+            var boxTrigger = c.GetComponent<EnvPhysicsBoxTrigger>();
+            if (boxTrigger != null && boxTrigger.TriggerParent)
             {
-                var physicsBoxTf = boxTriggerTf.TriggerParent.GetComponent<EnvPhysicsBoxBase>();
-                if (physicsBoxTf != null)
+                var physicsBox = boxTrigger.TriggerParent.GetComponent<EnvPhysicsBoxBase>();
+                if (physicsBox != null)
                 {
                     // Ordinary boxes are only pushed; only red boxes below go on to explode.
-                    if (physicsBoxTf.PropType is EnvPropType.PhysicsBoxWhite or EnvPropType.PhysicsBoxBrown or EnvPropType.PhysicsBoxBlue or EnvPropType.PhysicsBoxGreen or EnvPropType.PhysicsBoxYellow or EnvPropType.PhysicsBoxOrange or EnvPropType.PhysicsBoxStone or EnvPropType.physicsBoxTranslucent)
+                    if (physicsBox.PropType is EnvPropType.PhysicsBoxWhite or EnvPropType.PhysicsBoxBrown or EnvPropType.PhysicsBoxBlue or EnvPropType.PhysicsBoxGreen or EnvPropType.PhysicsBoxYellow or EnvPropType.PhysicsBoxOrange or EnvPropType.PhysicsBoxStone or EnvPropType.physicsBoxTranslucent)
                     {
-                        physicsBoxList.Add(physicsBoxTf);
+                        physicsBoxList.Add(physicsBox);
                         continue;
                     }
                 }
 
-                if (physicsBoxTf != null && physicsBoxTf.PropType == EnvPropType.PhysicsBoxRed) // 爆炸箱
+                if (physicsBox != null && physicsBox.PropType == EnvPropType.PhysicsBoxRed) // 爆炸箱
                 {
-                    explosionBoxList.Add(physicsBoxTf);
+                    explosionBoxList.Add(physicsBox);
                 }
             }
         }

@@ -40,13 +40,13 @@ public class EnvPropLinkA : EnvItemBase
         var colliders = Physics.OverlapSphere(transform.position, DetectionDistance, 1 << 12);
         for (var i = 0; i < colliders.Length; i++)
         {
-            var obstacleTriggerTf = colliders[i].transform.GetComponent<EnvObstacleTrigger>();
-            if (obstacleTriggerTf != null && obstacleTriggerTf.TriggerParent)
+            var obstacleTrigger = colliders[i].transform.GetComponent<EnvObstacleTrigger>();
+            if (obstacleTrigger != null && obstacleTrigger.TriggerParent)
             {
-                var nodeBaseTf = obstacleTriggerTf.TriggerParent.GetComponent<EnvNodeBase>();
-                if (nodeBaseTf != null && nodeBaseTf.PropType == EnvPropType.LinkBDoor)
+                var nodeBase = obstacleTrigger.TriggerParent.GetComponent<EnvNodeBase>();
+                if (nodeBase != null && nodeBase.PropType == EnvPropType.LinkBDoor)
                 {
-                    var v3 = nodeBaseTf.transform.position;
+                    var v3 = nodeBase.transform.position;
                     if (v3.z > transform.position.z)
                     {
                         _linkBPos = v3;
