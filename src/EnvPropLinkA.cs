@@ -46,10 +46,10 @@ public class EnvPropLinkA : EnvItemBase
                 var nodeBase = obstacleTrigger.TriggerParent.GetComponent<EnvNodeBase>();
                 if (nodeBase != null && nodeBase.PropType == EnvPropType.LinkBDoor)
                 {
-                    var v3 = nodeBase.transform.position;
-                    if (v3.z > transform.position.z)
+                    var doorPos = nodeBase.transform.position;
+                    if (doorPos.z > transform.position.z)
                     {
-                        _linkBPos = v3;
+                        _linkBPos = doorPos;
                         break;
                     }
                 }
