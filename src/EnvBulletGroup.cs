@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class EnvBulletGroup : EnvItemBase
 {
-    private Vector3 _rotateV3;
+    private Vector3 _moveDirection;
     private Vector3 _positionV3;
 
     private bool _beginFlag = false;
@@ -18,18 +18,18 @@ public class EnvBulletGroup : EnvItemBase
     public Animator _ani;
     public List<Transform> HookPointList;
     private bool UseHook = true;
-    private Dictionary<int, Transform> _hookDistanceDic = new Dictionary<int, Transform>();
+    private Dictionary<int, Transform> _hookPointDic = new Dictionary<int, Transform>();
     public override void InitIt()
     {
         base.InitIt();
         _beginFlag = false;
         // The direction is fixed at pooling, so rotating RotationTf afterwards does not steer it.
-        _rotateV3 = transform.forward;
+        _moveDirection = transform.forward;
         _positionV3 = transform.localPosition ;
         _curSpeed = Speed * (1f + 1f * UICtlShareData.GetInstance().curPower / UICtlShareData.GetInstance().MaxPower);
         RotationTf.localEulerAngles = Vector3.zero;
 
-        _hookDistanceDic.Clear();
+        _hookPointDic.Clear();
         // Hooks are created only with exactly two hook points. Any other count leaves the
         // dictionary empty, and release then recycles nothing.
         if (HookPointList.Count== 2)
@@ -38,12 +38,12 @@ public class EnvBulletGroup : EnvItemBase
             leftHook.transform.SetParent(HookPointList[0]);
             // Zeroed after parenting so the hook sits exactly on its point.
             leftHook.transform.localPosition = Vector3.zero;
-            _hookDistanceDic.Add(0, HookPointList[0]);
+            _hookPointDic.Add(0, HookPointList[0]);
 
             Transform rightHook = EnvSection.CreateProp("9912", "0", HookPointList[1].position, Vector3.zero, Vector3.one);
             rightHook.transform.SetParent(HookPointList[1]);
             rightHook.transform.localPosition = Vector3.zero;
-            _hookDistanceDic.Add(1, HookPointList[1]);
+            _hookPointDic.Add(1, HookPointList[1]);
         }
         _ani.SetTrigger("Idle");
     }
@@ -60,7 +60,7 @@ public class EnvBulletGroup : EnvItemBase
         if (_beginFlag)
         {
             // Moves at the power-scaled speed along the direction captured in InitIt.
-            transform.position += _rotateV3 * Time.deltaTime * _curSpeed;
+            transform.position += _moveDirection * Time.deltaTime * _curSpeed;
             RotationTf.localEulerAngles = RotationTf.localEulerAngles + RotV3 * Time.deltaTime;
         }
     }
@@ -69,7 +69,7 @@ public class EnvBulletGroup : EnvItemBase
     {
         base.ReleaseIt();
 
-        foreach (var p in _hookDistanceDic)
+        foreach (var p in _hookPointDic)
         {
             // A hook is recycled only when it is the point's single child.
             if (p.Value.childCount==1)
@@ -82,7 +82,7 @@ public class EnvBulletGroup : EnvItemBase
     public override void RangeClearingIt()
     {
         base.RangeClearingIt();
-        foreach (var p in _hookDistanceDic)
+        foreach (var p in _hookPointDic)
         {
             if (p.Value.childCount == 1)
             {

@@ -32,7 +32,7 @@ public class EnvObstacleCar : EnvObstacle
     public List<Transform> HookPointList;
     private const float HookDistance = 1f;
 
-    private Dictionary<int, Transform> _hookDistanceDic = new Dictionary<int, Transform>();
+    private Dictionary<int, Transform> _hookPointDic = new Dictionary<int, Transform>();
 
     private bool _beginFlag;
     private float _distanceFromTarget;
@@ -90,7 +90,7 @@ public class EnvObstacleCar : EnvObstacle
         
         // Hooks from a previous use are forgotten before new coins are collected, so release only
         // recycles this round's coins.
-        _hookDistanceDic.Clear();
+        _hookPointDic.Clear();
 
         // Speeds with magnitude 1 or below count as stationary: no movement and no head collider.
         if (UseMove && Mathf.Abs(_curSpeed) > 1)
@@ -162,14 +162,14 @@ public class EnvObstacleCar : EnvObstacle
                     {
                         for (int j = 0; j < colliders.Length; j++)
                         {
-                            var propTriggerTf = colliders[j].transform.GetComponent<EnvPropTrigger>();
-                            if (propTriggerTf != null && propTriggerTf.TriggerParent != null)
+                            var propTrigger = colliders[j].transform.GetComponent<EnvPropTrigger>();
+                            if (propTrigger != null && propTrigger.TriggerParent != null)
                             {
-                                var propTf = propTriggerTf.TriggerParent.GetComponent<EnvNodeBase>();
-                                if (propTf != null && propTf.PropType == EnvPropType.GoldCoin)
+                                var propNode = propTrigger.TriggerParent.GetComponent<EnvNodeBase>();
+                                if (propNode != null && propNode.PropType == EnvPropType.GoldCoin)
                                 {
-                                    propTf.transform.SetParent(HookPointList[i]); // 把金币挂到汽车上
-                                    _hookDistanceDic.Add(i, HookPointList[i]);
+                                    propNode.transform.SetParent(HookPointList[i]); // 把金币挂到汽车上
+                                    _hookPointDic.Add(i, HookPointList[i]);
                                     // At most one coin is hooked per point, and each index is
                                     // added once per visibility, so Add never sees a duplicate
                                     // key.
@@ -238,7 +238,7 @@ public class EnvObstacleCar : EnvObstacle
     public override void ReleaseIt()
     {
         base.ReleaseIt();
-        foreach (var kvp in _hookDistanceDic)
+        foreach (var kvp in _hookPointDic)
         {
             // Only a hook that still holds exactly one child is recycled; a coin already taken or
             // moved is left alone.
@@ -253,7 +253,7 @@ public class EnvObstacleCar : EnvObstacle
     public override void RangeClearingIt()
     {
         base.RangeClearingIt();
-        foreach (var kvp in _hookDistanceDic)
+        foreach (var kvp in _hookPointDic)
         {
             if (kvp.Value.childCount == 1)
             {
@@ -287,25 +287,25 @@ public class EnvObstacleCar : EnvObstacle
         if (_waypointList.Count > 0)
         {
             // 找出距离本身最近点
-            var maxDistance = 1000f;
-            int maxIndex = 0;
+            var minDistance = 1000f;
+            int nearestIndex = 0;
             for (int i = 0; i < _waypointList.Count; i++)
             {
                 // Distance uses the path's first point plus its offset, without the path rotation
                 // applied later.
                 var dis = Vector3.Distance(_waypointList[i].posList[0] + _waypointList[i].localPos, transform.position);
-                if (maxDistance > dis)
+                if (minDistance > dis)
                 {
-                    maxIndex = i;
-                    maxDistance = dis;
+                    nearestIndex = i;
+                    minDistance = dis;
                 }
             }
 
             _curPointId = 0;
             _curPointTime = 0;
-            _pointPosList = _waypointList[maxIndex].posList;
-            _pointPosition = _waypointList[maxIndex].localPos;
-            _pointQuat = Quaternion.Euler(_waypointList[maxIndex].localRot);
+            _pointPosList = _waypointList[nearestIndex].posList;
+            _pointPosition = _waypointList[nearestIndex].localPos;
+            _pointQuat = Quaternion.Euler(_waypointList[nearestIndex].localRot);
             _pointCount = _pointPosList.Count;
             _pointDistance = Vector3.Distance(_pointQuat * _pointPosList[_curPointId] + _pointPosition,
                 transform.position);

@@ -40,16 +40,16 @@ public class EnvPropLinkA : EnvItemBase
         var colliders = Physics.OverlapSphere(transform.position, DetectionDistance, 1 << 12);
         for (var i = 0; i < colliders.Length; i++)
         {
-            var obstacleTriggerTf = colliders[i].transform.GetComponent<EnvObstacleTrigger>();
-            if (obstacleTriggerTf != null && obstacleTriggerTf.TriggerParent)
+            var obstacleTrigger = colliders[i].transform.GetComponent<EnvObstacleTrigger>();
+            if (obstacleTrigger != null && obstacleTrigger.TriggerParent)
             {
-                var nodeBaseTf = obstacleTriggerTf.TriggerParent.GetComponent<EnvNodeBase>();
-                if (nodeBaseTf != null && nodeBaseTf.PropType == EnvPropType.LinkBDoor)
+                var nodeBase = obstacleTrigger.TriggerParent.GetComponent<EnvNodeBase>();
+                if (nodeBase != null && nodeBase.PropType == EnvPropType.LinkBDoor)
                 {
-                    var v3 = nodeBaseTf.transform.position;
-                    if (v3.z > transform.position.z)
+                    var doorPos = nodeBase.transform.position;
+                    if (doorPos.z > transform.position.z)
                     {
-                        _linkBPos = v3;
+                        _linkBPos = doorPos;
                         break;
                     }
                 }
@@ -183,9 +183,8 @@ public class EnvPropLinkA : EnvItemBase
             {
                 var point = GetPoint(_progress);
                 transform.localPosition = point;
-                var position = point + GetDirection(_progress);
                 // Faces one unit ahead along the curve's direction.
-                transform.LookAt(position);
+                transform.LookAt(point + GetDirection(_progress));
             }
         }
     }
