@@ -54,8 +54,7 @@ public class FastShadowResource
     {
         if (!ResourceDic.ContainsKey(ResourceFastShadow))
         {
-            GameObject go = (GameObject)Resources.Load("Shadow/FastShadow");
-            ResourceDic.Add(ResourceFastShadow, go);
+            ResourceDic.Add(ResourceFastShadow, (GameObject)Resources.Load("Shadow/FastShadow"));
             
         }
         return ResourceDic[ResourceFastShadow];

@@ -54,8 +54,7 @@ public class JoyResource
     {
         if (!ResourceDic.ContainsKey(ResourceJoy))
         {
-            GameObject go = (GameObject)Resources.Load("Prefabs/UI/JoyStick/JoyStick");
-            ResourceDic.Add(ResourceJoy, go);
+            ResourceDic.Add(ResourceJoy, (GameObject)Resources.Load("Prefabs/UI/JoyStick/JoyStick"));
         }
         return ResourceDic[ResourceJoy];
     }

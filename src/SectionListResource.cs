@@ -17,8 +17,7 @@ public class SectionListResource {
         // The prefab is cached under a fixed key after the first Resources.Load, so later calls
         // reuse it.
         if (!ResourceDic.ContainsKey(ResourceSectionList)) {
-            var obj = (GameObject)Resources.Load(ResourcePath);
-            ResourceDic.Add(ResourceSectionList, obj);
+            ResourceDic.Add(ResourceSectionList, (GameObject)Resources.Load(ResourcePath));
         }
         return ResourceDic[ResourceSectionList];
     }

@@ -20,8 +20,7 @@ public class ShootBulletResource  {
 
     static GameObject GetShootBulletResource() {
         if (!ResourceDic.ContainsKey(ResourceName)) {
-            var obj = (GameObject)Resources.Load(ResourcePath);
-            ResourceDic.Add(ResourceName, obj);
+            ResourceDic.Add(ResourceName, (GameObject)Resources.Load(ResourcePath));
         }
         return ResourceDic[ResourceName];
     }

@@ -21,8 +21,7 @@ public class ShotBallResource {
 
     static GameObject GetShotBallResource() {
         if (!ResourceDic.ContainsKey(ResourceShotBall)) {
-            var obj = (GameObject)Resources.Load(ResourcePath);
-            ResourceDic.Add(ResourceShotBall, obj);
+            ResourceDic.Add(ResourceShotBall, (GameObject)Resources.Load(ResourcePath));
         }
         return ResourceDic[ResourceShotBall];
     }
