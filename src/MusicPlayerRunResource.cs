@@ -18,8 +18,7 @@ public class MusicPlayerRunResource {
 
     public static GameObject GetPlayerResource(string name) {
         if (!ResourceDic.ContainsKey(name)) {
-            var obj = (GameObject)Resources.Load(name);
-            ResourceDic.Add(name, obj);
+            ResourceDic.Add(name, (GameObject)Resources.Load(name));
         }
         return ResourceDic[name];
     }
